@@ -1041,7 +1041,7 @@ namespace BLL.Interface
             DataTable dt = new DataTable();
             DataTable tbyesterday = new DataTable();
             List<BTypeDetailReport> list2 = new List<BTypeDetailReport>();
-            dt = GetBillTypeName(EditionName, bprinter.GetReceivableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, out tbyesterday));
+            dt = GetBillTypeName(EditionName, bprinter.GetReceivableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, ref tbyesterday));
             if (!dt.Columns.Contains("nystotal"))
             {
                 dt.Columns.Add("nystotal", typeof(decimal));
@@ -1161,7 +1161,7 @@ namespace BLL.Interface
             BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = new DataTable();
             DataTable tbyesterday = new DataTable();
-            dt = GetBillTypeName(EditionName, bprinter.GetPayableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, out tbyesterday));
+            dt = GetBillTypeName(EditionName, bprinter.GetPayableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, ref tbyesterday));
             if (!dt.Columns.Contains("nystotal"))
             {
                 dt.Columns.Add("nystotal", typeof(decimal));

@@ -8,6 +8,7 @@
  * blocks become a false return.
  */
 using System;
+using DBUtility.SQLiteDBManager;
 namespace DBUtility.PhoneInterface
 {
     /// <summary>

@@ -1,0 +1,18 @@
+-- 账套库（每个账套一个，库名为 Belrator_ZT.SqlDatatBase）
+CREATE TABLE Belrator_Sysdata (
+    TypeName varchar(50) NOT NULL,
+    TypeValues nvarchar(500) NULL
+)
+GO
+CREATE TABLE Belrator_User (
+    LoginID varchar(50) NOT NULL,
+    LoginCode varchar(50) NULL,
+    LoginName nvarchar(50) NULL,
+    FullName nvarchar(100) NULL,
+    PassWord nvarchar(50) NULL,
+    SysType varchar(10) NULL,
+    TypeID_ varchar(50) NULL,
+    Deleted int NOT NULL DEFAULT 0,
+    IsStop int NOT NULL DEFAULT 0
+)
+GO
