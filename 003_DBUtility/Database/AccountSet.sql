@@ -16,3 +16,9 @@ CREATE TABLE Belrator_User (
     IsStop int NOT NULL DEFAULT 0
 )
 GO
+CREATE TABLE StockPDState (
+    KTypeID varchar(50) NULL,
+    PDdate varchar(10) NULL,
+    State varchar(10) NULL
+)
+GO
