@@ -72,7 +72,7 @@ namespace SqlServerStandIn
             {
                 throw new InvalidOperationException("Cannot open database \"" + Database + "\" requested by the login.");
             }
-            inner = new SQLiteConnection("Data Source=" + file + ";Version=3;DateTimeFormat=InvariantCulture;DateTimeFormatString=yyyy-MM-dd HH:mm:ss.fff;BinaryGUID=False");
+            inner = new SQLiteConnection("Data Source=" + file + ";Version=3;BinaryGUID=False");
             inner.Open();
         }
 

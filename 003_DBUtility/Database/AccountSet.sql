@@ -22,3 +22,31 @@ CREATE TABLE StockPDState (
     State varchar(10) NULL
 )
 GO
+CREATE TABLE Belrator_ManageNotice (
+    Num int IDENTITY(1,1) NOT NULL,
+    NoticeTitle nvarchar(200) NULL,
+    Content nvarchar(2000) NULL,
+    Time datetime NULL,
+    EmployeeName nvarchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_ManagePromotion (
+    Num int IDENTITY(1,1) NOT NULL,
+    ContentTitle nvarchar(200) NULL,
+    Content nvarchar(2000) NULL,
+    ContentTime nvarchar(100) NULL,
+    Time datetime NULL,
+    EmployeeName nvarchar(50) NULL,
+    Priority int NULL
+)
+GO
+CREATE TABLE Belrator_ManageRecommended (
+    Num int IDENTITY(1,1) NOT NULL,
+    FullName nvarchar(200) NULL,
+    Price numeric(18,4) NULL,
+    ImagesAddress nvarchar(500) NULL,
+    Time datetime NULL,
+    EmployeeName nvarchar(50) NULL,
+    Priority int NULL
+)
+GO
