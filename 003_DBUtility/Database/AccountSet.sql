@@ -50,3 +50,13 @@ CREATE TABLE Belrator_ManageRecommended (
     Priority int NULL
 )
 GO
+CREATE TABLE Employee (
+    TypeId varchar(50) NOT NULL,
+    BranchId varchar(50) NULL
+)
+GO
+CREATE TABLE Branch (
+    BranchID varchar(50) NOT NULL,
+    BranchType int NULL
+)
+GO
