@@ -58,7 +58,7 @@ namespace SqlServerStandIn
             public override object Invoke(object[] args) { string s = Text(args[0]); return s == null ? (object)DBNull.Value : s.TrimEnd(' ').Length; }
         }
 
-        [SQLiteFunction(Name = "LEFT", Arguments = 2, FuncType = FunctionType.Scalar)]
+        [SQLiteFunction(Name = "TSQL_LEFT", Arguments = 2, FuncType = FunctionType.Scalar)]
         public class Left : SQLiteFunction
         {
             public override object Invoke(object[] args)
@@ -69,7 +69,7 @@ namespace SqlServerStandIn
             }
         }
 
-        [SQLiteFunction(Name = "RIGHT", Arguments = 2, FuncType = FunctionType.Scalar)]
+        [SQLiteFunction(Name = "TSQL_RIGHT", Arguments = 2, FuncType = FunctionType.Scalar)]
         public class Right : SQLiteFunction
         {
             public override object Invoke(object[] args)

@@ -67,6 +67,7 @@ namespace SqlServerStandIn
             sql = Sub(sql, @"@@IDENTITY|SCOPE_IDENTITY\(\s*\)", "last_insert_rowid()");
             sql = Sub(sql, @"\bISNULL\s*\(", "IFNULL(");
             sql = Sub(sql, @"\bSUBSTRING\s*\(", "SUBSTR(");
+            sql = Sub(sql, @"\b(LEFT|RIGHT)\s*\(", "TSQL_$1(");
             sql = Sub(sql, @"\b(DATEADD|DATEDIFF|DATEPART|DATENAME)\s*\(\s*(\w+)\s*,", "$1('$2',");
             sql = Sub(sql, @"\bCONVERT\s*\(\s*(\w+(?:\s*\([^)]*\))?)\s*,", "CONVERT('$1',");
             sql = Sub(sql, @"\bDELETE\s+(?!FROM\b)(\w+)", "DELETE FROM $1");

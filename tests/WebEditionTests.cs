@@ -1,3 +1,4 @@
+using System.Data;
 using DBUtility.WEBEditionName;
 using Xunit;
 
@@ -9,6 +10,7 @@ namespace Tests
         {
             Databases.Sql("Test001", "INSERT INTO Branch (BranchID, BranchType) VALUES ('B4', 4), ('B7', 7), ('B3', 3), ('B1', 1)");
             Databases.Sql("Test001", "INSERT INTO Employee (TypeId, BranchId) VALUES ('E4', 'B4'), ('E7', 'B7'), ('E3', 'B3'), ('E1', 'B1')");
+            Databases.Sql("Test001", "INSERT INTO Belrator_ImageType (TypelId, Typeusercode, Typename, deleted, isstop) VALUES ('00001', 'MT', N'门头', 0, 0)");
             Databases.Sql("Test001", "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, TypeID_) VALUES ('U4', 'u4', 'p', '1', 'E4'), ('U7', 'u7', 'p', '1', 'E7'), ('U3', 'u3', 'p', '1', 'E3'), ('U1', 'u1', 'p', '1', 'E1')");
         }
 
@@ -24,6 +26,24 @@ namespace Tests
             Assert.Equal("HeadquartersTag", s.GetUserGrapBranchType("U1", "Test001"));
             Assert.Equal("NotType", net.GetUserGrapBranchType("nobody", "Test001"));
             Assert.Equal(0, net.OpenMessageRights("U1", "Test001"));
+        }
+    
+        [Fact]
+        public void E14_picture_types_are_added_with_the_next_id_and_pinyin_code_then_renamed_and_stopped()
+        {
+            BaseWEBEditionName net = WEBEditionNameManger.GetPhoneInterfaceVersion("FZNetII64");
+            Assert.False(net.IsImgType("外勤", "Test001"));
+            Assert.True(net.AddImgType("外勤", "Test001"));
+            Assert.True(net.IsImgType("外勤", "Test001"));
+            DataRow added = net.ImageType("Test001").Select("Typename='外勤'")[0];
+            Assert.Equal("00002", added["TypelId"]);
+            Assert.Equal("WQ", added["Typeusercode"]);
+            Assert.True(net.UpdataTypeName("陈列", added["Num"].ToString(), "Test001"));
+            Assert.True(net.UpdateImgType("1", "WQ", "Test001"));
+            DataTable types = net.ImageType("Test001");
+            Assert.Equal("陈列", types.Rows[1]["Typename"]);
+            Assert.Equal(1, types.Rows[1]["isstop"]);
+            Assert.Equal(2, net.GetImgType("Test001").Rows.Count);
         }
     }
 }

@@ -60,3 +60,16 @@ CREATE TABLE Branch (
     BranchType int NULL
 )
 GO
+CREATE TABLE Belrator_ImageType (
+    Num int IDENTITY(1,1) NOT NULL,
+    TypelId varchar(10) NULL,
+    Typeusercode varchar(50) NULL,
+    Typename nvarchar(50) NULL,
+    COMMENT nvarchar(200) NULL,
+    deleted int NULL,
+    isstop int NULL,
+    obgate1 nvarchar(50) NULL,
+    obgate2 nvarchar(50) NULL,
+    SysType varchar(10) NOT NULL DEFAULT '0'
+)
+GO
