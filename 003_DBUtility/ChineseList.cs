@@ -28,7 +28,7 @@ namespace DBUtility
                 char initial = '\0';
                 for (int i = 0; i < 26; i++)
                 {
-                    if (code >= areaCodes[i] && code < areaCodes[i + 1] && areaCodes[i] != areaCodes[i + 1])
+                    if (code >= areaCodes[i] && code < areaCodes[i + 1])
                     {
                         initial = letters[i];
                         break;

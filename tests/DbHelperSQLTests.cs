@@ -38,7 +38,7 @@ namespace Tests
             Assert.Equal(5, (int)db.GetFirstCell("SELECT COUNT(*) FROM Paging"));
             Assert.Null(db.GetSingle("SELECT N FROM Paging WHERE N > 9"));
             Assert.Equal("", db.sqltoname("SELECT N FROM Paging WHERE N > 9", 0));
-            Assert.True(db.Exists("SELECT COUNT(*) FROM Paging WHERE N = @N".Replace("@N", "2")));
+            Assert.True(db.Exists("SELECT COUNT(*) FROM Paging WHERE N = 2"));
             Assert.Equal(1, db.ExecuteSql("UPDATE Paging SET N = 50 WHERE N = @N", new SqlParameter("@N", 5), null));
             Assert.False(db.IsRunProcedure("PR_Missing", new IDataParameter[0]));
             Assert.Equal(0, db.ExecuteSqlTran(new List<string> { "UPDATE Paging SET N = 60 WHERE N = 50", "UPDATE Missing SET N = 1" }));

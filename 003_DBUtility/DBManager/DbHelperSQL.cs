@@ -21,6 +21,14 @@ namespace DBUtility
             connectionString = string.Format(setting.ConnectionString, dbName);
         }
 
+        private DbParameter Parameter(string name, object value)
+        {
+            DbParameter parameter = factory.CreateParameter();
+            parameter.ParameterName = name;
+            parameter.Value = value ?? DBNull.Value;
+            return parameter;
+        }
+
         private DbConnection Open()
         {
             DbConnection connection = factory.CreateConnection();
@@ -237,10 +245,7 @@ namespace DBUtility
             List<IDataParameter> list = new List<IDataParameter>();
             foreach (KeyValuePair<string, object> pair in parameters)
             {
-                DbParameter parameter = factory.CreateParameter();
-                parameter.ParameterName = "@" + pair.Key;
-                parameter.Value = pair.Value ?? DBNull.Value;
-                list.Add(parameter);
+                list.Add(Parameter("@" + pair.Key, pair.Value));
             }
             dt = Fill(procName, list, CommandType.StoredProcedure).Tables[0];
             return dt;
@@ -254,13 +259,7 @@ namespace DBUtility
         /// <summary>过账存储过程，参数 @VchCode、@NewVchCode</summary>
         public DataTable sql_table_billposting(string procName, string vchcode, string newvchcode)
         {
-            DbParameter code = factory.CreateParameter();
-            code.ParameterName = "@VchCode";
-            code.Value = vchcode;
-            DbParameter newCode = factory.CreateParameter();
-            newCode.ParameterName = "@NewVchCode";
-            newCode.Value = newvchcode;
-            return Fill(procName, new IDataParameter[] { code, newCode }, CommandType.StoredProcedure).Tables[0];
+            return Fill(procName, new IDataParameter[] { Parameter("@VchCode", vchcode), Parameter("@NewVchCode", newvchcode) }, CommandType.StoredProcedure).Tables[0];
         }
 
         /// <summary>执行存储过程，成功为 true，出错为 false</summary>
@@ -291,10 +290,8 @@ namespace DBUtility
 
         private int WriteBytes(string strSQL, string name, byte[] fs)
         {
-            DbParameter parameter = factory.CreateParameter();
-            parameter.ParameterName = name;
+            DbParameter parameter = Parameter(name, fs);
             parameter.DbType = DbType.Binary;
-            parameter.Value = (object)fs ?? DBNull.Value;
             return NonQuery(strSQL, new IDataParameter[] { parameter });
         }
     }
