@@ -2,7 +2,8 @@
  * Stand-in for SQL Server (not a real server): runs T-SQL text on a SQLite database. Batches split
  * on GO, statements on ';'. CREATE PROCEDURE / CREATE FUNCTION bodies are kept in the table
  * StandIn_Routines and run with the call's parameters bound; a function call is put in place as a
- * sub-query. Each statement that returns columns gives one result table.
+ * sub-query. Each statement that returns columns gives one result table; the count of changed rows is
+ * -1 when no INSERT, UPDATE or DELETE ran, as SQL Server counts.
  */
 using System;
 using System.Collections.Generic;
@@ -25,14 +26,14 @@ namespace SqlServerStandIn
             this.transaction = transaction;
         }
 
-        private static readonly Regex routineHead = new Regex(@"^\s*CREATE\s+(PROC|PROCEDURE|FUNCTION)\s+(?:dbo\.)?\[?(\w+)\]?\s*\(?(.*?)\)?\s*(?:RETURNS\s+[\w()., ]+?\s+)?AS\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        private static readonly Regex routineHead = new Regex(@"^\s*(?:--[^\n]*\n\s*)*CREATE\s+(PROC|PROCEDURE|FUNCTION)\s+(?:dbo\.)?\[?(\w+)\]?\s*\(?(.*?)\)?\s*(?:RETURNS\s+[\w()., ]+?\s+)?AS\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
         private static readonly Regex routineParam = new Regex(@"(@\w+)\s+[\w]+(?:\s*\([^)]*\))?(?:\s*=\s*('[^']*'|[\w.-]+))?", RegexOptions.IgnoreCase);
 
         public List<DataTable> Execute(string text, Dictionary<string, object> values, out int changes)
         {
             List<DataTable> results = new List<DataTable>();
-            changes = 0;
+            changes = -1;
             foreach (string batch in Regex.Split(text, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
             {
                 Match routine = routineHead.Match(batch);
@@ -49,7 +50,13 @@ namespace SqlServerStandIn
                     {
                         continue;
                     }
-                    DataTable table = Run(sql, values, ref changes);
+                    sql = InsertColumns(sql);
+                    int affected = 0;
+                    DataTable table = Run(sql, values, ref affected);
+                    if (Regex.IsMatch(sql, @"^\s*(INSERT|UPDATE|DELETE)\b", RegexOptions.IgnoreCase))
+                    {
+                        changes = Math.Max(changes, 0) + affected;
+                    }
                     if (table != null)
                     {
                         results.Add(table);
@@ -57,6 +64,21 @@ namespace SqlServerStandIn
                 }
             }
             return results;
+        }
+
+        /// <summary>INSERT INTO t VALUES/SELECT names t's columns but its IDENTITY one, which SQL Server skips.</summary>
+        private string InsertColumns(string sql)
+        {
+            Match insert = Regex.Match(sql, @"^\s*INSERT\s+INTO\s+(\w+)\s+(?=VALUES\b|SELECT\b)", RegexOptions.IgnoreCase);
+            if (!insert.Success)
+            {
+                return sql;
+            }
+            int changes = 0;
+            IEnumerable<string> columns = Run("PRAGMA table_info(" + insert.Groups[1].Value + ")", null, ref changes).Rows.Cast<DataRow>()
+                .Where(c => !(System.Convert.ToInt64(c["pk"]) == 1 && "INTEGER".Equals(c["type"] as string, StringComparison.OrdinalIgnoreCase)))
+                .Select(c => "[" + c["name"] + "]");
+            return sql.Substring(0, insert.Length) + "(" + string.Join(",", columns) + ") " + sql.Substring(insert.Length);
         }
 
         /// <summary>Runs stored procedure <paramref name="name"/> with the given parameters.</summary>

@@ -1,7 +1,7 @@
 /*
  * Stand-in for SQL Server (not a real server): rewrites one T-SQL statement into SQLite, only as far
  * as the project's own statements need: N'' literals, dbo. prefixes, TOP, DELETE without FROM,
- * name = expr select items, + beside a string literal, CONVERT and date parts (functions of
+ * name = expr select items, + beside a string literal, UPDATE ... FROM the same table, CAST to a date, CONVERT and date parts (functions of
  * StandInFunctions), @@IDENTITY, #temp tables, sysobjects, and calls of stored functions.
  */
 using System;
@@ -22,12 +22,16 @@ namespace SqlServerStandIn
             this.functions = functions;
         }
 
-        /// <summary>Splits on ';' outside literals and brackets.</summary>
+        private static readonly Regex statementStart = new Regex(@"\G(INSERT|UPDATE|DELETE|DROP)\b", RegexOptions.IgnoreCase);
+
+        /// <summary>Splits on ';' outside literals and brackets, and before an INSERT, UPDATE, DELETE or DROP
+        /// that starts a statement without a ';' before it, as T-SQL allows.</summary>
         public static List<string> SplitStatements(string text)
         {
             List<string> statements = new List<string>();
             StringBuilder current = new StringBuilder();
             bool quoted = false;
+            int depth = 0;
             for (int i = 0; i < text.Length; i++)
             {
                 char c = text[i];
@@ -35,11 +39,20 @@ namespace SqlServerStandIn
                 {
                     quoted = !quoted;
                 }
-                if (c == ';' && !quoted)
+                if (!quoted)
+                {
+                    depth += c == '(' ? 1 : c == ')' ? -1 : 0;
+                }
+                bool starts = !quoted && depth == 0 && (i == 0 || !(char.IsLetterOrDigit(text[i - 1]) || text[i - 1] == '_' || text[i - 1] == '.'))
+                    && statementStart.IsMatch(text, i) && current.ToString().Trim().Length > 0;
+                if ((c == ';' && !quoted) || starts)
                 {
                     statements.Add(current.ToString());
                     current.Clear();
-                    continue;
+                    if (c == ';')
+                    {
+                        continue;
+                    }
                 }
                 current.Append(c);
             }
@@ -71,14 +84,20 @@ namespace SqlServerStandIn
             sql = Sub(sql, @"\b(DATEADD|DATEDIFF|DATEPART|DATENAME)\s*\(\s*(\w+)\s*,", "$1('$2',");
             sql = Sub(sql, @"\bCONVERT\s*\(\s*(\w+(?:\s*\([^)]*\))?)\s*,", "CONVERT('$1',");
             sql = Sub(sql, @"\bDELETE\s+(?!FROM\b)(\w+)", "DELETE FROM $1");
+            sql = Sub(sql, @"\bUPDATE\s+(\w+)(\s+SET\s+.*?)\s+FROM\s+\1\s+WHERE\b", "UPDATE $1$2 WHERE");
+            sql = Sub(sql, @"\bCAST\s*\(\s*([\w.]+)\s+AS\s+(datetime|date)\s*\)", "CONVERT('$2',$1)");
             sql = Sub(sql, @"\bSELECT\s+(.*?)\bINTO\s+#(\w+)\s+FROM\b", "CREATE TEMP TABLE $2 AS SELECT $1 FROM");
             sql = Sub(sql, @"\bCREATE\s+TABLE\s+#", "CREATE TEMP TABLE ");
             sql = Sub(sql, @"\bDROP\s+TABLE\s+#(\w+)", "DROP TABLE IF EXISTS temp.$1");
             sql = Sub(sql, @"#(\w+)", "$1");
-            sql = Sub(sql, @"\bsysobjects\b", "(SELECT name, CASE type WHEN 'table' THEN 'U' ELSE 'V' END xtype, rowid id FROM sqlite_master)");
+            sql = Sub(sql, @"\bsysobjects\b", "(SELECT name COLLATE NOCASE AS name, CASE type WHEN 'table' THEN 'U' ELSE 'V' END xtype, rowid id FROM sqlite_master)");
+            sql = Sub(sql, @"\b(\d+)(?=(ORDER|GROUP|UNION|AND|OR)\b)", "$1 ");
+            sql = Sub(sql, @"\bPRIMARY\s+KEY\s+(?=IDENTITY\b)", "");
             sql = Sub(sql, @"\bIDENTITY\s*\(\s*\d+\s*,\s*\d+\s*\)(\s+NOT\s+NULL)?(\s+PRIMARY\s+KEY)?", "PRIMARY KEY AUTOINCREMENT");
             sql = Sub(sql, @"\bint\s+PRIMARY KEY AUTOINCREMENT", "INTEGER PRIMARY KEY AUTOINCREMENT");
             sql = Regex.Replace(sql, @"(\u0002|\)|\w)\s*\+\s*(?=\u0001)|(?<=\u0002)\s*\+", m => m.Value.Replace("+", "||"));
+            // ORDER BY an outer column after a derived table orders by a constant: SQLite refuses it, so it goes.
+            sql = Regex.Replace(sql, @"\)\s*(\w+)\s+ORDER\s+BY\s+(\w+)\.\w+(?=\s*\))", m => m.Groups[1].Value.Equals(m.Groups[2].Value, StringComparison.OrdinalIgnoreCase) ? m.Value : ")" + m.Groups[1].Value, RegexOptions.IgnoreCase);
             sql = InlineFunctions(sql);
             sql = SelectItems(sql);
             sql = Top(sql);

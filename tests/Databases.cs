@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using SqlServerStandIn;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>A fresh system database and account-set database Test001 in a folder of their own.</summary>

@@ -5,6 +5,7 @@ CREATE TABLE Belrator_Sysdata (
 )
 GO
 CREATE TABLE Belrator_User (
+    Num int IDENTITY(1,1) NOT NULL,
     LoginID varchar(50) NOT NULL,
     LoginCode varchar(50) NULL,
     LoginName nvarchar(50) NULL,
@@ -13,7 +14,17 @@ CREATE TABLE Belrator_User (
     SysType varchar(10) NULL,
     TypeID_ varchar(50) NULL,
     Deleted int NOT NULL DEFAULT 0,
-    IsStop int NOT NULL DEFAULT 0
+    IsStop int NOT NULL DEFAULT 0,
+    EFullName nvarchar(100) NULL,
+    ETypeID_ varchar(50) NULL,
+    STypeID_ varchar(50) NULL,
+    loginset varchar(10) NULL,
+    Comment nvarchar(200) NULL,
+    LoginTimeControl nvarchar(100) NULL,
+    BindingPnoneMode varchar(100) NULL,
+    RetailEffaceDigit varchar(10) NULL,
+    RetailEffaceType varchar(10) NULL,
+    WeiXinIsStop int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE StockPDState (
@@ -52,12 +63,26 @@ CREATE TABLE Belrator_ManageRecommended (
 GO
 CREATE TABLE Employee (
     TypeId varchar(50) NOT NULL,
+    ParId varchar(50) NULL,
+    Leveal int NULL,
+    SonNum int NOT NULL DEFAULT 0,
+    SonCount int NOT NULL DEFAULT 0,
+    UserCode varchar(50) NULL,
+    FullName nvarchar(100) NULL,
+    Comment nvarchar(200) NULL,
+    Deleted int NOT NULL DEFAULT 0,
     BranchId varchar(50) NULL
 )
 GO
 CREATE TABLE Branch (
     BranchID varchar(50) NOT NULL,
-    BranchType int NULL
+    BranchType int NULL,
+    ParId varchar(50) NULL,
+    SonNum int NOT NULL DEFAULT 0,
+    SonCount int NOT NULL DEFAULT 0,
+    UserCode varchar(50) NULL,
+    FullName nvarchar(100) NULL,
+    Deleted int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE Belrator_ImageType (
@@ -71,5 +96,312 @@ CREATE TABLE Belrator_ImageType (
     obgate1 nvarchar(50) NULL,
     obgate2 nvarchar(50) NULL,
     SysType varchar(10) NOT NULL DEFAULT '0'
+)
+GO
+CREATE TABLE LoginUser (
+    ETypeID varchar(50) NOT NULL
+)
+GO
+CREATE TABLE PType (
+    TypeID varchar(50) NOT NULL,
+    ParID varchar(50) NULL,
+    Leveal int NULL,
+    SonNum int NOT NULL DEFAULT 0,
+    SonCount int NOT NULL DEFAULT 0,
+    UserCode varchar(50) NULL,
+    FullName nvarchar(200) NULL,
+    Name nvarchar(100) NULL,
+    NamePy varchar(100) NULL,
+    Standard nvarchar(100) NULL,
+    Type nvarchar(100) NULL,
+    Area nvarchar(100) NULL,
+    Comment nvarchar(200) NULL,
+    POrder int NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE BType (
+    TypeID varchar(50) NOT NULL,
+    ParID varchar(50) NULL,
+    Leveal int NULL,
+    SonNum int NOT NULL DEFAULT 0,
+    SonCount int NOT NULL DEFAULT 0,
+    UserCode varchar(50) NULL,
+    FullName nvarchar(200) NULL,
+    Address nvarchar(200) NULL,
+    Area varchar(50) NULL,
+    Comment nvarchar(200) NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Stock (
+    TypeID varchar(50) NOT NULL,
+    ParID varchar(50) NULL,
+    Leveal int NULL,
+    SonNum int NOT NULL DEFAULT 0,
+    SonCount int NOT NULL DEFAULT 0,
+    UserCode varchar(50) NULL,
+    FullName nvarchar(200) NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE ATYPE (
+    TypeID varchar(50) NOT NULL,
+    ParID varchar(50) NULL,
+    Leveal int NULL,
+    SonNum int NOT NULL DEFAULT 0,
+    UserCode varchar(50) NULL,
+    FullName nvarchar(200) NULL,
+    BranchID varchar(50) NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE AreaType (
+    TypeID varchar(50) NOT NULL,
+    FullName nvarchar(100) NULL
+)
+GO
+CREATE TABLE PriceType (
+    PriceTypeID varchar(50) NOT NULL,
+    DisplayName nvarchar(50) NULL,
+    Type varchar(10) NULL,
+    SortLevel int NULL
+)
+GO
+CREATE TABLE Belrator_PriceTypeEnabled (
+    PriceType varchar(50) NOT NULL
+)
+GO
+CREATE TABLE Belrator_UserPriceLimit (
+    LoginID varchar(50) NOT NULL,
+    PriceType varchar(50) NULL,
+    FullName nvarchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_UserRight (
+    LoginID varchar(50) NOT NULL,
+    RightID varchar(50) NULL,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_PRight (ETypeID varchar(50) NOT NULL, RightID varchar(50) NOT NULL, RState varchar(10) NULL)
+GO
+CREATE TABLE Belrator_BRight (ETypeID varchar(50) NOT NULL, RightID varchar(50) NOT NULL, RState varchar(10) NULL)
+GO
+CREATE TABLE Belrator_KRight (ETypeID varchar(50) NOT NULL, RightID varchar(50) NOT NULL, RState varchar(10) NULL)
+GO
+CREATE TABLE Belrator_ARight (ETypeID varchar(50) NOT NULL, RightID varchar(50) NOT NULL, RState varchar(10) NULL)
+GO
+CREATE TABLE Belrator_ERight (ETypeID varchar(50) NOT NULL, RightID varchar(50) NOT NULL, RState varchar(10) NULL)
+GO
+CREATE TABLE Belrator_SRight (ETypeID varchar(50) NOT NULL, RightID varchar(50) NOT NULL, RState varchar(10) NULL)
+GO
+-- 设置一项基础资料权限：@RightMode 为 P 商品、B 往来单位、K 仓库、A 账户、E 职员、S 公司
+CREATE PROCEDURE PR_Belrator_SetBaseRight (@RightMode varchar(1), @ETypeID varchar(50), @szTypeID varchar(50), @RState varchar(10), @EditionName varchar(50))
+AS
+BEGIN
+    DELETE FROM Belrator_PRight WHERE @RightMode = 'P' AND ETypeID = @ETypeID AND RightID = @szTypeID;
+    INSERT INTO Belrator_PRight (ETypeID, RightID, RState) SELECT @ETypeID, @szTypeID, @RState WHERE @RightMode = 'P';
+    DELETE FROM Belrator_BRight WHERE @RightMode = 'B' AND ETypeID = @ETypeID AND RightID = @szTypeID;
+    INSERT INTO Belrator_BRight (ETypeID, RightID, RState) SELECT @ETypeID, @szTypeID, @RState WHERE @RightMode = 'B';
+    DELETE FROM Belrator_KRight WHERE @RightMode = 'K' AND ETypeID = @ETypeID AND RightID = @szTypeID;
+    INSERT INTO Belrator_KRight (ETypeID, RightID, RState) SELECT @ETypeID, @szTypeID, @RState WHERE @RightMode = 'K';
+    DELETE FROM Belrator_ARight WHERE @RightMode = 'A' AND ETypeID = @ETypeID AND RightID = @szTypeID;
+    INSERT INTO Belrator_ARight (ETypeID, RightID, RState) SELECT @ETypeID, @szTypeID, @RState WHERE @RightMode = 'A';
+    DELETE FROM Belrator_ERight WHERE @RightMode = 'E' AND ETypeID = @ETypeID AND RightID = @szTypeID;
+    INSERT INTO Belrator_ERight (ETypeID, RightID, RState) SELECT @ETypeID, @szTypeID, @RState WHERE @RightMode = 'E';
+    DELETE FROM Belrator_SRight WHERE @RightMode = 'S' AND ETypeID = @ETypeID AND RightID = @szTypeID;
+    INSERT INTO Belrator_SRight (ETypeID, RightID, RState) SELECT @ETypeID, @szTypeID, @RState WHERE @RightMode = 'S';
+END
+GO
+CREATE TABLE Belrator_PtypeImage (
+    Nub int IDENTITY(1,1) NOT NULL,
+    PtypeID_ varchar(50) NOT NULL,
+    NubCount varchar(10) NULL,
+    ImageUrl nvarchar(500) NULL,
+    Image image NULL,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE TABLE PTypeGraph (
+    RepID int IDENTITY(1,1) NOT NULL,
+    PTypeID varchar(50) NOT NULL,
+    Graph image NULL
+)
+GO
+CREATE TABLE Belrator_DealersSysdata (
+    SysValues varchar(10) NULL,
+    TypeClass nvarchar(50) NULL,
+    ValueType varchar(20) NULL,
+    TypeName varchar(50) NOT NULL,
+    FullName nvarchar(100) NULL,
+    TypeValues nvarchar(500) NULL,
+    Comment nvarchar(200) NULL,
+    TypeImage image NULL
+)
+GO
+CREATE TABLE Belrator_PTypeUnits (
+    PTypeID_ varchar(50) NOT NULL,
+    UnitID_ varchar(50) NULL,
+    UnitName nvarchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_PtypeStockStandards (
+    PtypeID varchar(50) NOT NULL,
+    MaxQty varchar(50) NULL,
+    MinQty varchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_PtypeClass (
+    Nub varchar(50) NOT NULL,
+    ClassName nvarchar(100) NULL,
+    ClassType varchar(10) NULL,
+    Comment nvarchar(200) NULL,
+    Deleted int NOT NULL DEFAULT 0,
+    IsStop int NOT NULL DEFAULT 0,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_PtypeClass_Related (
+    Nub varchar(50) NOT NULL,
+    Ptypeid_ varchar(50) NOT NULL,
+    PtypeClassID varchar(50) NOT NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Belrator_PtypeGroup (
+    Num int IDENTITY(1,1) NOT NULL,
+    Id varchar(50) NOT NULL,
+    PtypeCode varchar(50) NULL,
+    PtypeName nvarchar(100) NULL,
+    Deleted int NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_PtypeGroupSet (
+    Num int IDENTITY(1,1) NOT NULL,
+    PtypeId varchar(50) NOT NULL,
+    TypeId varchar(50) NOT NULL,
+    ParId varchar(50) NULL,
+    FullName nvarchar(200) NULL,
+    Deleted int NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_UserLimitMain (
+    LoginID varchar(50) NOT NULL,
+    LimitID varchar(50) NOT NULL,
+    LimitName nvarchar(100) NULL,
+    BillTag varchar(10) NULL,
+    Main int NULL,
+    BillEdit int NULL,
+    BillAccount int NULL,
+    BillRedAccount int NULL,
+    BillQuery int NULL,
+    BillCall int NULL,
+    BillShare int NULL,
+    BillAudit int NULL,
+    BillCheck int NULL,
+    BillPickCheck int NULL,
+    XiWaMaxTime varchar(50) NULL,
+    Comment nvarchar(200) NULL
+)
+GO
+CREATE TABLE Belrator_UserLimitModel (
+    LimitID varchar(50) NOT NULL,
+    HeadquartersTag int NOT NULL DEFAULT 0,
+    JoinShopTag int NOT NULL DEFAULT 0,
+    SelfShopTag int NOT NULL DEFAULT 0,
+    ShoppeTag int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Belrator_LimitGroup (
+    Id varchar(50) NOT NULL
+)
+GO
+CREATE TABLE Belrator_LimitGroupSet (
+    Num int IDENTITY(1,1) NOT NULL,
+    LimitId varchar(50) NOT NULL,
+    LimitName nvarchar(100) NULL,
+    Sort varchar(10) NULL,
+    LimitType varchar(50) NULL,
+    LimitValue varchar(10) NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Belrator_UserKaoqinData (
+    KaoqinLoginID varchar(50) NOT NULL
+)
+GO
+CREATE TABLE Belrator_BtypeLode (
+    ETypeID varchar(50) NOT NULL
+)
+GO
+CREATE TABLE Belrator_UserKaoqinDate (
+    Num int IDENTITY(1,1) NOT NULL
+)
+GO
+CREATE TABLE Belrator_UserKaoqinSet (
+    KaoqinCompanyLat varchar(100) NULL,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE TABLE Belrator_UserKaoqin (
+    LoginID varchar(50) NOT NULL,
+    SignType varchar(10) NULL,
+    Date varchar(10) NULL,
+    Image1 nvarchar(500) NULL,
+    Image2 nvarchar(500) NULL,
+    Image3 nvarchar(500) NULL
+)
+GO
+CREATE TABLE Belrator_RegisterUser (
+    Num int IDENTITY(1,1) NOT NULL,
+    Guid varchar(50) NOT NULL,
+    UpID varchar(50) NULL,
+    UserName nvarchar(50) NULL,
+    UsePeople nvarchar(50) NULL,
+    Imie varchar(100) NULL,
+    PhoneType nvarchar(50) NULL,
+    PhoneTel varchar(50) NULL,
+    LoginDate varchar(50) NULL,
+    Virtual nvarchar(100) NULL,
+    Deleted int NULL
+)
+GO
+CREATE TABLE Belrator_UserSignData (
+    LoginID varchar(50) NOT NULL,
+    StoreID varchar(50) NULL,
+    SignTime varchar(50) NULL,
+    SignOutTime varchar(50) NULL,
+    Longitude varchar(50) NULL,
+    Latitude varchar(50) NULL,
+    Address nvarchar(200) NULL,
+    Accuracy varchar(50) NULL,
+    Comment nvarchar(200) NULL
+)
+GO
+CREATE TABLE Belrator_UpLoadImage (
+    BillId varchar(50) NOT NULL,
+    BillDate varchar(50) NULL,
+    BtypeID varchar(50) NULL,
+    ETypeID varchar(50) NULL,
+    StoreID varchar(50) NULL,
+    GPS varchar(100) NULL,
+    Address nvarchar(200) NULL,
+    DeviceID varchar(100) NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Belrator_UpLoadImage_list (
+    Num int IDENTITY(1,1) NOT NULL,
+    BillId varchar(50) NOT NULL,
+    ImgIn nvarchar(500) NULL,
+    ImageTypeID varchar(10) NULL,
+    Comment nvarchar(200) NULL,
+    Times varchar(50) NULL,
+    Deleted int NOT NULL DEFAULT 0
 )
 GO

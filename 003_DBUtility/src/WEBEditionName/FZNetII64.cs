@@ -1944,7 +1944,7 @@ namespace DBUtility.WEBEditionName
         public override DataTable GetBranchBack(int pagesize, int page, string parid, string DBName)
         {
             string strWhere = "select * from ( select ROW_NUMBER()over(order by BranchID) NID,BranchID typeId,parid,soncount,sonnum,FullName,UserCode from Branch " +
-                " where parid in (select parid from stype  where BranchID='" + parid + "') ) t where  t.NID between  " + (page + 1) + " and " + (page + pagesize) + " order by parid";
+                " where parid in (select parid from Branch  where BranchID='" + parid + "') ) t where  t.NID between  " + (page + 1) + " and " + (page + pagesize) + " order by parid";
             return SQLDBManger.getDbHelper(DBName).Query(strWhere.ToString()).Tables[0];
         }
         /// <summary>
