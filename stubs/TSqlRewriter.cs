@@ -1,8 +1,9 @@
 /*
  * Stand-in for SQL Server (not a real server): rewrites one T-SQL statement into SQLite, only as far
  * as the project's own statements need: N'' literals, dbo. prefixes, TOP, DELETE without FROM,
- * name = expr select items, + beside a string literal, UPDATE ... FROM the same table, CAST to a date, CONVERT and date parts (functions of
- * StandInFunctions), @@IDENTITY, #temp tables, sysobjects, and calls of stored functions.
+ * STRING_AGG, name = expr select items, + beside a string literal, UPDATE ... FROM the same table,
+ * CAST to a date, CONVERT and date parts (functions of StandInFunctions), @@IDENTITY, #temp tables,
+ * sysobjects, calls of stored functions, and text columns that compare case aside.
  */
 using System;
 using System.Collections.Generic;
@@ -79,14 +80,20 @@ namespace SqlServerStandIn
             sql = Sub(sql, @"\bWITH\s*\(\s*NOLOCK\s*\)", "");
             sql = Sub(sql, @"@@IDENTITY|SCOPE_IDENTITY\(\s*\)", "last_insert_rowid()");
             sql = Sub(sql, @"\bISNULL\s*\(", "IFNULL(");
+            sql = Sub(sql, @"\bSTRING_AGG\s*\(", "group_concat(");
             sql = Sub(sql, @"\bSUBSTRING\s*\(", "SUBSTR(");
             sql = Sub(sql, @"\b(LEFT|RIGHT)\s*\(", "TSQL_$1(");
             sql = Sub(sql, @"\b(DATEADD|DATEDIFF|DATEPART|DATENAME)\s*\(\s*(\w+)\s*,", "$1('$2',");
             sql = Sub(sql, @"\bCONVERT\s*\(\s*(\w+(?:\s*\([^)]*\))?)\s*,", "CONVERT('$1',");
             sql = Sub(sql, @"\bDELETE\s+(?!FROM\b)(\w+)", "DELETE FROM $1");
-            sql = Sub(sql, @"\bUPDATE\s+(\w+)(\s+SET\s+.*?)\s+FROM\s+\1\s+WHERE\b", "UPDATE $1$2 WHERE");
+            sql = Sub(sql, @"\bUPDATE\s+(\w+)(\s+SET\s+[^(]*?)\s+FROM\s+\1\s+WHERE\b", "UPDATE $1$2 WHERE");
             sql = Sub(sql, @"\bCAST\s*\(\s*([\w.]+)\s+AS\s+(datetime|date)\s*\)", "CONVERT('$2',$1)");
             sql = Sub(sql, @"\bSELECT\s+(.*?)\bINTO\s+#(\w+)\s+FROM\b", "CREATE TEMP TABLE $2 AS SELECT $1 FROM");
+            if (Regex.IsMatch(sql, @"^\s*CREATE\s+TABLE\b", RegexOptions.IgnoreCase))
+            {
+                // Text compares as SQL Server's default collation does: case aside.
+                sql = Sub(sql, @"\[?\b(n?varchar|n?char|ntext|text)\b\]?(\s*\(\s*(\d+|max)\s*\))?", "$0 COLLATE NOCASE");
+            }
             sql = Sub(sql, @"\bCREATE\s+TABLE\s+#", "CREATE TEMP TABLE ");
             sql = Sub(sql, @"\bDROP\s+TABLE\s+#(\w+)", "DROP TABLE IF EXISTS temp.$1");
             sql = Sub(sql, @"#(\w+)", "$1");

@@ -131,7 +131,13 @@ CREATE TABLE BType (
     Address nvarchar(200) NULL,
     Area varchar(50) NULL,
     Comment nvarchar(200) NULL,
-    Deleted int NOT NULL DEFAULT 0
+    Deleted int NOT NULL DEFAULT 0,
+    Person nvarchar(50) NULL,
+    Tel1 varchar(50) NULL,
+    Tel2 varchar(50) NULL,
+    NamePY varchar(100) NULL,
+    BranchID varchar(50) NULL,
+    UpdateTag int NULL
 )
 GO
 CREATE TABLE Stock (
@@ -372,6 +378,7 @@ CREATE TABLE Belrator_RegisterUser (
 )
 GO
 CREATE TABLE Belrator_UserSignData (
+    SysID int IDENTITY(1,1) NOT NULL,
     LoginID varchar(50) NOT NULL,
     StoreID varchar(50) NULL,
     SignTime varchar(50) NULL,
@@ -380,7 +387,14 @@ CREATE TABLE Belrator_UserSignData (
     Latitude varchar(50) NULL,
     Address nvarchar(200) NULL,
     Accuracy varchar(50) NULL,
-    Comment nvarchar(200) NULL
+    Comment nvarchar(200) NULL,
+    SignType varchar(10) NULL,
+    DeviceID varchar(100) NULL,
+    SignOutAddress nvarchar(200) NULL,
+    Mileage varchar(50) NULL,
+    DayMileage varchar(50) NULL,
+    BetweenTime varchar(50) NULL,
+    LoadTime varchar(50) NULL
 )
 GO
 CREATE TABLE Belrator_UpLoadImage (
@@ -392,7 +406,8 @@ CREATE TABLE Belrator_UpLoadImage (
     GPS varchar(100) NULL,
     Address nvarchar(200) NULL,
     DeviceID varchar(100) NULL,
-    Deleted int NOT NULL DEFAULT 0
+    Deleted int NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL
 )
 GO
 CREATE TABLE Belrator_UpLoadImage_list (
@@ -402,6 +417,187 @@ CREATE TABLE Belrator_UpLoadImage_list (
     ImageTypeID varchar(10) NULL,
     Comment nvarchar(200) NULL,
     Times varchar(50) NULL,
+    Deleted int NOT NULL DEFAULT 0,
+    DetailRowID varchar(50) NULL,
+    IsStop int NULL
+)
+GO
+CREATE TABLE Belrator_UpdateCustomer (
+    Btypeid varchar(50) NOT NULL,
+    BtypeName nvarchar(200) NULL,
+    Phone varchar(50) NULL,
+    Person nvarchar(50) NULL,
+    Mobile varchar(50) NULL,
+    Image1 nvarchar(500) NULL,
+    Image2 nvarchar(500) NULL,
+    Image3 nvarchar(500) NULL,
+    Longitude varchar(50) NULL,
+    Latitude varchar(50) NULL,
+    Distance varchar(50) NULL,
+    LineID varchar(50) NULL,
+    OldAddress nvarchar(200) NULL,
+    NewAddress nvarchar(200) NULL,
+    LoginID varchar(50) NULL,
+    UpdateReason nvarchar(200) NULL,
+    Date varchar(10) NULL,
+    Checkzt varchar(10) NULL,
+    CheckDate varchar(10) NULL,
+    Checkid varchar(50) NULL,
+    Uploadzt varchar(10) NULL,
+    PriceType varchar(50) NULL,
+    OldPriceType varchar(50) NULL
+)
+GO
+CREATE TABLE BtypeDistribute (
+    BtypeId varchar(50) NOT NULL,
+    PriceTypeid varchar(50) NULL,
+    TaxRate numeric(18,4) NULL,
+    Flag int NULL,
+    Type int NULL
+)
+GO
+-- 取基础资料的下一个更新标记
+CREATE PROCEDURE XW_GetUpdateTag (@BaseType varchar(50), @UpdateTag varchar(50) = '')
+AS
+BEGIN
+    SELECT ISNULL(MAX(UpdateTag), 0) + 1 UpdateTag FROM BType WHERE @BaseType = 'Btype';
+END
+GO
+CREATE TABLE Belrator_BtypeCusLode (
+    Btypeid varchar(50) NOT NULL,
+    Lodeid varchar(50) NULL,
+    LoginID varchar(50) NULL,
     Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Belrator_Latitude (
+    Btypeid varchar(50) NOT NULL,
+    Longitude varchar(50) NULL,
+    Latitude varchar(50) NULL,
+    XiWaMaxTime varchar(50) NULL
+)
+GO
+CREATE VIEW Belrator_Customer AS SELECT TypeID TypeID_, FullName FROM BType
+GO
+CREATE TABLE Belrator_Signing (
+    Num int IDENTITY(1,1) NOT NULL,
+    EmployeeID varchar(50) NULL,
+    EmployeeName nvarchar(50) NULL,
+    DepartmentID varchar(50) NULL,
+    DepartmentName nvarchar(50) NULL,
+    BtypeId varchar(50) NULL,
+    LodeID varchar(50) NULL,
+    OnLineType varchar(10) NULL,
+    QianType varchar(10) NULL,
+    Time varchar(50) NULL,
+    EndTime varchar(50) NULL,
+    Longitude varchar(50) NULL,
+    Latitude varchar(50) NULL,
+    Address nvarchar(200) NULL,
+    LeaveAddress nvarchar(200) NULL,
+    Accuracy varchar(50) NULL,
+    Mileage varchar(50) NULL,
+    DayMileage varchar(50) NULL,
+    BetweenTime varchar(50) NULL,
+    LoadTime varchar(50) NULL,
+    Comment nvarchar(200) NULL,
+    obligate nvarchar(100) NULL,
+    obligate1 nvarchar(100) NULL,
+    obligate2 nvarchar(100) NULL,
+    obligate3 nvarchar(100) NULL,
+    obligate4 nvarchar(100) NULL
+)
+GO
+CREATE TABLE Belrator_SignCount (
+    Num int IDENTITY(1,1) NOT NULL,
+    EmployeeID varchar(50) NULL,
+    EmployeeName nvarchar(50) NULL,
+    DepartmentID varchar(50) NULL,
+    DepartmentName nvarchar(50) NULL,
+    Time varchar(50) NULL,
+    Comment nvarchar(200) NULL,
+    obligate nvarchar(100) NULL,
+    obligate1 nvarchar(100) NULL,
+    obligate2 nvarchar(100) NULL,
+    obligate3 nvarchar(100) NULL,
+    obligate4 nvarchar(100) NULL,
+    obligate5 nvarchar(100) NULL,
+    obligate6 nvarchar(100) NULL
+)
+GO
+-- 一张单据某一类图片的路径，以逗号相连
+CREATE FUNCTION FN_BelratorUpLoadImageGroup (@BillId varchar(50), @ImageTypeID varchar(10)) RETURNS nvarchar(4000)
+AS
+BEGIN
+    RETURN (SELECT STRING_AGG(ImgIn, ',') FROM Belrator_UpLoadImage_list WHERE BillId = @BillId AND ImageTypeID = @ImageTypeID)
+END
+GO
+CREATE TABLE Belrator_BillCheckFillState (
+    BillItem varchar(50) NULL,
+    BillType varchar(50) NULL,
+    BillNumberID varchar(50) NOT NULL,
+    BillState varchar(10) NULL,
+    DownLoadUser varchar(50) NULL,
+    SubmitUser varchar(50) NULL,
+    Comment nvarchar(200) NULL
+)
+GO
+CREATE TABLE Belrator_BillCheckFillDetail (
+    BillItem varchar(50) NULL,
+    BillType varchar(50) NULL,
+    BillNumberID varchar(50) NOT NULL,
+    SubType varchar(10) NULL,
+    CreateTime varchar(50) NULL,
+    LoginID varchar(50) NULL,
+    LoginName nvarchar(50) NULL,
+    Comment nvarchar(200) NULL
+)
+GO
+CREATE TABLE Belrator_BillName (
+    BillType varchar(50) NOT NULL,
+    TypeName nvarchar(50) NULL,
+    Type varchar(10) NULL,
+    Deleted int NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Belrator_UserWeChat (
+    WeChatID varchar(100) NOT NULL,
+    LoginID varchar(50) NOT NULL
+)
+GO
+CREATE TABLE Belrator_UserLimit (
+    Num int IDENTITY(1,1) NOT NULL,
+    TypeID_ varchar(50) NOT NULL,
+    Sort varchar(10) NULL,
+    SortName nvarchar(50) NULL,
+    LimitType varchar(50) NULL,
+    LimitName nvarchar(50) NULL,
+    LimitValue varchar(10) NULL,
+    Deleted int NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL,
+    Feld1 nvarchar(100) NULL,
+    Feld2 nvarchar(100) NULL,
+    Feld3 nvarchar(100) NULL,
+    Feld4 nvarchar(100) NULL,
+    Feld5 nvarchar(100) NULL
+)
+GO
+CREATE TABLE Belrator_AutoSignSet (
+    LoginID varchar(50) NOT NULL
+)
+GO
+CREATE TABLE Belrator_BillIndex (
+    BillNumberID varchar(50) NOT NULL,
+    BillType varchar(50) NULL,
+    BillDate varchar(50) NULL,
+    LoginID varchar(50) NULL,
+    LoginName nvarchar(50) NULL,
+    PayMoney numeric(18,4) NULL
+)
+GO
+CREATE TABLE Belrator_BillIndex_List (
+    BillNumberID varchar(50) NOT NULL,
+    PdaQty numeric(18,4) NULL,
+    PdaPrice numeric(18,4) NULL
 )
 GO

@@ -811,10 +811,10 @@ namespace DBUtility.PhoneInterface
     public DataSet GetPtypeImageList(GetPTypeImageList json)
     {
         string[] pTypeIDS = json.PTypeID_.Split(',');
-        string sql = "SELECT PtypeID_,NubCount,ImageUrl,zalteliotime FROM  dbo.Belrator_PtypeImage WHERE 1!=1;";
+        string sql = "SELECT PtypeID_,NubCount,ImageUrl,xiwamaxtime FROM  dbo.Belrator_PtypeImage WHERE 1!=1;";
         foreach (var item in pTypeIDS)
         {
-            sql += "SELECT p.TypeID PtypeID_,wp.NubCount,wp.ImageUrl,wp.zalteliotime FROM dbo.Ptype p LEFT JOIN Belrator_PtypeImage wp ON p.TypeID=wp.PtypeID_  WHERE  p.TypeID='" + SqlText(item) + "' ORDER BY wp.NubCount;";
+            sql += "SELECT p.TypeID PtypeID_,wp.NubCount,wp.ImageUrl,wp.xiwamaxtime FROM dbo.Ptype p LEFT JOIN Belrator_PtypeImage wp ON p.TypeID=wp.PtypeID_  WHERE  p.TypeID='" + SqlText(item) + "' ORDER BY wp.NubCount;";
         }
         return SQLDBManger.getDbHelper(json.DbName).Query(sql);
     }
@@ -1350,7 +1350,7 @@ namespace DBUtility.PhoneInterface
         if (Longitude != "")
         {
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("insert into Belrator_Latitude(btypeid,Longitude,Latitude,zalteliotime)values");
+            strSql.Append("insert into Belrator_Latitude(btypeid,Longitude,Latitude,xiwamaxtime)values");
             strSql.Append(" ('" + SqlText(btypeid) + @"','" + SqlText(Longitude) + @"','" + SqlText(Latitude) + @"','" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')");
             if (SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql.ToString()) > 0)
             {
