@@ -592,7 +592,9 @@ CREATE TABLE Belrator_BillIndex (
     BillDate varchar(50) NULL,
     LoginID varchar(50) NULL,
     LoginName nvarchar(50) NULL,
-    PayMoney numeric(18,4) NULL
+    PayMoney numeric(18,4) NULL,
+    State int NULL,
+    VchCode int NULL
 )
 GO
 CREATE TABLE Belrator_BillIndex_List (
@@ -600,4 +602,80 @@ CREATE TABLE Belrator_BillIndex_List (
     PdaQty numeric(18,4) NULL,
     PdaPrice numeric(18,4) NULL
 )
+GO
+CREATE TABLE Belrator_SendCheckBillIndex (
+    BillID varchar(50) NOT NULL,
+    BillType varchar(50) NULL,
+    SourceBillType varchar(50) NULL,
+    SourceBillID varchar(50) NULL,
+    BillDate varchar(50) NULL,
+    CheckMode varchar(10) NULL,
+    CheckUserID varchar(50) NULL,
+    CheckDate varchar(10) NULL,
+    Comment nvarchar(200) NULL
+)
+GO
+CREATE TABLE Belrator_SendCheckBillBody (
+    BillID varchar(50) NOT NULL,
+    SourceDlyOrder varchar(50) NULL,
+    PTypeID varchar(50) NULL,
+    UnitID varchar(50) NULL,
+    UnitNum varchar(50) NULL,
+    SourceQty numeric(18,4) NULL,
+    CheckQty numeric(18,4) NULL,
+    Comment nvarchar(200) NULL,
+    ColorID varchar(50) NULL,
+    SizeID varchar(50) NULL
+)
+GO
+-- 手机单据提交：单据置为已提交（State 3）并取得凭证号
+CREATE PROCEDURE PR_BelratorBillIndex (@BillNumberID varchar(50))
+AS
+BEGIN
+    UPDATE Belrator_BillIndex SET State = 3, VchCode = (SELECT ISNULL(MAX(VchCode), 0) + 1 FROM Belrator_BillIndex)
+        WHERE BillNumberID = @BillNumberID AND ISNULL(State, 0) <> 3;
+END
+GO
+-- 客户库存单提交：置为已提交，不生成凭证
+CREATE PROCEDURE PR_BelratorBillIndexCus (@BillNumberID varchar(50))
+AS
+BEGIN
+    UPDATE Belrator_BillIndex SET State = 3 WHERE BillNumberID = @BillNumberID;
+END
+GO
+-- 单据审核：置为已提交
+CREATE PROCEDURE PR_belratorBillCheck (@BillID varchar(50))
+AS
+BEGIN
+    UPDATE Belrator_BillIndex SET State = 3 WHERE BillNumberID = @BillID;
+END
+GO
+-- 盘点单提交：置为已提交
+CREATE PROCEDURE PR_BelratorStockCheck (@BillNumberID varchar(50))
+AS
+BEGIN
+    UPDATE Belrator_BillIndex SET State = 3 WHERE BillNumberID = @BillNumberID;
+END
+GO
+-- 配送验收：按单据号（FZNet 版）或凭证号验收
+CREATE PROCEDURE PR_BelratorDistributionYS (@BillNumberID varchar(50) = '', @Branchid varchar(50) = '', @VchCode varchar(50) = '', @ConditionStr varchar(500) = '', @Oprid varchar(50) = '', @ErrorStr varchar(500) = '', @etypeid varchar(50) = '')
+AS
+BEGIN
+    UPDATE Belrator_BillIndex SET State = 3 WHERE BillNumberID = @BillNumberID OR (@VchCode <> '' AND VchCode = @VchCode);
+END
+GO
+-- 在途虚拟库存：尚未提交的单据数
+CREATE PROCEDURE PR_Belrator_GoodsVirtual
+AS
+BEGIN
+    SELECT COUNT(*) Bills FROM Belrator_BillIndex WHERE ISNULL(State, 0) <> 3;
+END
+GO
+-- 过账：凭证号换为新凭证号
+CREATE PROCEDURE PR_BelratorDlyAccount (@VchCode varchar(50), @NewVchCode varchar(50))
+AS
+BEGIN
+    UPDATE Belrator_BillIndex SET VchCode = @NewVchCode WHERE VchCode = @VchCode;
+    SELECT BillNumberID, VchCode FROM Belrator_BillIndex WHERE VchCode = @NewVchCode;
+END
 GO
