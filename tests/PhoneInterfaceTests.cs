@@ -25,7 +25,7 @@ namespace Tests
             Databases.Sql(Db, "INSERT INTO PType (TypeID, ParID, FullName) VALUES ('PP1', 'PP', N'甲品'), ('PP2', 'PP', N'乙品')");
             Databases.Sql(Db, "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, TypeID_, Comment) VALUES ('PU1', 'pu1', 'p', '1', 'PE1', 'boss'), ('PU2', 'pu2', 'p', '1', 'PE2', 'staff'), ('PU3', 'pu3', 'p', '8', 'PE3', '')");
             Databases.Sql(Db, "INSERT INTO Belrator_UserRight (LoginID, RightID) VALUES ('PU1', 'PU2')");
-            Databases.Sql(Db, "INSERT INTO Belrator_ImageType (TypelId, Typeusercode, Typename, deleted, isstop) VALUES ('00044', 'CL', N'陈列', 0, 0)");
+            Databases.Sql(Db, "INSERT INTO Belrator_ImageType (TypelId, Typeusercode, Typename, deleted, isstop) VALUES ('00044', 'HJ', N'货架', 0, 0)");
         }
 
         private const string Db = "Test001";
@@ -118,7 +118,7 @@ namespace Tests
             phone.UploadImagelistAdd(Db, new UploadImage_list { BillID = "PB-1", ImgIn = "a.jpg", ImageTypeid = "00044", Times = "2026-12-05 10:00:01", Deleted = "0" });
             Assert.True(phone.UploadImagelistAdd(Db, new UploadImage_list { BillID = "PB-1", ImgIn = "b.jpg", ImageTypeid = "00044", Times = "2026-12-05 10:00:01", Deleted = "0" }) > 0);
             Assert.True(phone.UpLoadImagelistExists(Db, "PB-1"));
-            Assert.Equal("陈列", phone.GetImageTypeById(Db, "00044").Rows[0]["Typename"]);
+            Assert.Equal("货架", phone.GetImageTypeById(Db, "00044").Rows[0]["Typename"]);
             DataRow photo = phone.GetPhotoList("PU1", Db, "2026-12-01", "2026-12-31", "00044", "", "", "0").Rows.Cast<DataRow>().Single();
             Assert.Equal("a.jpg,b.jpg", photo["ImgIn"]);
             Assert.Equal("南店", photo["BranchName"]);

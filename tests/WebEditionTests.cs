@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using DBUtility.WEBEditionName;
 using Xunit;
 
@@ -32,18 +33,19 @@ namespace Tests
         public void E14_picture_types_are_added_with_the_next_id_and_pinyin_code_then_renamed_and_stopped()
         {
             BaseWEBEditionName net = WEBEditionNameManger.GetPhoneInterfaceVersion("FZNetII64");
+            string next = (net.ImageType("Test001").Rows.Cast<DataRow>().Max(r => int.Parse((string)r["TypelId"])) + 1).ToString("00000");
             Assert.False(net.IsImgType("外勤", "Test001"));
             Assert.True(net.AddImgType("外勤", "Test001"));
             Assert.True(net.IsImgType("外勤", "Test001"));
             DataRow added = net.ImageType("Test001").Select("Typename='外勤'")[0];
-            Assert.Equal("00002", added["TypelId"]);
+            Assert.Equal(next, added["TypelId"]);
             Assert.Equal("WQ", added["Typeusercode"]);
             Assert.True(net.UpdataTypeName("陈列", added["Num"].ToString(), "Test001"));
             Assert.True(net.UpdateImgType("1", "WQ", "Test001"));
-            DataTable types = net.ImageType("Test001");
-            Assert.Equal("陈列", types.Rows[1]["Typename"]);
-            Assert.Equal(1, types.Rows[1]["isstop"]);
-            Assert.Equal(2, net.GetImgType("Test001").Rows.Count);
+            DataRow renamed = net.ImageType("Test001").Select("Num=" + added["Num"])[0];
+            Assert.Equal("陈列", renamed["Typename"]);
+            Assert.Equal(1, renamed["isstop"]);
+            Assert.Equal(net.ImageType("Test001").Rows.Count, net.GetImgType("Test001").Rows.Count);
         }
     }
 }
