@@ -51,6 +51,14 @@ namespace Model.JsonClass
         public string EditionName { get; set; }
 
         public string CountNub { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string ParID_ { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class GetCheckBillDetail
@@ -89,6 +97,16 @@ namespace Model.JsonClass
         public string EditionName { get; set; }
 
         public int CountNub { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string ParID_ { get; set; }
+
+        public string KTypeID_ { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class GetFZStockAreaReportObject
@@ -96,6 +114,16 @@ namespace Model.JsonClass
         public string EditionName { get; set; }
 
         public int CountNub { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string ParID_ { get; set; }
+
+        public string KTypeID_ { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class GetProcurementDetailObject
@@ -136,6 +164,8 @@ namespace Model.JsonClass
         public string PTypeID_ { get; set; }
 
         public string STypeID_ { get; set; }
+
+        public string DbName { get; set; }
     }
 
     public class GetPTypeStockQtyDetail
@@ -143,6 +173,10 @@ namespace Model.JsonClass
         public string EditionName { get; set; }
 
         public string STypeID_ { get; set; }
+
+        public string DbName { get; set; }
+
+        public string PTypeID_ { get; set; }
     }
 
     public class GetSaleDetailReportRootObject
@@ -171,6 +205,14 @@ namespace Model.JsonClass
         public string CountNub { get; set; }
 
         public string STypeID_ { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string ParID_ { get; set; }
+
+        public string KTypeID_ { get; set; }
     }
 
     public class GetStockSaleBranchReport
@@ -241,11 +283,25 @@ namespace Model.JsonClass
     public class ReqJsonGetBranchPriceTrack
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string PTypeID_ { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class ReqJsonGetBTypeAPARTotal
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string BTypeID_ { get; set; }
+
+        public string STypeID_ { get; set; }
+
+        public string ArApType { get; set; }
     }
 
     public class ReqJsonGetCollectionReport
@@ -273,6 +329,14 @@ namespace Model.JsonClass
     public class ReqJsonGetPTypeStockAreaDetailReport
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string PTypeID_ { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class ReqJsonGetSaleProfitRanking

@@ -117,7 +117,9 @@ CREATE TABLE PType (
     Area nvarchar(100) NULL,
     Comment nvarchar(200) NULL,
     POrder int NULL,
-    Deleted int NOT NULL DEFAULT 0
+    Deleted int NOT NULL DEFAULT 0,
+    Unit1 nvarchar(20) NULL,
+    RetailPrice numeric(18,4) NULL
 )
 GO
 CREATE TABLE BType (
@@ -148,7 +150,8 @@ CREATE TABLE Stock (
     SonCount int NOT NULL DEFAULT 0,
     UserCode varchar(50) NULL,
     FullName nvarchar(200) NULL,
-    Deleted int NOT NULL DEFAULT 0
+    Deleted int NOT NULL DEFAULT 0,
+    STypeID varchar(50) NULL
 )
 GO
 CREATE TABLE ATYPE (
@@ -678,4 +681,57 @@ BEGIN
     UPDATE Belrator_BillIndex SET VchCode = @NewVchCode WHERE VchCode = @VchCode;
     SELECT BillNumberID, VchCode FROM Belrator_BillIndex WHERE VchCode = @NewVchCode;
 END
+GO
+-- 库存：仓库、商品、颜色、尺码的数量与成本
+CREATE TABLE GoodsStocks (
+    KTypeID varchar(50) NOT NULL,
+    PTypeID varchar(50) NOT NULL,
+    ColorID varchar(50) NOT NULL DEFAULT '',
+    SizeID varchar(50) NOT NULL DEFAULT '',
+    Qty numeric(18,4) NOT NULL DEFAULT 0,
+    Price numeric(18,4) NULL,
+    Total numeric(18,4) NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Color (
+    ColorID varchar(50) NOT NULL,
+    ColorName nvarchar(50) NULL
+)
+GO
+CREATE TABLE Size (
+    SizeID varchar(50) NOT NULL,
+    SizeName nvarchar(50) NULL
+)
+GO
+-- 已过账单据：VchType 11 销售出库、45 销售退货、4 收款、34 采购入库、6 采购退货、66 付款、222 加盟店配货
+CREATE TABLE DlyNdx (
+    VchCode int NOT NULL,
+    VchType int NOT NULL,
+    Date varchar(10) NOT NULL,
+    Number varchar(50) NULL,
+    BTypeID varchar(50) NULL,
+    ETypeID varchar(50) NULL,
+    KTypeID varchar(50) NULL,
+    STypeID varchar(50) NULL,
+    Total numeric(18,4) NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL
+)
+GO
+-- 已过账单据的商品行
+CREATE TABLE Dly (
+    VchCode int NOT NULL,
+    VchType int NOT NULL,
+    Date varchar(10) NOT NULL,
+    BTypeID varchar(50) NULL,
+    KTypeID varchar(50) NULL,
+    STypeID varchar(50) NULL,
+    PTypeID varchar(50) NOT NULL,
+    UnitID varchar(50) NULL,
+    ColorID varchar(50) NOT NULL DEFAULT '',
+    SizeID varchar(50) NOT NULL DEFAULT '',
+    Qty numeric(18,4) NOT NULL DEFAULT 0,
+    Price numeric(18,4) NULL,
+    Discount numeric(18,4) NULL,
+    Total numeric(18,4) NOT NULL DEFAULT 0
+)
 GO

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using DBUtility.DBManager;
 using Model;
 using Model.JsonClass;
 
@@ -11,6 +13,269 @@ namespace DBUtility.PhoneInterface
     /// </summary>
     public class FZNetII64 : BasePhoneInterface
     {
+        #region 库存、往来与价格报表
+
+        /// <summary>单据的应收增减（销售出库加，销售退货、收款减）</summary>
+        private const string ArChange = "CASE n.VchType WHEN 11 THEN n.Total WHEN 45 THEN -n.Total WHEN 4 THEN -n.Total ELSE 0 END";
+
+        /// <summary>单据的应付增减（采购入库加，采购退货、付款减）</summary>
+        private const string ApChange = "CASE n.VchType WHEN 34 THEN n.Total WHEN 6 THEN -n.Total WHEN 66 THEN -n.Total ELSE 0 END";
+
+        private static SqlParameter Param(string name, object value)
+        {
+            return new SqlParameter(name, value ?? "");
+        }
+
+        /// <summary>登录人的查询权限条件；pairs 为权限名（PNum、BNum、KNum……）与关联列，成对给出</summary>
+        private string LimitJoins(string dbName, string loginID, params string[] pairs)
+        {
+            string p = "1", b = "1", k = "1", a = "1", s = "1", e = "1";
+            loginID = string.IsNullOrEmpty(loginID) ? "00000" : loginID;
+            GetUserPower(dbName, loginID, ref p, ref b, ref k, ref a, ref s, ref e);
+            Dictionary<string, string> nums = new Dictionary<string, string> { { "PNum", p }, { "BNum", b }, { "KNum", k }, { "ANum", a }, { "SNum", s }, { "ENum", e } };
+            string joins = "";
+            for (int i = 0; i + 1 < pairs.Length; i += 2)
+            {
+                joins += GetLimitSqlStr(nums[pairs[i]], pairs[i], pairs[i + 1], loginID);
+            }
+            return joins;
+        }
+
+        /// <summary>
+        /// 库存查询的公共部分：按 groupBy 汇总 GoodsStocks，keyed 为汇总到的商品（p）的关联式
+        /// </summary>
+        private string StockFrom(string dbName, string loginID, string keyed)
+        {
+            return @" FROM GoodsStocks g
+                        INNER JOIN Stock k ON k.TypeID = g.KTypeID
+                        INNER JOIN PType p ON p.TypeID = " + keyed + @"
+                        LEFT JOIN PType l ON l.TypeID = g.PTypeID
+                        LEFT JOIN Color c ON c.ColorID = g.ColorID
+                        LEFT JOIN Size z ON z.SizeID = g.SizeID "
+                    + LimitJoins(dbName, loginID, "PNum", "g.PTypeID", "KNum", "g.KTypeID") + @"
+                      WHERE p.Deleted = 0 AND (@KTypeID = '' OR g.KTypeID = @KTypeID) AND (@STypeID = '' OR k.STypeID = @STypeID) ";
+        }
+
+        private const string StockColumns = @"p.TypeID PTypeID_, p.UserCode PTypeCode, p.ParID ParID_, p.SonNum Sonnum, p.FullName PTypeName,
+                        p.Standard PStandard, p.Type PType, p.Unit1 Unit, SUM(g.Qty) Qty,
+                        CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price, SUM(g.Total) Total,
+                        ISNULL(p.RetailPrice, 0) RetailPrice, SUM(g.Qty * ISNULL(l.RetailPrice, 0)) AveTotal";
+
+        private const string StockGroup = " GROUP BY p.TypeID, p.UserCode, p.ParID, p.SonNum, p.FullName, p.Standard, p.Type, p.Unit1, p.RetailPrice ";
+
+        /// <summary>库存汇总：ParID_ 下一级（编号长度 j）的商品或类别，各含其下全部商品的库存</summary>
+        public override DataTable GetStockReport(GetStockReportRootObject json, int j)
+        {
+            string sql = "SELECT " + StockColumns + StockFrom(json.DbName, json.LoginID, "LEFT(g.PTypeID, @Len)")
+                + " AND (@ParID = '' OR p.ParID = @ParID) " + StockGroup + " ORDER BY p.TypeID";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@Len", j), Param("@ParID", json.ParID_), Param("@KTypeID", json.KTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>线性库存：ParID_ 之下每个商品一行</summary>
+        public override DataTable GetLinearList(GetStockReportRootObject json)
+        {
+            string sql = "SELECT " + StockColumns + StockFrom(json.DbName, json.LoginID, "g.PTypeID")
+                + " AND g.PTypeID LIKE @ParID + '%' " + StockGroup + " ORDER BY p.TypeID";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@ParID", json.ParID_), Param("@KTypeID", json.KTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>
+        /// 分仓库存：SortID 为 1 时每个商品按仓库、颜色、尺码各一行，否则每个商品一行（各仓合计）；
+        /// KNum 非 1 时只含登录人有权限的仓库
+        /// </summary>
+        public override DataTable GetStockAreaReport(string DbName, string SortID, string KTypeID_, string PTypeID_, string STypeID_, string KNum, string LoginID, string CargoID, string ColorID, string SizeID)
+        {
+            bool area = SortID == "1";
+            string keys = area ? "g.KTypeID, k.FullName, g.ColorID, c.ColorName, g.SizeID, z.SizeName" : "";
+            string sql = @"SELECT p.TypeID PTypeID_, p.FullName PTypeName, p.ParID ParID_, p.SonNum Sonnum, p.Standard PStandard, p.Type PType, p.Unit1 Unit,
+                        " + (area ? "g.KTypeID KTypeID_, k.FullName KTypeName, g.ColorID, ISNULL(c.ColorName, '') ColorName, g.SizeID SizeId, ISNULL(z.SizeName, '') SizeName"
+                                  : "'' KTypeID_, '' KTypeName, '' ColorID, '' ColorName, '' SizeId, '' SizeName") + @",
+                        SUM(g.Qty) Qty, CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price, SUM(g.Total) Total,
+                        ISNULL(p.RetailPrice, 0) RetailPrice, SUM(g.Qty) * ISNULL(p.RetailPrice, 0) AveTotal
+                    FROM GoodsStocks g
+                        INNER JOIN Stock k ON k.TypeID = g.KTypeID
+                        INNER JOIN PType p ON p.TypeID = g.PTypeID
+                        LEFT JOIN Color c ON c.ColorID = g.ColorID
+                        LEFT JOIN Size z ON z.SizeID = g.SizeID "
+                + GetLimitSqlStr(KNum, "KNum", "g.KTypeID", LoginID) + @"
+                    WHERE g.PTypeID LIKE @PTypeID + '%' AND (@KTypeID = '' OR g.KTypeID = @KTypeID) AND (@STypeID = '' OR k.STypeID = @STypeID)
+                        AND (@CargoID = '' OR p.UserCode LIKE '%' + @CargoID + '%') AND (@ColorID = '' OR g.ColorID = @ColorID) AND (@SizeID = '' OR g.SizeID = @SizeID)
+                    GROUP BY p.TypeID, p.FullName, p.ParID, p.SonNum, p.Standard, p.Type, p.Unit1, p.RetailPrice" + (area ? ", " + keys : "") + @"
+                    ORDER BY p.TypeID" + (area ? ", g.KTypeID, g.ColorID, g.SizeID" : "");
+            return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@PTypeID", PTypeID_), Param("@KTypeID", KTypeID_), Param("@STypeID", STypeID_),
+                Param("@CargoID", CargoID), Param("@ColorID", ColorID), Param("@SizeID", SizeID)).Tables[0];
+        }
+
+        /// <summary>商品库存数量；PTypeID_ 为已加引号的编号列表，STypeID_ 为门店条件（由调用方拼好）</summary>
+        public override DataTable GetPTypeStockQty(GetPTypeStockQty json)
+        {
+            string sql = @"SELECT g.PTypeID PTypeID, SUM(g.Qty) StockQty FROM GoodsStocks g INNER JOIN Stock k ON k.TypeID = g.KTypeID
+                    WHERE g.PTypeID IN (" + json.PTypeID_ + ") AND ISNULL(k.STypeID, '') " + json.STypeID_ + " GROUP BY g.PTypeID ORDER BY g.PTypeID";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql).Tables[0];
+        }
+
+        /// <summary>一个商品按颜色、尺码的库存数量；STypeID_ 为门店条件（由调用方拼好）</summary>
+        public override DataTable GetPTypeStockQtyDetail(GetPTypeStockQtyDetail json)
+        {
+            string sql = @"SELECT g.ColorID, ISNULL(c.ColorName, '') ColorName, g.SizeID, ISNULL(z.SizeName, '') SizeName, SUM(g.Qty) StockQty
+                    FROM GoodsStocks g INNER JOIN Stock k ON k.TypeID = g.KTypeID
+                        LEFT JOIN Color c ON c.ColorID = g.ColorID LEFT JOIN Size z ON z.SizeID = g.SizeID
+                    WHERE g.PTypeID = @PTypeID AND ISNULL(k.STypeID, '') " + json.STypeID_ + @"
+                    GROUP BY g.ColorID, c.ColorName, g.SizeID, z.SizeName ORDER BY g.ColorID, g.SizeID";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@PTypeID", json.PTypeID_)).Tables[0];
+        }
+
+        /// <summary>往来汇总的公共部分：keyed 为汇总到的往来单位（b）的关联式</summary>
+        private DataTable ArApTotals(GetBTypeAPTotalReportRootObject json, string keyed, string where, int len)
+        {
+            string sql = @"SELECT b.TypeID BTypeID_, b.ParID ParID, b.SonNum Sonnum, b.FullName BTypeName,
+                        SUM(" + ArChange + ") ARTotal, SUM(" + ApChange + @") APTotal
+                    FROM DlyNdx n INNER JOIN BType b ON b.TypeID = " + keyed + " "
+                + LimitJoins(json.DbName, json.LoginID, "BNum", "n.BTypeID") + @"
+                    WHERE b.Deleted = 0 AND (@STypeID = '' OR n.STypeID = @STypeID) " + where + @"
+                    GROUP BY b.TypeID, b.ParID, b.SonNum, b.FullName ORDER BY b.TypeID";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@Len", len), Param("@ParID", json.ParID_), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>应收应付汇总：ParID_ 下一级（编号长度 len）的往来单位或类别的应收、应付余额</summary>
+        public override DataTable GetBTypeAPTotalReport(GetBTypeAPTotalReportRootObject json, int len)
+        {
+            return ArApTotals(json, "LEFT(n.BTypeID, @Len)", " AND (@ParID = '' OR b.ParID = @ParID)", len);
+        }
+
+        /// <summary>应收应付汇总（对账单）：ParID_ 之下每个往来单位一行</summary>
+        public override DataTable GetBTypeAPTotalLinerReport(GetBTypeAPTotalReportRootObject json, int len)
+        {
+            return ArApTotals(json, "n.BTypeID", " AND n.BTypeID LIKE @ParID + '%'", len);
+        }
+
+        /// <summary>往来明细：期间内的单据（increase 为应收增加，reduce 为应收减少），dtTotal 为期初余额</summary>
+        private DataTable ArApList(string DbName, string STypeID_, string starttime, string endtime, string BTypeID_, ref DataTable dtTotal, string increase, string reduce, string change)
+        {
+            DbHelperSQL helper = SQLDBManger.getDbHelper(DbName);
+            string where = " WHERE n.BTypeID = @BTypeID AND (@STypeID = '' OR n.STypeID = @STypeID) ";
+            dtTotal = helper.Query("SELECT ISNULL(SUM(" + change + "), 0) BeforeTotal FROM DlyNdx n" + where + " AND n.Date < @Begin",
+                Param("@BTypeID", BTypeID_), Param("@STypeID", STypeID_), Param("@Begin", starttime)).Tables[0];
+            string sql = "SELECT n.VchCode vchcode, n.Date date, n.Number number, n.VchType vchtype, n.Comment, " + increase + " increase, " + reduce + @" reduce
+                    FROM DlyNdx n" + where + " AND n.Date >= @Begin AND n.Date <= @End AND (" + increase + " <> 0 OR " + reduce + " <> 0) ORDER BY n.Date, n.VchCode";
+            return helper.Query(sql, Param("@BTypeID", BTypeID_), Param("@STypeID", STypeID_), Param("@Begin", starttime), Param("@End", endtime)).Tables[0];
+        }
+
+        /// <summary>应收明细</summary>
+        public override DataTable GetReceivableListfz(string DbName, string STypeID_, string starttime, string endtime, string BTypeID_, ref DataTable dtTotal)
+        {
+            return ArApList(DbName, STypeID_, starttime, endtime, BTypeID_, ref dtTotal,
+                "CASE n.VchType WHEN 11 THEN n.Total ELSE 0 END", "CASE WHEN n.VchType IN (45, 4) THEN n.Total ELSE 0 END", ArChange);
+        }
+
+        /// <summary>应付明细：reduce 为应付增加（采购入库），increase 为应付减少（采购退货、付款）</summary>
+        public override DataTable GetPayableListfz(string DbName, string STypeID_, string starttime, string endtime, string BTypeID_, ref DataTable dtTotal)
+        {
+            return ArApList(DbName, STypeID_, starttime, endtime, BTypeID_, ref dtTotal,
+                "CASE WHEN n.VchType IN (6, 66) THEN n.Total ELSE 0 END", "CASE n.VchType WHEN 34 THEN n.Total ELSE 0 END", ApChange);
+        }
+
+        /// <summary>starttime 之前的余额；type 为 1 时是应付，否则是应收</summary>
+        public override string GetBeforeTotal(string type, string BTypeID_, string starttime, string STypeID_, string DbName)
+        {
+            string sql = "SELECT ISNULL(SUM(" + (type == "1" ? ApChange : ArChange) + @"), 0) FROM DlyNdx n
+                    WHERE n.BTypeID = @BTypeID AND (@STypeID = '' OR n.STypeID = @STypeID) AND n.Date < @Begin";
+            return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@BTypeID", BTypeID_), Param("@STypeID", STypeID_), Param("@Begin", starttime)).Tables[0].Rows[0][0].ToString();
+        }
+
+        /// <summary>往来单据明细（每个商品行一行，收付款单一行）；ArApType 为 1 时是应付单据，否则是应收单据</summary>
+        public override DataTable GetBTypeARAPTotalDetailList(BTypeARAPTotalDetailList json)
+        {
+            bool payable = json.ArApType == "1";
+            string add = payable ? "34" : "11";
+            string sql = @"SELECT n.VchCode BillID, n.VchType BillType, n.Number BillCode, n.Date BillDate, e.UserCode ETypeCode, e.FullName ETypeName,
+                        p.UserCode PTypeCode, p.FullName PTypeName, d.Qty, d.Price, ISNULL(d.Total, n.Total) Total,
+                        CASE WHEN n.VchType = " + add + @" THEN ISNULL(d.Total, n.Total) ELSE 0 END AddTotal,
+                        CASE WHEN n.VchType = " + add + @" THEN 0 ELSE ISNULL(d.Total, n.Total) END RecTotal
+                    FROM DlyNdx n LEFT JOIN Dly d ON d.VchCode = n.VchCode LEFT JOIN PType p ON p.TypeID = d.PTypeID LEFT JOIN Employee e ON e.TypeId = n.ETypeID
+                    WHERE n.BTypeID = @BTypeID AND n.VchType IN (" + (payable ? "34, 6, 66" : "11, 45, 4") + @")
+                        AND n.Date >= @Begin AND (@STypeID = '' OR n.STypeID = @STypeID)
+                    ORDER BY n.Date, n.VchCode";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@BTypeID", json.BTypeID_), Param("@Begin", json.BeginDate), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>一个往来单位的应收（ArApType 为 1 时应付）余额</summary>
+        public override DataTable GetBTypeAPARTotal(ReqJsonGetBTypeAPARTotal json)
+        {
+            string sql = "SELECT ISNULL(SUM(" + (json.ArApType == "1" ? ApChange : ArChange) + @"), 0) ApArTotal, 0 YpYrTotal FROM DlyNdx n
+                    WHERE n.BTypeID = @BTypeID AND (@STypeID = '' OR n.STypeID = @STypeID)";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@BTypeID", json.BTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>
+        /// 分仓库存的三张表：按 keys 汇总的主表、再按仓库分的明细 kdt、出现的仓库 dts
+        /// </summary>
+        private DataTable StockAreaTables(string dbName, string loginID, string parID, string kTypeID, string sTypeID, int len, string columns, string keys, ref DataTable kdt, ref DataTable dts)
+        {
+            string from = StockFrom(dbName, loginID, "LEFT(g.PTypeID, @Len)") + " AND (@ParID = '' OR p.ParID = @ParID) ";
+            string sql = "SELECT " + columns + ", SUM(g.Qty) Qty, SUM(g.Total) Total" + from + " GROUP BY " + keys + " ORDER BY " + keys + ";"
+                + "SELECT " + columns + ", g.KTypeID KTypeID_, k.FullName KTypeName, SUM(g.Qty) Qty, SUM(g.Total) Total" + from + " GROUP BY " + keys + ", g.KTypeID, k.FullName ORDER BY " + keys + ", g.KTypeID;"
+                + "SELECT DISTINCT g.KTypeID KTypeID_, k.FullName KTypeName" + from + " ORDER BY g.KTypeID";
+            DataSet ds = SQLDBManger.getDbHelper(dbName).Query(sql, Param("@Len", len), Param("@ParID", parID), Param("@KTypeID", kTypeID), Param("@STypeID", sTypeID));
+            kdt = ds.Tables[1];
+            dts = ds.Tables[2];
+            return ds.Tables[0];
+        }
+
+        /// <summary>辅助数量分仓库存：ParID_ 下一级（编号长度 len）的商品或类别</summary>
+        public override DataTable GetFZStockAreaReportList(GetFZStockAreaReportObject json, int len, ref DataTable kdt, ref DataTable dts)
+        {
+            return StockAreaTables(json.DbName, json.LoginID, json.ParID_, json.KTypeID_, json.STypeID_, len,
+                "p.TypeID PTypeID_, p.SonNum Sonnum, p.UserCode PTypeCode, p.FullName PTypeName", "p.TypeID, p.SonNum, p.UserCode, p.FullName", ref kdt, ref dts);
+        }
+
+        /// <summary>辅助数量分仓库存明细：同上，再按颜色、尺码分行</summary>
+        public override DataTable GetFZStockAreaDetailReportList(GetFZStockAreaDetailReportObject json, int len, ref DataTable kdt, ref DataTable dts)
+        {
+            return StockAreaTables(json.DbName, json.LoginID, json.ParID_, json.KTypeID_, json.STypeID_, len,
+                "p.TypeID PTypeID_, p.UserCode PTypeCode, p.FullName PTypeName, g.ColorID, ISNULL(c.ColorName, '') ColorName, g.SizeID, ISNULL(z.SizeName, '') SizeName",
+                "p.TypeID, p.UserCode, p.FullName, g.ColorID, c.ColorName, g.SizeID, z.SizeName", ref kdt, ref dts);
+        }
+
+        /// <summary>一个商品的分仓库存：合计 SUMDT、每仓一行 KDT、每仓按颜色尺码 PDT</summary>
+        public override DataSet GetPTypeStockAreaDetailReport(ReqJsonGetPTypeStockAreaDetailReport json)
+        {
+            string from = StockFrom(json.DbName, json.LoginID, "g.PTypeID") + " AND g.PTypeID = @PTypeID ";
+            string sql = "SELECT ISNULL(SUM(g.Qty), 0) SumQty, ISNULL(SUM(g.Total), 0) SumTotal" + from + ";"
+                + "SELECT g.KTypeID KTypeID, k.UserCode KTypeCode, k.FullName KTypeName, SUM(g.Qty) Qty, CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price, SUM(g.Total) Total"
+                + from + " GROUP BY g.KTypeID, k.UserCode, k.FullName ORDER BY g.KTypeID;"
+                + "SELECT g.KTypeID KTypeId, g.ColorID, ISNULL(c.ColorName, '') ColorName, g.SizeID, ISNULL(z.SizeName, '') SizeName, SUM(g.Qty) Qty, SUM(g.Total) Total"
+                + from + " GROUP BY g.KTypeID, g.ColorID, c.ColorName, g.SizeID, z.SizeName ORDER BY g.KTypeID, g.ColorID, g.SizeID";
+            DataSet ds = SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@PTypeID", json.PTypeID_), Param("@KTypeID", ""), Param("@STypeID", json.STypeID_));
+            ds.Tables[0].TableName = "SUMDT";
+            ds.Tables[1].TableName = "KDT";
+            ds.Tables[2].TableName = "PDT";
+            return ds;
+        }
+
+        /// <summary>商品对一个往来单位的最近进价与售价，每个单位一行</summary>
+        public override DataTable GetPriceTrackOnLine(string DbName, string PTypeID, string BTypeID, string STYPEID)
+        {
+            string last = @"SELECT TOP 1 {0} FROM Dly d WHERE d.VchType = {1} AND d.PTypeID = @PTypeID AND d.BTypeID = @BTypeID AND d.UnitID = u.UnitID
+                        AND (@STypeID = '' OR d.STypeID = @STypeID) ORDER BY d.Date DESC, d.VchCode DESC";
+            string sql = @"SELECT u.UnitID UnitID_, @BTypeID BTypeID_, @PTypeID PTypeID_,
+                        (" + string.Format(last, "d.Price", 34) + @") CostPrice, (" + string.Format(last, "d.Discount", 34) + @") BuyDiscount, (" + string.Format(last, "d.Date", 34) + @") BuyDate,
+                        (" + string.Format(last, "d.Price", 11) + @") SalePrice, (" + string.Format(last, "d.Discount", 11) + @") SaleDiscount, (" + string.Format(last, "d.Date", 11) + @") SaleDate
+                    FROM (SELECT DISTINCT UnitID FROM Dly WHERE VchType IN (11, 34) AND PTypeID = @PTypeID AND BTypeID = @BTypeID AND (@STypeID = '' OR STypeID = @STypeID)) u
+                    ORDER BY u.UnitID";
+            return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@PTypeID", PTypeID), Param("@BTypeID", BTypeID), Param("@STypeID", STYPEID)).Tables[0];
+        }
+
+        /// <summary>商品最近一次配货给门店的价格</summary>
+        public override DataTable GetBranchPriceTrack(ReqJsonGetBranchPriceTrack json)
+        {
+            string sql = @"SELECT TOP 1 d.Date SendDate, d.Price SendPrice, d.Discount SendDiscount, d.UnitID FROM Dly d
+                    WHERE d.VchType = 222 AND d.PTypeID = @PTypeID AND d.STypeID = @STypeID ORDER BY d.Date DESC, d.VchCode DESC";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@PTypeID", json.PTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        #endregion
+
         #region 本代码未调用的成员
 
         public override void UpdateBelrator_BillArApTotal(string billID, string dbName, string sumTotal)
@@ -79,11 +344,6 @@ namespace DBUtility.PhoneInterface
         }
 
         public override bool IfDataTrue(string DbName, string billnumberid, string BillType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetBranchPriceTrack(ReqJsonGetBranchPriceTrack json)
         {
             throw new NotImplementedException();
         }
@@ -313,32 +573,12 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetStockReport(GetStockReportRootObject json, int j)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetLinearList(GetStockReportRootObject json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetStockAreaReport(string DbName, string SortID, string KTypeID_, string PTypeID_, string STypeID_, string KNum, string LoginID, string CargoID, string ColorID, string SizeID)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable Wx_GetUserStoredDetail(ReqJsonwx_GetUserStoredDetail json)
         {
             throw new NotImplementedException();
         }
 
         public override DataTable GetStockMXReport(GetStockFZReportRootObject json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataSet GetPTypeStockAreaDetailReport(ReqJsonGetPTypeStockAreaDetailReport json)
         {
             throw new NotImplementedException();
         }
@@ -378,32 +618,12 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetReceivableListfz(string DbName, string STypeID_, string starttime, string endtime, string BTypeID_,ref DataTable dtTotal)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataSet GetSTypeBuyPTypeDetailReport(ReqJsonGetSTypeBuyPTypeDetailReport json)
         {
             throw new NotImplementedException();
         }
 
-        public override DataTable GetPayableListfz(string DbName, string STypeID_, string starttime, string endtime,string BTypeID_, ref DataTable dtTotal)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetBTypeAPTotalReport(GetBTypeAPTotalReportRootObject json, int len)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetStockSaleBranchReport(Model.JsonClass.GetStockSaleBranchReport json,ref DataTable dtSum)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetBTypeAPTotalLinerReport(GetBTypeAPTotalReportRootObject json, int len)
         {
             throw new NotImplementedException();
         }
@@ -578,11 +798,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetPriceTrackOnLine(string DbName, string PTypeID, string BTypeID, string STYPEID)
-        {
-            throw new NotImplementedException();
-        }
-
         public override Object GetPTypeSaleBillDetailReport(ReqJsonGetPTypeSaleBillDetailReport json)
         {
             throw new NotImplementedException();
@@ -603,17 +818,7 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetFZStockAreaReportList(GetFZStockAreaReportObject json, int len, ref DataTable kdt, ref DataTable dts)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetStockSalePTypeReport(Model.JsonClass.GetStockSalePTypeReport json, ref DataTable dtSum)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetFZStockAreaDetailReportList(GetFZStockAreaDetailReportObject json, int len, ref DataTable kdt, ref DataTable dts)
         {
             throw new NotImplementedException();
         }
@@ -653,21 +858,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetBTypeAPARTotal(ReqJsonGetBTypeAPARTotal json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetPTypeStockQtyDetail(GetPTypeStockQtyDetail json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetPTypeStockQty(GetPTypeStockQty json)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetPtypeList(string DBName, string loginid, string Parid, string UserCode, string FullName, string PY, string Stand, string Type, string CountNub)
         {
             throw new NotImplementedException();
@@ -699,16 +889,6 @@ namespace DBUtility.PhoneInterface
         }
 
         public override DataTable GetFZVipCardConsumptionDetail(VipCardFZConsumptionObject back, string BillType)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override string GetBeforeTotal(string type, string BTypeID_, string starttime, string STypeID_, string DbName)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetBTypeARAPTotalDetailList(BTypeARAPTotalDetailList json)
         {
             throw new NotImplementedException();
         }
