@@ -85,11 +85,25 @@ namespace Model.JsonClass
     public class GetCostATypeReport
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class GetCostBranchReport
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
     }
 
     public class GetFZStockAreaDetailReportObject
@@ -139,6 +153,16 @@ namespace Model.JsonClass
         public string STypeID_ { get; set; }
 
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string PTypeID_ { get; set; }
+
+        public string BTypeID_ { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
     }
 
     public class GetPTypeImageList
@@ -155,6 +179,22 @@ namespace Model.JsonClass
         public string CountNub { get; set; }
 
         public string ClassLinear { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string ParID_ { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string STypeID_ { get; set; }
+
+        public string KTypeID_ { get; set; }
+
+        public string BTypeID_ { get; set; }
     }
 
     public class GetPTypeStockQty
@@ -184,6 +224,24 @@ namespace Model.JsonClass
         public string EditionName { get; set; }
 
         public string CountNub { get; set; }
+
+        public string DbName { get; set; }
+
+        public string LoginID { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string STypeID_ { get; set; }
+
+        public string KTypeID_ { get; set; }
+
+        public string PTypeID_ { get; set; }
+
+        public string ETypeID { get; set; }
+
+        public string BTypeID_ { get; set; }
     }
 
     public class GetSaleOrderPTypeReportObject
@@ -220,6 +278,12 @@ namespace Model.JsonClass
         public string EditionName { get; set; }
 
         public string STypeID_ { get; set; }
+
+        public string DbName { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
     }
 
     public class GetStockSalePTypeDistrReport
@@ -229,6 +293,14 @@ namespace Model.JsonClass
         public string STypeID_ { get; set; }
 
         public string KTypeID_ { get; set; }
+
+        public string DbName { get; set; }
+
+        public string PTypeID_ { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
     }
 
     public class GetStockSalePTypeReport
@@ -238,11 +310,27 @@ namespace Model.JsonClass
         public string STypeID_ { get; set; }
 
         public string KTypeID_ { get; set; }
+
+        public string DbName { get; set; }
+
+        public string ParID_ { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
     }
 
     public class GetStockSaleStockReport
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class GetVipCardRootObject
@@ -307,6 +395,14 @@ namespace Model.JsonClass
     public class ReqJsonGetCollectionReport
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class ReqJsonGetETypeBusinessReportByFZNet
@@ -324,6 +420,16 @@ namespace Model.JsonClass
     public class ReqJsonGetPTypeSaleBillDetailReport
     {
         public string EditionName { get; set; }
+
+        public string DbName { get; set; }
+
+        public string PTypeID_ { get; set; }
+
+        public string BeginDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string STypeID_ { get; set; }
     }
 
     public class ReqJsonGetPTypeStockAreaDetailReport

@@ -703,7 +703,7 @@ CREATE TABLE Size (
     SizeName nvarchar(50) NULL
 )
 GO
--- 已过账单据：VchType 11 销售出库、45 销售退货、4 收款、34 采购入库、6 采购退货、66 付款、222 加盟店配货
+-- 已过账单据：VchType 11 销售出库、45 销售退货、12 零售、4 收款、34 采购入库、6 采购退货、66 付款、35 现金费用、36 一般费用、222 加盟店配货
 CREATE TABLE DlyNdx (
     VchCode int NOT NULL,
     VchType int NOT NULL,
@@ -714,7 +714,8 @@ CREATE TABLE DlyNdx (
     KTypeID varchar(50) NULL,
     STypeID varchar(50) NULL,
     Total numeric(18,4) NOT NULL DEFAULT 0,
-    Comment nvarchar(200) NULL
+    Comment nvarchar(200) NULL,
+    DTypeID varchar(50) NULL
 )
 GO
 -- 已过账单据的商品行
@@ -732,6 +733,56 @@ CREATE TABLE Dly (
     Qty numeric(18,4) NOT NULL DEFAULT 0,
     Price numeric(18,4) NULL,
     Discount numeric(18,4) NULL,
+    Total numeric(18,4) NOT NULL DEFAULT 0,
+    CostTotal numeric(18,4) NOT NULL DEFAULT 0
+)
+GO
+-- 已过账单据的账户行（收付款的账户、费用的科目）
+CREATE TABLE DlyA (
+    VchCode int NOT NULL,
+    VchType int NOT NULL,
+    Date varchar(10) NOT NULL,
+    ATypeID varchar(50) NOT NULL,
+    STypeID varchar(50) NULL,
     Total numeric(18,4) NOT NULL DEFAULT 0
+)
+GO
+-- 要货单
+CREATE TABLE GetBillNdx (
+    VchCode int NOT NULL,
+    VchType int NOT NULL,
+    VchName nvarchar(50) NULL,
+    Date varchar(10) NOT NULL,
+    SaveDate varchar(10) NULL,
+    Number varchar(50) NULL,
+    PhName nvarchar(50) NULL,
+    State varchar(10) NULL,
+    InputNO varchar(50) NULL,
+    InputNO1 varchar(50) NULL,
+    InputNO2 varchar(50) NULL,
+    InputNO3 varchar(50) NULL,
+    ETypeID varchar(50) NULL,
+    KTypeID varchar(50) NULL,
+    KTypeID2 varchar(50) NULL,
+    STypeID varchar(50) NULL,
+    Qty numeric(18,4) NOT NULL DEFAULT 0,
+    Total numeric(18,4) NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL,
+    Summary nvarchar(200) NULL,
+    BillSource varchar(50) NULL
+)
+GO
+-- 要货单的商品行
+CREATE TABLE GetBill (
+    VchCode int NOT NULL,
+    DlyOrder int NOT NULL,
+    PTypeID varchar(50) NOT NULL,
+    ColorID varchar(50) NOT NULL DEFAULT '',
+    SizeID varchar(50) NOT NULL DEFAULT '',
+    Qty numeric(18,4) NOT NULL DEFAULT 0,
+    Price numeric(18,4) NULL,
+    RetailPrice numeric(18,4) NULL,
+    Total numeric(18,4) NOT NULL DEFAULT 0,
+    Comment nvarchar(200) NULL
 )
 GO

@@ -276,6 +276,252 @@ namespace DBUtility.PhoneInterface
 
         #endregion
 
+        #region 销售、要货、费用与收款报表
+
+        /// <summary>销售行的正负（销售退货为负）</summary>
+        private const string SaleSign = "CASE WHEN d.VchType = 45 THEN -1 ELSE 1 END";
+
+        private const string BillName = "CASE d.VchType WHEN 11 THEN '销售出库单' WHEN 45 THEN '销售退货单' WHEN 12 THEN '零售单' END";
+
+        /// <summary>期间内已过账的销售、销售退货、零售商品行（d 行、n 单据、p 商品、b 往来单位、e 职员、s 门店、k 仓库）</summary>
+        private const string SaleFrom = @" FROM Dly d INNER JOIN DlyNdx n ON n.VchCode = d.VchCode
+                        LEFT JOIN PType p ON p.TypeID = d.PTypeID LEFT JOIN BType b ON b.TypeID = n.BTypeID
+                        LEFT JOIN Employee e ON e.TypeId = n.ETypeID LEFT JOIN Branch s ON s.BranchID = n.STypeID
+                        LEFT JOIN Stock k ON k.TypeID = d.KTypeID LEFT JOIN Color c ON c.ColorID = d.ColorID LEFT JOIN Size z ON z.SizeID = d.SizeID ";
+
+        private const string SaleWhere = " WHERE d.VchType IN (11, 45, 12) AND (@Begin = '' OR n.Date >= @Begin) AND (@End = '' OR n.Date <= @End) ";
+
+        private const string SaleSums = "SUM(d.Qty * " + SaleSign + ") Qty, SUM(d.Total * " + SaleSign + ") Total, SUM((d.Total - d.CostTotal) * " + SaleSign + ") MTotal";
+
+        private string Limit(string num, string limitNum, string column, string loginID)
+        {
+            return GetLimitSqlStr(num, limitNum, column, string.IsNullOrEmpty(loginID) ? "00000" : loginID);
+        }
+
+        /// <summary>
+        /// 销售明细：每个销售行一行，按商品（PTypeID_ 及其下级）、往来单位、仓库、职员、门店、部门筛选；
+        /// PNum、BNum、ENum 非 1 时只含 UserId 有权限的商品、往来单位、职员；NotZreo 为 1 时不含数量为 0 的行；
+        /// SortID 为 1 时按商品排序，否则按日期
+        /// </summary>
+        private DataTable SaleLines(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
+            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo, string DTypeID)
+        {
+            string sql = "SELECT n.VchCode, n.Date BillDate, n.Date date, n.Number BillCode, " + BillName + @" BillName,
+                        n.BTypeID BTypeID_, b.UserCode BTypeCode, b.UserCode busercode, b.FullName BTypeName, b.FullName bfullname, b.Area,
+                        n.ETypeID EtypeID, e.UserCode EUserCode, e.FullName EFullname, n.STypeID STtypeId, s.UserCode STUserCode, s.FullName STFullName,
+                        d.PTypeID PTypeID_, p.UserCode PTypeCode, p.FullName PTypeName, p.Standard PStandard, p.Type PType, p.Type, p.Unit1 Unit, p.Unit1 unit1,
+                        d.ColorID, ISNULL(c.ColorName, '') Color, ISNULL(c.ColorName, '') ColorName, d.SizeID, ISNULL(z.SizeName, '') Size,
+                        d.Qty * " + SaleSign + " Qty, d.Price, d.Total * " + SaleSign + " Total, (d.Total - d.CostTotal) * " + SaleSign + @" MTotal,
+                        CASE WHEN d.Total = 0 THEN 0 ELSE (d.Total - d.CostTotal) * 100 / d.Total END MlRate" + SaleFrom
+                + Limit(PNum, "PNum", "d.PTypeID", UserId) + Limit(BNum, "BNum", "n.BTypeID", UserId) + Limit(ENum, "ENum", "n.ETypeID", UserId) + SaleWhere + @"
+                        AND d.PTypeID LIKE @PTypeID + '%' AND ISNULL(n.BTypeID, '') LIKE @BTypeID + '%' AND (@KTypeID = '' OR d.KTypeID = @KTypeID)
+                        AND (@ETypeID = '' OR n.ETypeID = @ETypeID) AND (@STypeID = '' OR n.STypeID = @STypeID) AND (@DTypeID = '' OR n.DTypeID = @DTypeID)
+                        AND (@NotZero <> 1 OR d.Qty <> 0)
+                    ORDER BY " + (SortID == "1" ? "d.PTypeID, n.Date, n.VchCode" : "n.Date, n.VchCode, d.PTypeID");
+            return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@Begin", BeginDate), Param("@End", EndDate), Param("@PTypeID", PTypeID_), Param("@BTypeID", BTypeID_),
+                Param("@KTypeID", KTypeID_), Param("@ETypeID", ETypeID), Param("@STypeID", STypeID_), Param("@DTypeID", DTypeID), Param("@NotZero", NotZreo)).Tables[0];
+        }
+
+        /// <summary>销售明细表（分总）</summary>
+        public override DataTable GetSaleDetailReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
+            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo, string DTypeID)
+        {
+            return SaleLines(DbName, SortID, STypeID_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, PNum, BNum, ENum, NotZreo, DTypeID);
+        }
+
+        /// <summary>销售明细表（分理）</summary>
+        public override DataTable GetSaleDetaillxReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
+            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
+        {
+            return SaleLines(DbName, SortID, STypeID_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, PNum, BNum, ENum, 0, "");
+        }
+
+        /// <summary>销售明细表（辅助数量版）</summary>
+        public override DataTable GetFZSaleDetailReport(GetSaleDetailReportRootObject back, string PNum, string BNum, string ENum)
+        {
+            return SaleLines(back.DbName, "", back.STypeID_, back.BeginDate, back.EndDate, back.KTypeID_, back.PTypeID_, back.ETypeID, back.BTypeID_, back.LoginID, PNum, BNum, ENum, 0, "");
+        }
+
+        /// <summary>销售明细表（辅助数量版，分理）</summary>
+        public override DataTable GetFZSaleDetaillxReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
+            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
+        {
+            return SaleLines(DbName, SortID, STypeID_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, PNum, BNum, ENum, 0, "");
+        }
+
+        /// <summary>要货单：按日期、保存日期、状态、经办人、单号、调出调入仓库、商品、门店筛选；LoginID 非管理员时只含其有权限的调入仓库</summary>
+        public override DataTable GetFZFZGetBillCourse(string DbName, string BeginDate, string EndDate, string State, string EtypeID_, string BillCode, string KtypeID_, string KtypeID2_, string PtypeID_, string SaveBeginDate, string SaveEnddate, string LoginID, string StypeID_)
+        {
+            string sql = @"SELECT n.VchType VCHTYPE, n.VchCode vchcode, n.VchName vchname, n.Date date, n.Number number, n.PhName phname,
+                        n.InputNO1, e1.FullName inputname1, n.InputNO2, e2.FullName inputname2, n.InputNO3, e3.FullName inputname3, n.ETypeID etypeid, e.FullName efullname,
+                        n.InputNO, e0.FullName inputname, n.KTypeID ktypeid, k.FullName KTypeName, n.KTypeID2 ktypeid2, k2.FullName KType2Name,
+                        n.Qty qty, n.Total, n.Comment COMMENT, n.Summary, n.STypeID BcTypeId, s.FullName stypename, n.BillSource, n.SaveDate
+                    FROM GetBillNdx n LEFT JOIN Employee e ON e.TypeId = n.ETypeID LEFT JOIN Employee e0 ON e0.TypeId = n.InputNO
+                        LEFT JOIN Employee e1 ON e1.TypeId = n.InputNO1 LEFT JOIN Employee e2 ON e2.TypeId = n.InputNO2 LEFT JOIN Employee e3 ON e3.TypeId = n.InputNO3
+                        LEFT JOIN Stock k ON k.TypeID = n.KTypeID LEFT JOIN Stock k2 ON k2.TypeID = n.KTypeID2 LEFT JOIN Branch s ON s.BranchID = n.STypeID "
+                + LimitJoins(DbName, LoginID, "KNum", "n.KTypeID2") + @"
+                    WHERE (@Begin = '' OR n.Date >= @Begin) AND (@End = '' OR n.Date <= @End) AND (@SaveBegin = '' OR n.SaveDate >= @SaveBegin) AND (@SaveEnd = '' OR n.SaveDate <= @SaveEnd)
+                        AND (@State = '' OR n.State = @State) AND (@ETypeID = '' OR n.ETypeID = @ETypeID) AND ISNULL(n.Number, '') LIKE '%' + @BillCode + '%'
+                        AND (@KTypeID = '' OR n.KTypeID = @KTypeID) AND (@KTypeID2 = '' OR n.KTypeID2 = @KTypeID2) AND (@STypeID = '' OR n.STypeID = @STypeID)
+                        AND (@PTypeID = '' OR n.VchCode IN (SELECT VchCode FROM GetBill WHERE PTypeID LIKE @PTypeID + '%'))
+                    ORDER BY n.Date DESC, n.VchCode DESC";
+            return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@Begin", BeginDate), Param("@End", EndDate), Param("@SaveBegin", SaveBeginDate), Param("@SaveEnd", SaveEnddate),
+                Param("@State", State), Param("@ETypeID", EtypeID_), Param("@BillCode", BillCode), Param("@KTypeID", KtypeID_), Param("@KTypeID2", KtypeID2_),
+                Param("@STypeID", StypeID_), Param("@PTypeID", PtypeID_)).Tables[0];
+        }
+
+        /// <summary>要货单的商品行，每行带单据的合计数量与合计零售金额</summary>
+        public override DataTable GetFZFZGetBillCourseDetail(string DbName, string Vchcode)
+        {
+            string sql = @"SELECT g.DlyOrder, g.VchCode Vchcode, g.PTypeID PtypeId, p.UserCode pusercode, p.FullName pfullname, g.ColorID, ISNULL(c.ColorName, '') colorname,
+                        g.SizeID SizeId, ISNULL(z.SizeName, '') sizename, g.Qty, g.Price price, g.RetailPrice, g.Qty * ISNULL(g.RetailPrice, 0) RetailTotal,
+                        t.SumQty, t.SumRetailTotal, g.Total, g.Comment
+                    FROM GetBill g LEFT JOIN PType p ON p.TypeID = g.PTypeID LEFT JOIN Color c ON c.ColorID = g.ColorID LEFT JOIN Size z ON z.SizeID = g.SizeID
+                        INNER JOIN (SELECT VchCode, SUM(Qty) SumQty, SUM(Qty * ISNULL(RetailPrice, 0)) SumRetailTotal FROM GetBill GROUP BY VchCode) t ON t.VchCode = g.VchCode
+                    WHERE g.VchCode = @VchCode ORDER BY g.DlyOrder";
+            return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@VchCode", Vchcode)).Tables[0];
+        }
+
+        /// <summary>商品历史销售：一个商品（可限往来单位）期间内的销售行，STypeID_ 为门店条件（由调用方拼好），sumdt 为合计</summary>
+        public override DataTable PTypeHistorySaleReportData(GetPTypeHistorySaleReport json, ref DataTable sumdt)
+        {
+            string where = SaleWhere + " AND d.PTypeID = @PTypeID AND (@BTypeID = '' OR n.BTypeID = @BTypeID) AND ISNULL(n.STypeID, '') " + json.STypeID_;
+            SqlParameter[] values = { Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_), Param("@BTypeID", json.BTypeID_) };
+            DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
+            sumdt = helper.Query("SELECT ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal" + SaleFrom + where, values).Tables[0];
+            return helper.Query("SELECT n.Date BillDate, d.PTypeID, p.UserCode PTypeCode, p.FullName PTypeName, d.Qty * " + SaleSign + " Qty, d.Price, ISNULL(p.RetailPrice, 0) RetailPrice, d.Total * " + SaleSign + " Total"
+                + SaleFrom + where + " ORDER BY n.Date DESC, n.VchCode DESC", Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_), Param("@BTypeID", json.BTypeID_)).Tables[0];
+        }
+
+        /// <summary>商品销售统计：keyed 为汇总到的商品（g）的关联式</summary>
+        private DataTable PTypeSales(GetPTypeSaleReportRootObject back, string keyed, string where, int j)
+        {
+            string sql = @"SELECT g.TypeID PTypeID_, g.ParID, g.SonNum Sonnum, g.UserCode PTypeCode, g.FullName PTypeName, g.Unit1 Unit, " + SaleSums + @",
+                        CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + @") END Price,
+                        CASE WHEN SUM(d.Total * " + SaleSign + ") = 0 THEN 0 ELSE SUM((d.Total - d.CostTotal) * " + SaleSign + ") * 100 / SUM(d.Total * " + SaleSign + ") END MlRate"
+                + SaleFrom + " INNER JOIN PType g ON g.TypeID = " + keyed + " " + LimitJoins(back.DbName, back.LoginID, "PNum", "d.PTypeID", "KNum", "d.KTypeID") + SaleWhere + where + @"
+                        AND (@STypeID = '' OR n.STypeID = @STypeID) AND (@KTypeID = '' OR d.KTypeID = @KTypeID) AND (@BTypeID = '' OR n.BTypeID = @BTypeID)
+                    GROUP BY g.TypeID, g.ParID, g.SonNum, g.UserCode, g.FullName, g.Unit1 ORDER BY g.TypeID";
+            return SQLDBManger.getDbHelper(back.DbName).Query(sql, Param("@Len", j), Param("@ParID", back.ParID_), Param("@Begin", back.BeginDate), Param("@End", back.EndDate),
+                Param("@STypeID", back.STypeID_), Param("@KTypeID", back.KTypeID_), Param("@BTypeID", back.BTypeID_)).Tables[0];
+        }
+
+        /// <summary>商品销售统计：ParID_ 下一级（编号长度 j）的商品或类别</summary>
+        public override DataTable GetPTypeSaleReport(GetPTypeSaleReportRootObject back, int j)
+        {
+            return PTypeSales(back, "LEFT(d.PTypeID, @Len)", " AND (@ParID = '' OR g.ParID = @ParID) ", j);
+        }
+
+        /// <summary>商品销售统计（线性）：ParID_ 之下每个商品一行</summary>
+        public override DataTable GetPTypeSaleReportByLine(GetPTypeSaleReportRootObject back, int j)
+        {
+            return PTypeSales(back, "d.PTypeID", " AND d.PTypeID LIKE @ParID + '%' ", j);
+        }
+
+        /// <summary>仓库销售统计：ParID_ 之下、编号长度 j 的仓库或仓库类别</summary>
+        public override DataTable GetKTypeSaleReport(GetPTypeSaleReportRootObject back, int j)
+        {
+            string sql = @"SELECT g.TypeID KTypeID_, g.ParID, g.SonNum Sonnum, g.UserCode KTypeCode, g.FullName kTypeName, " + SaleSums + @",
+                        CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + @") END Price,
+                        CASE WHEN SUM(d.Total * " + SaleSign + ") = 0 THEN 0 ELSE SUM((d.Total - d.CostTotal) * " + SaleSign + ") * 100 / SUM(d.Total * " + SaleSign + ") END MlRate"
+                + SaleFrom + " INNER JOIN Stock g ON g.TypeID = LEFT(d.KTypeID, @Len) " + LimitJoins(back.DbName, back.LoginID, "KNum", "d.KTypeID") + SaleWhere + @"
+                        AND (@ParID = '' OR g.ParID = @ParID) AND (@STypeID = '' OR n.STypeID = @STypeID) AND (@BTypeID = '' OR n.BTypeID = @BTypeID)
+                    GROUP BY g.TypeID, g.ParID, g.SonNum, g.UserCode, g.FullName ORDER BY g.TypeID";
+            return SQLDBManger.getDbHelper(back.DbName).Query(sql, Param("@Len", j), Param("@ParID", back.ParID_), Param("@Begin", back.BeginDate), Param("@End", back.EndDate),
+                Param("@STypeID", back.STypeID_), Param("@BTypeID", back.BTypeID_)).Tables[0];
+        }
+
+        /// <summary>门店销售统计：STypeID_ 为门店条件（由调用方拼好），dtSum 为合计</summary>
+        public override DataTable GetStockSaleBranchReport(Model.JsonClass.GetStockSaleBranchReport json, ref DataTable dtSum)
+        {
+            string where = SaleWhere + " AND ISNULL(n.STypeID, '') " + json.STypeID_;
+            DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
+            dtSum = helper.Query("SELECT ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal, ISNULL(SUM((d.Total - d.CostTotal) * " + SaleSign + "), 0) SumMLTotal"
+                + SaleFrom + where, Param("@Begin", json.BeginDate), Param("@End", json.EndDate)).Tables[0];
+            return helper.Query("SELECT n.STypeID BranchId, s.UserCode, s.FullName, " + SaleSums.Replace(" MTotal", " MLTotal") + SaleFrom + where
+                + " GROUP BY n.STypeID, s.UserCode, s.FullName ORDER BY n.STypeID", Param("@Begin", json.BeginDate), Param("@End", json.EndDate)).Tables[0];
+        }
+
+        /// <summary>仓库销售统计（一个门店或全部）</summary>
+        public override DataTable GetStockSaleStockReport(Model.JsonClass.GetStockSaleStockReport json)
+        {
+            string sql = "SELECT d.KTypeID KTypeID, k.UserCode KTypeCode, k.FullName KTypeName, " + SaleSums.Replace(" MTotal", " MLTotal") + SaleFrom + SaleWhere
+                + " AND (@STypeID = '' OR n.STypeID = @STypeID) GROUP BY d.KTypeID, k.UserCode, k.FullName ORDER BY d.KTypeID";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>一个商品按仓库的销售，dtBody 为各仓按颜色尺码的数量；STypeID_、KTypeID_ 为门店、仓库条件（由调用方拼好）</summary>
+        public override DataTable GetStockSalePTypeDistrReport(GetStockSalePTypeDistrReport json, ref DataTable dtBody)
+        {
+            string where = SaleWhere + " AND d.PTypeID = @PTypeID AND ISNULL(n.STypeID, '') " + json.STypeID_ + " AND ISNULL(d.KTypeID, '') " + json.KTypeID_;
+            DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
+            dtBody = helper.Query("SELECT d.KTypeID ktypeid, d.ColorID, ISNULL(c.ColorName, '') ColorName, d.SizeID, ISNULL(z.SizeName, '') SizeName, SUM(d.Qty * " + SaleSign + ") Qty" + SaleFrom + where
+                + " GROUP BY d.KTypeID, d.ColorID, c.ColorName, d.SizeID, z.SizeName ORDER BY d.KTypeID, d.ColorID, d.SizeID",
+                Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_)).Tables[0];
+            return helper.Query("SELECT d.KTypeID KTypeID, k.UserCode KTypeCode, k.FullName KTypeName, d.PTypeID PTypeID, p.UserCode PTypeCode, p.FullName PTypeName, "
+                + "SUM(d.Qty * " + SaleSign + ") Qty, CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + ") END Price, SUM(d.Total * " + SaleSign + ") Total"
+                + SaleFrom + where + " GROUP BY d.KTypeID, k.UserCode, k.FullName, d.PTypeID, p.UserCode, p.FullName ORDER BY d.KTypeID",
+                Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_)).Tables[0];
+        }
+
+        /// <summary>商品销售统计：ParID_ 之下每个商品一行，dtSum 为合计；STypeID_、KTypeID_ 为门店、仓库条件（由调用方拼好）</summary>
+        public override DataTable GetStockSalePTypeReport(Model.JsonClass.GetStockSalePTypeReport json, ref DataTable dtSum)
+        {
+            string where = SaleWhere + " AND d.PTypeID LIKE @ParID + '%' AND ISNULL(n.STypeID, '') " + json.STypeID_ + " AND ISNULL(d.KTypeID, '') " + json.KTypeID_;
+            DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
+            dtSum = helper.Query("SELECT ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal, ISNULL(SUM((d.Total - d.CostTotal) * " + SaleSign + "), 0) SumMLTotal"
+                + SaleFrom + where, Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@ParID", json.ParID_)).Tables[0];
+            return helper.Query("SELECT d.PTypeID PTypeID, p.ParID, p.SonNum Sonnum, p.UserCode PTypeCode, p.FullName PTypeName, " + SaleSums.Replace(" MTotal", " MLTotal")
+                + ", CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + ") END Price"
+                + SaleFrom + where + " GROUP BY d.PTypeID, p.ParID, p.SonNum, p.UserCode, p.FullName ORDER BY d.PTypeID",
+                Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@ParID", json.ParID_)).Tables[0];
+        }
+
+        /// <summary>费用单（现金费用、一般费用）的科目行</summary>
+        private const string CostWhere = " WHERE a.VchType IN (35, 36) AND (@Begin = '' OR a.Date >= @Begin) AND (@End = '' OR a.Date <= @End) ";
+
+        /// <summary>各门店的费用，dtSum 为合计</summary>
+        public override DataTable GetCostBranchReport(GetCostBranchReport json, ref DataTable dtSum)
+        {
+            DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
+            dtSum = helper.Query("SELECT ISNULL(SUM(a.Total), 0) SumTotal FROM DlyA a" + CostWhere, Param("@Begin", json.BeginDate), Param("@End", json.EndDate)).Tables[0];
+            return helper.Query("SELECT a.STypeID STypeID, s.UserCode STypeCode, s.FullName STypeName, SUM(a.Total) Total FROM DlyA a LEFT JOIN Branch s ON s.BranchID = a.STypeID"
+                + CostWhere + " GROUP BY a.STypeID, s.UserCode, s.FullName ORDER BY a.STypeID", Param("@Begin", json.BeginDate), Param("@End", json.EndDate)).Tables[0];
+        }
+
+        /// <summary>各费用科目的费用（一个门店或全部）</summary>
+        public override DataTable GetCostATypeReport(GetCostATypeReport json)
+        {
+            return SQLDBManger.getDbHelper(json.DbName).Query("SELECT a.ATypeID ATypeID, t.UserCode ATypeCode, t.FullName ATypeName, SUM(a.Total) Total FROM DlyA a LEFT JOIN ATYPE t ON t.TypeID = a.ATypeID"
+                + CostWhere + " AND (@STypeID = '' OR a.STypeID = @STypeID) GROUP BY a.ATypeID, t.UserCode, t.FullName ORDER BY a.ATypeID",
+                Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        /// <summary>收款统计：各门店收到的款（收款、销售、零售单的账户行），ItemDT 每店一行，ItemBodyDt 每店每账户一行，SumDT 为合计</summary>
+        public override DataSet GetStatsBoardOfBuySaleTrendReport(ReqJsonGetCollectionReport json)
+        {
+            string from = @" FROM DlyA a LEFT JOIN Branch s ON s.BranchID = a.STypeID LEFT JOIN ATYPE t ON t.TypeID = a.ATypeID
+                    WHERE a.VchType IN (4, 11, 12) AND (@Begin = '' OR a.Date >= @Begin) AND (@End = '' OR a.Date <= @End) AND (@STypeID = '' OR a.STypeID = @STypeID) ";
+            string sql = "SELECT a.STypeID ItemID, s.UserCode ItemCode, s.FullName ItemName, SUM(a.Total) ItemSumTotal" + from + " GROUP BY a.STypeID, s.UserCode, s.FullName ORDER BY a.STypeID;"
+                + "SELECT a.STypeID ItemID, t.FullName AccountName, SUM(a.Total) Total" + from + " GROUP BY a.STypeID, a.ATypeID, t.FullName ORDER BY a.STypeID, a.ATypeID;"
+                + "SELECT ISNULL(SUM(a.Total), 0) SumTotal" + from;
+            DataSet ds = SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@STypeID", json.STypeID_));
+            ds.Tables[0].TableName = "ItemDT";
+            ds.Tables[1].TableName = "ItemBodyDt";
+            ds.Tables[2].TableName = "SumDT";
+            return ds;
+        }
+
+        /// <summary>一个商品期间内的销售单据，每张单据一行</summary>
+        public override Object GetPTypeSaleBillDetailReport(ReqJsonGetPTypeSaleBillDetailReport json)
+        {
+            string sql = "SELECT n.VchCode BillID, n.Number BillCode, n.Date BillDate, " + BillName + " BillName, b.FullName BTypeName, SUM(d.Qty * " + SaleSign + ") Qty, SUM(d.Total * " + SaleSign + ") Total"
+                + SaleFrom + SaleWhere + " AND d.PTypeID = @PTypeID AND (@STypeID = '' OR n.STypeID = @STypeID) GROUP BY n.VchCode, n.Number, n.Date, d.VchType, b.FullName ORDER BY n.Date, n.VchCode";
+            return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
+        }
+
+        #endregion
+
         #region 本代码未调用的成员
 
         public override void UpdateBelrator_BillArApTotal(string billID, string dbName, string sumTotal)
@@ -518,11 +764,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetFZSaleDetailReport(GetSaleDetailReportRootObject back, string PNum,string BNum,string ENum)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable Wx_GetUserIntegralDetail(ReqJsonwx_GetUserIntegralDetail json)
         {
             throw new NotImplementedException();
@@ -533,22 +774,12 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetFZSaleDetaillxReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable Wx_GetUserDepositPTypeList(ReqJsonwx_GetUserDepositPTypeList json)
         {
             throw new NotImplementedException();
         }
 
         public override string UnCheckBill(SubmitBillAudit json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetFZFZGetBillCourse(string DbName, string BeginDate, string EndDate, string State, string EtypeID_, string BillCode, string KtypeID_, string KtypeID2_, string PtypeID_, string SaveBeginDate, string SaveEnddate, string LoginID, string StypeID_)
         {
             throw new NotImplementedException();
         }
@@ -564,11 +795,6 @@ namespace DBUtility.PhoneInterface
         }
 
         public override DataTable GetCheckBillDetail(GetCheckBillDetail json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetFZFZGetBillCourseDetail(string DbName, string Vchcode)
         {
             throw new NotImplementedException();
         }
@@ -619,11 +845,6 @@ namespace DBUtility.PhoneInterface
         }
 
         public override DataSet GetSTypeBuyPTypeDetailReport(ReqJsonGetSTypeBuyPTypeDetailReport json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetStockSaleBranchReport(Model.JsonClass.GetStockSaleBranchReport json,ref DataTable dtSum)
         {
             throw new NotImplementedException();
         }
@@ -693,36 +914,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetPTypeSaleReport(GetPTypeSaleReportRootObject back, int j)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetPTypeSaleReportByLine(GetPTypeSaleReportRootObject back, int j)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetStockSaleStockReport(Model.JsonClass.GetStockSaleStockReport json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetKTypeSaleReport(GetPTypeSaleReportRootObject back, int j)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetSaleDetailReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo, string DTypeID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetSaleDetaillxReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_, string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetBusinessInReport(string DbName, string SortID, string STypeID_, string IsBusiness, string BTypeID_, string ETypeID_, string ETypeID2_, string KTypeID_, string DTypeID_, string BillCode, string BillType, string Comment, string BeginDate, string EndDate, string JHBeginDate, string JHEndDate, string ZT, string DJTQ, string UserID, string PTypeID_)
         {
             throw new NotImplementedException();
@@ -763,11 +954,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetStockSalePTypeDistrReport(GetStockSalePTypeDistrReport json,ref DataTable dtBody)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetVipCardConsumeReport(ReqJsonGetVipCardConsumeReport json)
         {
             throw new NotImplementedException();
@@ -798,11 +984,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override Object GetPTypeSaleBillDetailReport(ReqJsonGetPTypeSaleBillDetailReport json)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetSaleOrderPTypeSumReport(GetSaleOrderPTypeReportObject back, int j, ref DataTable SumDt)
         {
             throw new NotImplementedException();
@@ -818,11 +999,6 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetStockSalePTypeReport(Model.JsonClass.GetStockSalePTypeReport json, ref DataTable dtSum)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetPtypeStock(string dbName, string pTypeID, string loginID,string countNub, ref string sumQty)
         {
             throw new NotImplementedException();
@@ -833,27 +1009,7 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataSet GetStatsBoardOfBuySaleTrendReport(ReqJsonGetCollectionReport json)
-        {
-            throw new NotImplementedException();
-        }
-
         public override DataTable GetPtypePrice(string dbName, string pTypeID, string loginID)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetCostATypeReport(GetCostATypeReport json)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable GetCostBranchReport(GetCostBranchReport json, ref DataTable dtSum)
-        {
-            throw new NotImplementedException();
-        }
-
-        public override DataTable PTypeHistorySaleReportData(GetPTypeHistorySaleReport json, ref DataTable sumdt)
         {
             throw new NotImplementedException();
         }
