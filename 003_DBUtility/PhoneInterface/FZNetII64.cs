@@ -56,9 +56,11 @@ namespace DBUtility.PhoneInterface
                       WHERE p.Deleted = 0 AND (@KTypeID = '' OR g.KTypeID = @KTypeID) AND (@STypeID = '' OR k.STypeID = @STypeID) ";
         }
 
+        private const string StockPrice = "CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price";
+
         private const string StockColumns = @"p.TypeID PTypeID_, p.UserCode PTypeCode, p.ParID ParID_, p.SonNum Sonnum, p.FullName PTypeName,
                         p.Standard PStandard, p.Type PType, p.Unit1 Unit, SUM(g.Qty) Qty,
-                        CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price, SUM(g.Total) Total,
+                        " + StockPrice + @", SUM(g.Total) Total,
                         ISNULL(p.RetailPrice, 0) RetailPrice, SUM(g.Qty * ISNULL(l.RetailPrice, 0)) AveTotal";
 
         private const string StockGroup = " GROUP BY p.TypeID, p.UserCode, p.ParID, p.SonNum, p.FullName, p.Standard, p.Type, p.Unit1, p.RetailPrice ";
@@ -90,7 +92,7 @@ namespace DBUtility.PhoneInterface
             string sql = @"SELECT p.TypeID PTypeID_, p.FullName PTypeName, p.ParID ParID_, p.SonNum Sonnum, p.Standard PStandard, p.Type PType, p.Unit1 Unit,
                         " + (area ? "g.KTypeID KTypeID_, k.FullName KTypeName, g.ColorID, ISNULL(c.ColorName, '') ColorName, g.SizeID SizeId, ISNULL(z.SizeName, '') SizeName"
                                   : "'' KTypeID_, '' KTypeName, '' ColorID, '' ColorName, '' SizeId, '' SizeName") + @",
-                        SUM(g.Qty) Qty, CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price, SUM(g.Total) Total,
+                        SUM(g.Qty) Qty, " + StockPrice + @", SUM(g.Total) Total,
                         ISNULL(p.RetailPrice, 0) RetailPrice, SUM(g.Qty) * ISNULL(p.RetailPrice, 0) AveTotal
                     FROM GoodsStocks g
                         INNER JOIN Stock k ON k.TypeID = g.KTypeID
@@ -242,7 +244,7 @@ namespace DBUtility.PhoneInterface
         {
             string from = StockFrom(json.DbName, json.LoginID, "g.PTypeID") + " AND g.PTypeID = @PTypeID ";
             string sql = "SELECT ISNULL(SUM(g.Qty), 0) SumQty, ISNULL(SUM(g.Total), 0) SumTotal" + from + ";"
-                + "SELECT g.KTypeID KTypeID, k.UserCode KTypeCode, k.FullName KTypeName, SUM(g.Qty) Qty, CASE WHEN SUM(g.Qty) = 0 THEN 0 ELSE SUM(g.Total) / SUM(g.Qty) END Price, SUM(g.Total) Total"
+                + "SELECT g.KTypeID KTypeID, k.UserCode KTypeCode, k.FullName KTypeName, SUM(g.Qty) Qty, " + StockPrice + ", SUM(g.Total) Total"
                 + from + " GROUP BY g.KTypeID, k.UserCode, k.FullName ORDER BY g.KTypeID;"
                 + "SELECT g.KTypeID KTypeId, g.ColorID, ISNULL(c.ColorName, '') ColorName, g.SizeID, ISNULL(z.SizeName, '') SizeName, SUM(g.Qty) Qty, SUM(g.Total) Total"
                 + from + " GROUP BY g.KTypeID, g.ColorID, c.ColorName, g.SizeID, z.SizeName ORDER BY g.KTypeID, g.ColorID, g.SizeID";
@@ -292,6 +294,13 @@ namespace DBUtility.PhoneInterface
         private const string SaleWhere = " WHERE d.VchType IN (11, 45, 12) AND (@Begin = '' OR n.Date >= @Begin) AND (@End = '' OR n.Date <= @End) ";
 
         private const string SaleSums = "SUM(d.Qty * " + SaleSign + ") Qty, SUM(d.Total * " + SaleSign + ") Total, SUM((d.Total - d.CostTotal) * " + SaleSign + ") MTotal";
+
+        private const string SalePrice = "CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + ") END Price";
+
+        private const string SaleRate = "CASE WHEN SUM(d.Total * " + SaleSign + ") = 0 THEN 0 ELSE SUM((d.Total - d.CostTotal) * " + SaleSign + ") * 100 / SUM(d.Total * " + SaleSign + ") END MlRate";
+
+        /// <summary>合计数量、金额、毛利</summary>
+        private const string SaleTotals = "ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal, ISNULL(SUM((d.Total - d.CostTotal) * " + SaleSign + "), 0) SumMLTotal";
 
         private string Limit(string num, string limitNum, string column, string loginID)
         {
@@ -390,15 +399,13 @@ namespace DBUtility.PhoneInterface
             DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
             sumdt = helper.Query("SELECT ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal" + SaleFrom + where, values).Tables[0];
             return helper.Query("SELECT n.Date BillDate, d.PTypeID, p.UserCode PTypeCode, p.FullName PTypeName, d.Qty * " + SaleSign + " Qty, d.Price, ISNULL(p.RetailPrice, 0) RetailPrice, d.Total * " + SaleSign + " Total"
-                + SaleFrom + where + " ORDER BY n.Date DESC, n.VchCode DESC", Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_), Param("@BTypeID", json.BTypeID_)).Tables[0];
+                + SaleFrom + where + " ORDER BY n.Date DESC, n.VchCode DESC", values).Tables[0];
         }
 
         /// <summary>商品销售统计：keyed 为汇总到的商品（g）的关联式</summary>
         private DataTable PTypeSales(GetPTypeSaleReportRootObject back, string keyed, string where, int j)
         {
-            string sql = @"SELECT g.TypeID PTypeID_, g.ParID, g.SonNum Sonnum, g.UserCode PTypeCode, g.FullName PTypeName, g.Unit1 Unit, " + SaleSums + @",
-                        CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + @") END Price,
-                        CASE WHEN SUM(d.Total * " + SaleSign + ") = 0 THEN 0 ELSE SUM((d.Total - d.CostTotal) * " + SaleSign + ") * 100 / SUM(d.Total * " + SaleSign + ") END MlRate"
+            string sql = @"SELECT g.TypeID PTypeID_, g.ParID, g.SonNum Sonnum, g.UserCode PTypeCode, g.FullName PTypeName, g.Unit1 Unit, " + SaleSums + ", " + SalePrice + ", " + SaleRate
                 + SaleFrom + " INNER JOIN PType g ON g.TypeID = " + keyed + " " + LimitJoins(back.DbName, back.LoginID, "PNum", "d.PTypeID", "KNum", "d.KTypeID") + SaleWhere + where + @"
                         AND (@STypeID = '' OR n.STypeID = @STypeID) AND (@KTypeID = '' OR d.KTypeID = @KTypeID) AND (@BTypeID = '' OR n.BTypeID = @BTypeID)
                     GROUP BY g.TypeID, g.ParID, g.SonNum, g.UserCode, g.FullName, g.Unit1 ORDER BY g.TypeID";
@@ -421,9 +428,7 @@ namespace DBUtility.PhoneInterface
         /// <summary>仓库销售统计：ParID_ 之下、编号长度 j 的仓库或仓库类别</summary>
         public override DataTable GetKTypeSaleReport(GetPTypeSaleReportRootObject back, int j)
         {
-            string sql = @"SELECT g.TypeID KTypeID_, g.ParID, g.SonNum Sonnum, g.UserCode KTypeCode, g.FullName kTypeName, " + SaleSums + @",
-                        CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + @") END Price,
-                        CASE WHEN SUM(d.Total * " + SaleSign + ") = 0 THEN 0 ELSE SUM((d.Total - d.CostTotal) * " + SaleSign + ") * 100 / SUM(d.Total * " + SaleSign + ") END MlRate"
+            string sql = @"SELECT g.TypeID KTypeID_, g.ParID, g.SonNum Sonnum, g.UserCode KTypeCode, g.FullName kTypeName, " + SaleSums + ", " + SalePrice + ", " + SaleRate
                 + SaleFrom + " INNER JOIN Stock g ON g.TypeID = LEFT(d.KTypeID, @Len) " + LimitJoins(back.DbName, back.LoginID, "KNum", "d.KTypeID") + SaleWhere + @"
                         AND (@ParID = '' OR g.ParID = @ParID) AND (@STypeID = '' OR n.STypeID = @STypeID) AND (@BTypeID = '' OR n.BTypeID = @BTypeID)
                     GROUP BY g.TypeID, g.ParID, g.SonNum, g.UserCode, g.FullName ORDER BY g.TypeID";
@@ -436,7 +441,7 @@ namespace DBUtility.PhoneInterface
         {
             string where = SaleWhere + " AND ISNULL(n.STypeID, '') " + json.STypeID_;
             DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
-            dtSum = helper.Query("SELECT ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal, ISNULL(SUM((d.Total - d.CostTotal) * " + SaleSign + "), 0) SumMLTotal"
+            dtSum = helper.Query("SELECT " + SaleTotals
                 + SaleFrom + where, Param("@Begin", json.BeginDate), Param("@End", json.EndDate)).Tables[0];
             return helper.Query("SELECT n.STypeID BranchId, s.UserCode, s.FullName, " + SaleSums.Replace(" MTotal", " MLTotal") + SaleFrom + where
                 + " GROUP BY n.STypeID, s.UserCode, s.FullName ORDER BY n.STypeID", Param("@Begin", json.BeginDate), Param("@End", json.EndDate)).Tables[0];
@@ -459,7 +464,7 @@ namespace DBUtility.PhoneInterface
                 + " GROUP BY d.KTypeID, d.ColorID, c.ColorName, d.SizeID, z.SizeName ORDER BY d.KTypeID, d.ColorID, d.SizeID",
                 Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_)).Tables[0];
             return helper.Query("SELECT d.KTypeID KTypeID, k.UserCode KTypeCode, k.FullName KTypeName, d.PTypeID PTypeID, p.UserCode PTypeCode, p.FullName PTypeName, "
-                + "SUM(d.Qty * " + SaleSign + ") Qty, CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + ") END Price, SUM(d.Total * " + SaleSign + ") Total"
+                + "SUM(d.Qty * " + SaleSign + ") Qty, " + SalePrice + ", SUM(d.Total * " + SaleSign + ") Total"
                 + SaleFrom + where + " GROUP BY d.KTypeID, k.UserCode, k.FullName, d.PTypeID, p.UserCode, p.FullName ORDER BY d.KTypeID",
                 Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@PTypeID", json.PTypeID_)).Tables[0];
         }
@@ -469,10 +474,10 @@ namespace DBUtility.PhoneInterface
         {
             string where = SaleWhere + " AND d.PTypeID LIKE @ParID + '%' AND ISNULL(n.STypeID, '') " + json.STypeID_ + " AND ISNULL(d.KTypeID, '') " + json.KTypeID_;
             DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
-            dtSum = helper.Query("SELECT ISNULL(SUM(d.Qty * " + SaleSign + "), 0) SumQty, ISNULL(SUM(d.Total * " + SaleSign + "), 0) SumTotal, ISNULL(SUM((d.Total - d.CostTotal) * " + SaleSign + "), 0) SumMLTotal"
+            dtSum = helper.Query("SELECT " + SaleTotals
                 + SaleFrom + where, Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@ParID", json.ParID_)).Tables[0];
             return helper.Query("SELECT d.PTypeID PTypeID, p.ParID, p.SonNum Sonnum, p.UserCode PTypeCode, p.FullName PTypeName, " + SaleSums.Replace(" MTotal", " MLTotal")
-                + ", CASE WHEN SUM(d.Qty * " + SaleSign + ") = 0 THEN 0 ELSE SUM(d.Total * " + SaleSign + ") / SUM(d.Qty * " + SaleSign + ") END Price"
+                + ", " + SalePrice
                 + SaleFrom + where + " GROUP BY d.PTypeID, p.ParID, p.SonNum, p.UserCode, p.FullName ORDER BY d.PTypeID",
                 Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@ParID", json.ParID_)).Tables[0];
         }
