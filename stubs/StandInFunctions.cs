@@ -169,11 +169,17 @@ namespace SqlServerStandIn
                 {
                     case "year": case "yy": case "yyyy": return to.Year - from.Year;
                     case "month": case "mm": case "m": return (to.Year - from.Year) * 12 + to.Month - from.Month;
-                    case "hour": case "hh": return (long)(to - from).TotalHours;
-                    case "minute": case "mi": case "n": return (long)(to - from).TotalMinutes;
-                    case "second": case "ss": case "s": return (long)(to - from).TotalSeconds;
-                    default: return (long)(to.Date - from.Date).TotalDays;
+                    case "hour": case "hh": return Boundaries(from, to, TimeSpan.TicksPerHour);
+                    case "minute": case "mi": case "n": return Boundaries(from, to, TimeSpan.TicksPerMinute);
+                    case "second": case "ss": case "s": return Boundaries(from, to, TimeSpan.TicksPerSecond);
+                    default: return Boundaries(from, to, TimeSpan.TicksPerDay);
                 }
+            }
+
+            /// <summary>How many boundaries of a unit lie between two times, as SQL Server counts DATEDIFF.</summary>
+            private static long Boundaries(DateTime from, DateTime to, long unit)
+            {
+                return to.Ticks / unit - from.Ticks / unit;
             }
         }
     }

@@ -2,8 +2,9 @@
  * Stand-in for SQL Server (not a real server): rewrites one T-SQL statement into SQLite, only as far
  * as the project's own statements need: N'' literals, dbo. prefixes, TOP, DELETE without FROM,
  * STRING_AGG, name = expr select items, + beside a string literal, UPDATE ... FROM the same table,
- * CAST to a date, CONVERT and date parts (functions of StandInFunctions), @@IDENTITY, #temp tables,
- * sysobjects, calls of stored functions, and text columns that compare case aside.
+ * CAST to a date or a decimal, CONVERT and date parts (functions of StandInFunctions), @@IDENTITY,
+ * #temp tables, sysobjects, calls of stored functions, text columns that compare case aside, and
+ * decimal columns that keep their fractions.
  */
 using System;
 using System.Collections.Generic;
@@ -88,11 +89,14 @@ namespace SqlServerStandIn
             sql = Sub(sql, @"\bDELETE\s+(?!FROM\b)(\w+)", "DELETE FROM $1");
             sql = Sub(sql, @"\bUPDATE\s+(\w+)(\s+SET\s+[^(]*?)\s+FROM\s+\1\s+WHERE\b", "UPDATE $1$2 WHERE");
             sql = Sub(sql, @"\bCAST\s*\(\s*([\w.]+)\s+AS\s+(datetime|date)\s*\)", "CONVERT('$2',$1)");
+            sql = Sub(sql, @"\bCAST\s*\(\s*([\w.]+)\s+AS\s+(?:decimal|numeric)\s*\(\s*\d+\s*,\s*(\d+)\s*\)\s*\)", "ROUND(CAST($1 AS REAL), $2)");
             sql = Sub(sql, @"\bSELECT\s+(.*?)\bINTO\s+#(\w+)\s+FROM\b", "CREATE TEMP TABLE $2 AS SELECT $1 FROM");
             if (Regex.IsMatch(sql, @"^\s*CREATE\s+TABLE\b", RegexOptions.IgnoreCase))
             {
                 // Text compares as SQL Server's default collation does: case aside.
                 sql = Sub(sql, @"\[?\b(n?varchar|n?char|ntext|text)\b\]?(\s*\(\s*(\d+|max)\s*\))?", "$0 COLLATE NOCASE");
+                // Decimals divide as SQL Server's do, keeping the fraction: the type takes REAL affinity.
+                sql = Sub(sql, @"\b(numeric|decimal)\b(?=\s*\()", "$1 REAL");
             }
             sql = Sub(sql, @"\bCREATE\s+TABLE\s+#", "CREATE TEMP TABLE ");
             sql = Sub(sql, @"\bDROP\s+TABLE\s+#(\w+)", "DROP TABLE IF EXISTS temp.$1");

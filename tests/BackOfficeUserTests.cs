@@ -155,7 +155,7 @@ namespace Tests
         [Fact]
         public void E13_attendance_stay_photo_queries_sign_images_holidays_and_company_place()
         {
-            Databases.Sql(Db, "INSERT INTO Belrator_UserSignData (LoginID, StoreID, SignTime, SignOutTime, Longitude, Latitude) VALUES ('RU1', '00001', '2026-12-01 08:00:00', '2026-12-01 09:30:00', '120.1', '30.2')");
+            Databases.Sql(Db, "INSERT INTO Belrator_UserSignData (LoginID, StoreID, SignTime, SignOutTime, Longitude, Latitude) VALUES ('RU1', '00001', '2026-12-01 08:00:50', '2026-12-01 09:30:10', '120.1', '30.2')");
             DataRow sign = net.GetAttendanceStatLat("RU1", "2026-12-01", Db).Rows.Cast<DataRow>().Single();
             Assert.Equal(90, System.Convert.ToInt32(sign["Residence"]));
             Assert.Equal("总仓", sign["BtypeName"]);

@@ -74,7 +74,7 @@ namespace Tests
             Assert.Equal(11131.9, double.Parse(distance[0]), 1);
             Assert.Equal(double.Parse(distance[0]) + 1.5, double.Parse(distance[1]), 6);
             Assert.False(phone.TodayendtimeExists(Db, later));
-            Assert.True(phone.AddBtypeSign(Db, "PE1", "PB2", "30", "西路"));
+            Assert.True(phone.AddBtypeSign(Db, "PE1", "PB2", "29.6", "西路"));
             Assert.Equal("客户二", phone.BelratorSigningGetList(Db, "EmployeeID='PE1'").Tables[0].Rows[0]["FullName"]);
             DataRow total = phone.GetSignTotalDatadal(Db, "2026-12-10", "2026-12-10", "PE1", "").Rows[0];
             Assert.Equal(1.5m, Convert.ToDecimal(total["Mileage"]));

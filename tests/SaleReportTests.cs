@@ -88,7 +88,7 @@ namespace Tests
         {
             GetPTypeSaleReport report = new GetPTypeSaleReport();
             GetPTypeSaleReport.SumPTypeSaleReport classes = report.GetList(new GetPTypeSaleReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ClassLinear = "0", ParID_ = "R", BeginDate = Begin, EndDate = End }, 5).Single();
-            Assert.Equal("R0001 15 310 146", string.Join(",", classes.BodyList.Select(r => r.PTypeID_ + " " + N(r.Qty) + " " + N(r.Total) + " " + N(r.MTotal))));
+            Assert.Equal("R0001 15 310 146 20.67 47.1", string.Join(",", classes.BodyList.Select(r => r.PTypeID_ + " " + N(r.Qty) + " " + N(r.Total) + " " + N(r.MTotal) + " " + N(r.Price) + " " + N(r.MlRate))));
             GetPTypeSaleReport.SumPTypeSaleReport products = report.GetList(new GetPTypeSaleReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ClassLinear = "1", ParID_ = "R0001", BeginDate = Begin, EndDate = End }, 5).Single();
             Assert.Equal(new[] { "R000100001 8 160 80 50", "R000100002 7 150 66 44" }, products.BodyList.Select(r => r.PTypeID_ + " " + N(r.Qty) + " " + N(r.Total) + " " + N(r.MTotal) + " " + N(r.MlRate)));
             Assert.Equal("146", N(products.SumMTotal));

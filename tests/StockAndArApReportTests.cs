@@ -39,7 +39,7 @@ namespace Tests
         {
             GetStockReport report = new GetStockReport();
             GetStockReport.SumStockReport classes = report.GetList(new GetStockReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "R" }, 5).Single();
-            Assert.Equal(new[] { "R0001:21:54", "R0002:7:7" }, classes.BodyList.Select(r => r.PTypeID_ + ":" + decimal.Parse(r.Qty).ToString("0.##") + ":" + decimal.Parse(r.Total).ToString("0.##")));
+            Assert.Equal(new[] { "R0001:21:54:2.5714", "R0002:7:7:1" }, classes.BodyList.Select(r => r.PTypeID_ + ":" + decimal.Parse(r.Qty).ToString("0.##") + ":" + decimal.Parse(r.Total).ToString("0.##") + ":" + decimal.Parse(r.Price).ToString("0.####")));
             Assert.Equal(28m, decimal.Parse(classes.SumQty));
             Assert.Equal(61m, decimal.Parse(classes.SumTotal));
             Assert.Equal(144m, decimal.Parse(classes.SumRetailTotal));

@@ -44,10 +44,16 @@ namespace Tests
                 }
                 Thread.Sleep(1000);
             }
-            string data = System.IO.Path.Combine(Databases.Root, "002_WLTGJControllers", "App_Data");
-            AppDomain.CurrentDomain.SetData("DataDirectory", data);
-            Databases.Sql("RalmevelSystemData", "INSERT INTO Belrator_ZT (ZTCode, ZTName, EditionName, SqlDatatBase, State, Virtual) VALUES ('" + Code + "', '" + Code + "set', 'FZNetII64', 'Demo001', '0', ''), ('" + Code + "v', '" + Code + "virtual', 'FZNetII64', 'Demo001', '0', 'elsewhere')");
-            Databases.Sql("Demo001", "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, Deleted, IsStop) VALUES ('" + Code + "', '" + Code + "', 'secret', '1', 0, 0)");
+            SiteSql("INSERT INTO Belrator_ZT (ZTCode, ZTName, EditionName, SqlDatatBase, State, Virtual) VALUES ('" + Code + "', '" + Code + "set', 'FZNetII64', 'Demo001', '0', ''), ('" + Code + "v', '" + Code + "virtual', 'FZNetII64', 'Demo001', '0', 'elsewhere')",
+                "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, Deleted, IsStop) VALUES ('" + Code + "', '" + Code + "', 'secret', '1', 0, 0)");
+        }
+
+        /// <summary>Runs T-SQL on the site's system database and on its Demo001.</summary>
+        private static void SiteSql(string system, string demo)
+        {
+            AppDomain.CurrentDomain.SetData("DataDirectory", System.IO.Path.Combine(Databases.Root, "002_WLTGJControllers", "App_Data"));
+            Databases.Sql("RalmevelSystemData", system);
+            Databases.Sql("Demo001", demo);
             AppDomain.CurrentDomain.SetData("DataDirectory", Databases.Folder);
         }
 
@@ -58,6 +64,7 @@ namespace Tests
 
         public void Dispose()
         {
+            SiteSql("DELETE FROM Belrator_ZT WHERE ZTCode IN ('" + Code + "', '" + Code + "v')", "DELETE FROM Belrator_User WHERE LoginID = '" + Code + "'");
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
             process.WaitForExit(10000);
         }
