@@ -58,6 +58,7 @@ namespace Tests
             string[] files = Enumerable.Range(1, 4).Select(i => Path.Combine(Databases.Folder, "pic" + i + ".jpg")).ToArray();
             foreach (string file in files) File.WriteAllText(file, "x");
             for (int i = 0; i < 3; i++) net.AddPtypeImage("PIC1", (i + 1).ToString(), files[i], Db);
+            Assert.Equal(new[] { 1, 0 }, new[] { net.IfCommoditiesImagesExists("PIC1", "2", Db), net.IfCommoditiesImagesExists("PIC1", "9", Db) });
             Assert.Equal(1, net.UpdateCommoditiesImages("PIC1", "1", new byte[] { 1, 2, 3 }, Db));
             Assert.Equal(new byte[] { 1, 2, 3 }, Rows("SELECT Image FROM Belrator_PtypeImage WHERE PtypeID_='PIC1' AND NubCount='1'").Rows[0][0]);
             Assert.Equal(files[1], net.GetPhotosList("2", "PIC1", Db).Rows[0]["ImageUrl"]);

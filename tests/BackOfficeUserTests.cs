@@ -59,6 +59,9 @@ namespace Tests
             Assert.True(net.UpdateLimitGroupSetList("1", "LG1", "T1,T3", Db));
             Assert.Equal("n3", net.GetLimitGroupSet(1, 2, "LG1", ref count, Db).Rows.Cast<DataRow>().Single()["LimitName"]);
             Assert.Equal(3, count);
+            Databases.Sql(Db, "INSERT INTO Belrator_LimitGroupSet (LimitId, LimitName, Sort, LimitType, LimitValue, Deleted) VALUES ('LG1', 'n4', '4', 'T4', '1', 1)");
+            Assert.Equal(4, net.GetLimitGroupSet(10, 0, "LG1", ref count, Db).Rows.Count);
+            Assert.Equal(4, count);
 
             Assert.Equal("0", net.IsUserPower(Db));
             DataTable users = net.GetRALMEVELUserRightsList(0, 100, ref count, Db);
@@ -82,6 +85,7 @@ namespace Tests
             Assert.True(net.DelPtypeGroupSet(id, "0000100001", Db));
             Assert.Equal("0000100002", net.GetPtypeGroupSet(id, 10, 0, ref count, Db).Rows.Cast<DataRow>().Single()["TypeId"]);
             Assert.True(net.AddPtypeGroupSet(id, "00001,1", Db));
+            Databases.Sql(Db, "INSERT INTO Belrator_PtypeGroupSet (PtypeId, TypeId) VALUES ('" + id + "', '00002')");
             Assert.Equal(2, net.GetPtypeGroupSet(id, 1, 1, ref count, Db).Rows.Count + 1);
             Assert.Equal(2, count);
             Assert.True(net.DelPtypeGroup(id, Db));
@@ -127,23 +131,25 @@ namespace Tests
         [Fact]
         public void E12_pickers_page_and_count_partners_stores_branches_and_employees()
         {
+            Databases.Sql(Db, "INSERT INTO BType (TypeID, ParID, SonNum, UserCode, FullName, Deleted) VALUES ('00009', '00000', 0, 'K09', N'删商行', 1)");
             Assert.Equal(new[] { "00001", "00002" }, Column(net.GetcustomerSelect("", "", 2, 0, "", Db), "TypeID_"));
             Assert.Equal(new[] { "00003" }, Column(net.GetcustomerSelect("", "", 2, 2, "", Db), "TypeID_"));
             Assert.Equal("东区", net.GetcustomerSelect("2", "乙", 10, 0, "", Db).Rows.Cast<DataRow>().Single()["Area"]);
             Assert.Equal(3, net.GetcustomerSelect("", "", "", Db));
-            Assert.Equal(1, net.GetcustomerSelect("2", "乙商行", "", Db));
+            Assert.Equal(1, net.GetcustomerSelect("2", "乙", "", Db));
             Assert.Equal(new[] { "00003" }, Column(net.GetBackcustomerSelect(10, 2, "00002", Db), "TypeID_"));
             Assert.Equal(3, net.GetBackcustomerSelect("00002", Db));
 
             Assert.Equal(new[] { "00002", "99999" }, Column(net.GetStore("", "", 10, 1, "", Db), "typeId"));
             Assert.Equal("00002", net.GetStore("1", "S02", 10, 0, "", Db).Rows.Cast<DataRow>().Single()["typeId"]);
             Assert.Equal(3, net.GetStoreCount("", "", "", Db));
+            Assert.Equal(1, net.GetStoreCount("2", "总", "", Db));
             Assert.Equal(new[] { "00002" }, Column(net.GetStoreBack(1, 1, "00001", Db), "typeId"));
             Assert.Equal(3, net.GetStoreCountBack("00001", Db));
 
             Assert.Equal(new[] { "0000100002" }, Column(net.GetBranch("", "", 1, 1, "", Db), "typeId"));
             Assert.Equal(2, net.GetBranchCount("", "", "", Db));
-            Assert.Equal(1, net.GetBranchCount("2", "一店", "", Db));
+            Assert.Equal(1, net.GetBranchCount("2", "一", "", Db));
             Assert.Equal(2, net.GetBranchBack(10, 0, "0000100001", Db).Rows.Count);
             Assert.Equal(2, net.GetBranchCountBack("0000100001", Db));
 
@@ -242,7 +248,9 @@ namespace Tests
             Assert.Equal(new[] { "./p\\1.jpg", "./p\\2.jpg" }, day.Lupimage.Select(d => d.ImgIn));
             Assert.Equal("2026-11", net.GetDataByEmpDetail("RU2", "month", "emporename", Db).Single().billdate);
             Assert.Equal("现场", net.GetDataByTypeDetail("00000", "week", "ptypetype", Db).Single().Lupimage[0].typename);
-            Assert.Equal(2, net.GetDataByDateDetail("2026-11-05", "today", "imagetime", Db).Single().Lupimage.Count);
+            List<Belrator_UpimageDetaModel> byDate = net.GetDataByDateDetail("2026-11-05", "today", "imagetime", Db).Single().Lupimage;
+            Assert.Equal(2, byDate.Count);
+            Assert.Equal("现场 ru2 2026-11-05 09:01 东街", byDate[0].typename + " " + byDate[0].loginname + " " + byDate[0].times + " " + byDate[0].address);
 
             Assert.Equal(new[] { "p/1.jpg", "p/2.jpg" }, Column(net.GetImageByCusDETAIL("BT16", "today", Db), "src"));
             Assert.Equal("2026-11", net.GetImageByEmpDetail("RU2", "month", Db).Rows[0]["billdate"]);

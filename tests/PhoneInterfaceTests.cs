@@ -70,11 +70,13 @@ namespace Tests
             Belrator_Signing later = new Belrator_Signing { EmployeeID = "PE1", BtypeId = "PB2", Time = "2026-12-10 08:30:00", latitude = "30.1", longitude = "120.0" };
             Assert.Equal("30", phone.GetBetweenTime(Db, later));
             Assert.Equal("0", phone.GetLoadTime(Db, later));
+            Databases.Sql(Db, "INSERT INTO Belrator_Signing (EmployeeID, Time, Latitude, Longitude, Mileage) VALUES ('PE9', '2026-12-10 08:20:00', '31.0', '120.0', '9')");
             string[] distance = phone.GetDstance(Db, later);
             Assert.Equal(11131.9, double.Parse(distance[0]), 1);
             Assert.Equal(double.Parse(distance[0]) + 1.5, double.Parse(distance[1]), 6);
             Assert.False(phone.TodayendtimeExists(Db, later));
             Assert.True(phone.AddBtypeSign(Db, "PE1", "PB2", "29.6", "西路"));
+            Assert.True(phone.TodayendtimeExists(Db, new Belrator_Signing { EmployeeID = "PE1", Time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") }));
             Assert.Equal("客户二", phone.BelratorSigningGetList(Db, "EmployeeID='PE1'").Tables[0].Rows[0]["FullName"]);
             DataRow total = phone.GetSignTotalDatadal(Db, "2026-12-10", "2026-12-10", "PE1", "").Rows[0];
             Assert.Equal(1.5m, Convert.ToDecimal(total["Mileage"]));

@@ -1569,7 +1569,7 @@ namespace DBUtility.PhoneInterface
     {
         bool result = false;
         StringBuilder strSql = new StringBuilder();
-        strSql.Append("update Belrator_Signing set  BetweenTime='" + SqlText(BetweenTime) + "' ,LeaveAddress='" + SqlText(LeaveAddress) + "', EndTime='" + DateTime.Now.ToString() + "'   " +
+        strSql.Append("update Belrator_Signing set  BetweenTime='" + SqlText(BetweenTime) + "' ,LeaveAddress='" + SqlText(LeaveAddress) + "', EndTime='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'   " +
                                 "where EmployeeID='" + SqlText(EtypeId) + "' and BtypeId='" + SqlText(BtypeId) + "' and time =(SELECT max(time) FROM dbo.Belrator_Signing  WHERE EmployeeID='" + SqlText(EtypeId) + "' and BtypeId='" + SqlText(BtypeId) + "')");
 
         if (SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql.ToString()) > 0)
@@ -1744,7 +1744,7 @@ namespace DBUtility.PhoneInterface
         string[] Mileage = new string[2];
         Mileage[0] = "0";
         Mileage[1] = "0";
-        string sql = @"  select  longitude,latitude,Mileage  from belrator_signing where time=(  select max(time)   from belrator_signing     where  substring(time,0,11)='" + Convert.ToDateTime(model.Time).ToString("yyyy-MM-dd") + @"')  ";
+        string sql = @"  select  longitude,latitude,Mileage  from belrator_signing where EmployeeID='" + SqlText(model.EmployeeID) + @"' and time=(  select max(time)   from belrator_signing     where EmployeeID='" + SqlText(model.EmployeeID) + @"' and substring(time,0,11)='" + Convert.ToDateTime(model.Time).ToString("yyyy-MM-dd") + @"')  ";
         DataTable dt = SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {

@@ -99,7 +99,7 @@ namespace DBUtility.WEBEditionName
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select Image from Belrator_PtypeImage where PtypeID_='" + ptypeid + "' and NubCount='" + nubcount + "'");
-            return SQLDBManger.getDbHelper(DBName).ExcueNoQuery(strSql.ToString());
+            return SQLDBManger.getDbHelper(DBName).Query(strSql.ToString()).Tables[0].Rows.Count;
         }
 
         public override int AddPtypeImage(string ptypeid, string nub, string ImagePath, string DBName)
@@ -1285,7 +1285,7 @@ namespace DBUtility.WEBEditionName
         public override DataTable GetLimitGroupSet(int pagesize, int page, string LimitId, ref int count, string DBName)
         {
             string sqlCommand = string.Format(@"select count(Num) from Belrator_LimitGroupSet
-                                        where Deleted=0 and limitvalue=1 and LimitId='{0}'", LimitId);
+                                        where limitvalue=1 and LimitId='{0}'", LimitId);
             count = (int)SQLDBManger.getDbHelper(DBName).GetFirstCell(sqlCommand);
 
 
@@ -1358,7 +1358,7 @@ namespace DBUtility.WEBEditionName
         public override DataTable GetPtypeGroupSet(string PtypeCode, int pagesize, int page, ref int count, string DBName)
         {
             //查询总数
-            string sqlCommand = string.Format(@"select count(*) from Belrator_PtypeGroupSet where Deleted=0  and PtypeId='{0}' ", PtypeCode);
+            string sqlCommand = string.Format(@"select count(*) from Belrator_PtypeGroupSet a, ptype p WHERE a.typeId=p.typeId AND p.deleted=0 AND  a.Deleted=0  AND a.PtypeId='{0}' ", PtypeCode);
             count = (int)SQLDBManger.getDbHelper(DBName).GetFirstCell(sqlCommand);
 
             //查询列表
@@ -1671,7 +1671,7 @@ namespace DBUtility.WEBEditionName
                 }
                 else if (selType == "2")   //通过全称
                 {
-                    strwhere = " and  fullname ='" + nameORcode + "' and sonnum='0'";
+                    strwhere = " and  fullname like '%" + nameORcode + "%' and sonnum='0'";
                 }
             }
 
@@ -1714,7 +1714,7 @@ namespace DBUtility.WEBEditionName
         /// <returns></returns>
         public override int GetBackcustomerSelect(string parid, string DBName)
         {
-            string strSql = "select count(*)  from btype  where parid in (select parid from btype  where typeid='" + parid + "') ";
+            string strSql = "select count(*)  from btype  where deleted='0' and parid in (select parid from btype  where typeid='" + parid + "') ";
             return Convert.ToInt32(SQLDBManger.getDbHelper(DBName).GetFirstCell(strSql));
         }
 
@@ -1835,7 +1835,7 @@ namespace DBUtility.WEBEditionName
                 }
                 else if (selType == "2")   //通过全称
                 {
-                    strwhere = " and  fullname ='" + nameORcode + "' and sonnum='0'";
+                    strwhere = " and  fullname like '%" + nameORcode + "%' and sonnum='0'";
                 }
             }
 
@@ -1929,7 +1929,7 @@ namespace DBUtility.WEBEditionName
                 }
                 else if (selType == "2")   //通过全称
                 {
-                    strwhere = " and  fullname ='" + nameORcode + "' and sonnum='0'";
+                    strwhere = " and  fullname like '%" + nameORcode + "%' and sonnum='0'";
                 }
             }
 
@@ -3373,9 +3373,9 @@ namespace DBUtility.WEBEditionName
                 {
                     //插入数据到
                     strSql1.Append(" insert into Belrator_Upimage_Temp(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
-                    strSql1.Append(" values('./" + dt.Rows[i]["ImgIn"].ToString() + "','" + dt.Rows[i]["name"].ToString() + "','" + Date + "','" + dt.Rows[i]["billdate"].ToString() +
+                    strSql1.Append(" values('./" + dt.Rows[i]["ImgIn"].ToString() + "','" + dt.Rows[i]["name"].ToString() + "','" + Date +
                                                 "','" + dt.Rows[i]["comment"].ToString() + "','" + dt.Rows[i]["Typename"].ToString() + "','" + dt.Rows[i]["LoginName"].ToString() +
-                                                "','" + dt.Rows[i]["times"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() +
+                                                "','" + dt.Rows[i]["times"].ToString() + "','" + dt.Rows[i]["address"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() +
                                                 "') ");
                 }
                 SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
