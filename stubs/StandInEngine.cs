@@ -3,7 +3,8 @@
  * on GO, statements on ';'. CREATE PROCEDURE / CREATE FUNCTION bodies are kept in the table
  * StandIn_Routines and run with the call's parameters bound; a function call is put in place as a
  * sub-query. Each statement that returns columns gives one result table; the count of changed rows is
- * -1 when no INSERT, UPDATE or DELETE ran, as SQL Server counts.
+ * -1 when no INSERT, UPDATE or DELETE ran, as SQL Server counts. @@IDENTITY is the last id given to a
+ * row of a table with an IDENTITY column, NULL before any.
  */
 using System;
 using System.Collections.Generic;
@@ -57,6 +58,11 @@ namespace SqlServerStandIn
                     {
                         changes = Math.Max(changes, 0) + affected;
                     }
+                    Match insert = Regex.Match(sql, @"^\s*INSERT\s+INTO\s+(\w+)", RegexOptions.IgnoreCase);
+                    if (insert.Success && affected > 0 && Columns(insert.Groups[1].Value).Any(IsIdentity))
+                    {
+                        values["@StandIn_Identity"] = connection.LastInsertRowId;
+                    }
                     if (table != null)
                     {
                         results.Add(table);
@@ -74,11 +80,20 @@ namespace SqlServerStandIn
             {
                 return sql;
             }
-            int changes = 0;
-            IEnumerable<string> columns = Run("PRAGMA table_info(" + insert.Groups[1].Value + ")", null, ref changes).Rows.Cast<DataRow>()
-                .Where(c => !(System.Convert.ToInt64(c["pk"]) == 1 && "INTEGER".Equals(c["type"] as string, StringComparison.OrdinalIgnoreCase)))
-                .Select(c => "[" + c["name"] + "]");
+            IEnumerable<string> columns = Columns(insert.Groups[1].Value).Where(c => !IsIdentity(c)).Select(c => "[" + c["name"] + "]");
             return sql.Substring(0, insert.Length) + "(" + string.Join(",", columns) + ") " + sql.Substring(insert.Length);
+        }
+
+        private IEnumerable<DataRow> Columns(string table)
+        {
+            int changes = 0;
+            return Run("PRAGMA table_info(" + table + ")", null, ref changes).Rows.Cast<DataRow>();
+        }
+
+        /// <summary>An IDENTITY column, which the rewriter turns into SQLite's INTEGER PRIMARY KEY.</summary>
+        private static bool IsIdentity(DataRow column)
+        {
+            return System.Convert.ToInt64(column["pk"]) == 1 && "INTEGER".Equals(column["type"] as string, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>Runs stored procedure <paramref name="name"/> with the given parameters.</summary>

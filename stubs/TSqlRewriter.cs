@@ -79,7 +79,7 @@ namespace SqlServerStandIn
             sql = Regex.Replace(sql, @"--[^\r\n]*", "");
             sql = Sub(sql, @"\bdbo\.", "");
             sql = Sub(sql, @"\bWITH\s*\(\s*NOLOCK\s*\)", "");
-            sql = Sub(sql, @"@@IDENTITY|SCOPE_IDENTITY\(\s*\)", "last_insert_rowid()");
+            sql = Sub(sql, @"@@IDENTITY|SCOPE_IDENTITY\(\s*\)", "@StandIn_Identity");
             sql = Sub(sql, @"\bISNULL\s*\(", "IFNULL(");
             sql = Sub(sql, @"\bSTRING_AGG\s*\(", "group_concat(");
             sql = Sub(sql, @"\bSUBSTRING\s*\(", "SUBSTR(");

@@ -81,10 +81,13 @@ namespace Tests
             Databases.Sql(Db, "INSERT INTO Belrator_ERight (ETypeID, RightID, RState) VALUES ('S2', 'E1', '1'), ('S2', 'E2', '0')");
             Databases.Sql(Db, "INSERT INTO Belrator_PtypeImage (PtypeID_, NubCount, ImageUrl) VALUES ('S2P', '1', 'u')");
             SQLDBManger.getDbHelper(Db).Write("UPDATE Belrator_PtypeImage SET Image=@image WHERE PtypeID_='S2P'", new byte[] { 1, 2, 3 });
+            Databases.Sql(Db, "INSERT INTO Belrator_Sysdata (TypeClass, SysValues, TypeName, FullName, TypeValues, Say, XiWaMaxTime) VALUES ('Print', '1', 'S2Logo', N'标志', 'v', 's', '2026-12-01')");
+            SQLDBManger.getDbHelper(Db).Write("UPDATE Belrator_Sysdata SET TypeImage=@image WHERE TypeName='S2Logo'", new byte[] { 4, 5, 6 });
             DbHelperSQL server = SQLDBManger.getDbHelper(Db);
 
             Assert.True(SQLiteFill.SQLiteDataFill(server, "SELECT ETypeID Etypeid, RightID, RState, '' xiwamaxtime FROM Belrator_ERight WHERE ETypeID='S2'", "Belrator_ERight", phone, "FZNetII64"));
             Assert.True(SQLiteFill.SQLiteDataFill(server, "SELECT Nub, PtypeID_, NubCount, Image ImagesAddress, '' Image FROM Belrator_PtypeImage WHERE PtypeID_='S2P'", "Belrator_PtypeImage", phone, "FZNetII64"));
+            Assert.True(SQLiteFill.SQLiteDataFill(server, "SELECT SysID, TypeClass, SysValues, TypeName, FullName, TypeValues, Comment, Say, XiWaMaxTime xiwamaxtime, TypeImage, '' image FROM Belrator_Sysdata WHERE TypeName='S2Logo'", "Belrator_Sysdata", phone, "FZNetII64"));
             Assert.True(SQLiteFill.SQLitePicDataFill(server, "SELECT Nub, PtypeID_, NubCount, Image ImagesAddress, '' Image, '2026-12-01' xiwamaxtime, '' tag FROM Belrator_PtypeImage WHERE PtypeID_='S2P'", "Belrator_PtypeImage", phone));
             DataTable stocks = new DataTable();
             stocks.Columns.Add("KTypeID_");
@@ -101,6 +104,7 @@ namespace Tests
                 Assert.Equal(2L, new SQLiteCommand("SELECT COUNT(*) FROM Belrator_ERight WHERE Etypeid='S2'", connection).ExecuteScalar());
                 Assert.Equal(new object[] { "AQID", "AQID" }, new SQLiteCommand("SELECT Image FROM Belrator_PtypeImage WHERE PtypeID_='S2P'", connection).ExecuteReader().Cast<System.Data.Common.DbDataRecord>().Select(r => r[0]).ToArray());
                 Assert.Equal(4.5, System.Convert.ToDouble(new SQLiteCommand("SELECT Qty FROM GoodsStocks WHERE KTypeID_='K1'", connection).ExecuteScalar()));
+                Assert.Equal("标志 BAUG", new SQLiteCommand("SELECT FullName || ' ' || image FROM Belrator_Sysdata WHERE TypeName='S2Logo'", connection).ExecuteScalar());
             }
         }
     }

@@ -115,7 +115,9 @@ namespace Tests
         public void P4_photos_are_uploaded_listed_by_date_and_type_and_deleted()
         {
             Assert.False(phone.UploadImageExists(Db, "PB-1"));
-            phone.UploadImageAdd(Db, new UploadImage { BillID = "PB-1", BranchID = "PBR1", BillDate = "2026-12-05 10:00:00", ETypeID = "PU2", GPS = "g", Address = "a", DeviceID = "d", Comment = "", Deleted = "0" });
+            int id = phone.UploadImageAdd(Db, new UploadImage { BillID = "PB-1", BranchID = "PBR1", BillDate = "2026-12-05 10:00:00", ETypeID = "PU2", GPS = "g", Address = "a", DeviceID = "d", Comment = "", Deleted = "0" });
+            Assert.True(id > 0);
+            Assert.Equal(id + 1, phone.UploadImageAdd(Db, new UploadImage { BillID = "PB-0", Deleted = "1" }));
             Assert.True(phone.UploadImageExists(Db, "PB-1"));
             phone.UploadImagelistAdd(Db, new UploadImage_list { BillID = "PB-1", ImgIn = "a.jpg", ImageTypeid = "00044", Times = "2026-12-05 10:00:01", Deleted = "0" });
             Assert.True(phone.UploadImagelistAdd(Db, new UploadImage_list { BillID = "PB-1", ImgIn = "b.jpg", ImageTypeid = "00044", Times = "2026-12-05 10:00:01", Deleted = "0" }) > 0);

@@ -92,6 +92,7 @@ namespace Tests
             GetPTypeSaleReport.SumPTypeSaleReport products = report.GetList(new GetPTypeSaleReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ClassLinear = "1", ParID_ = "R0001", BeginDate = Begin, EndDate = End }, 5).Single();
             Assert.Equal(new[] { "R000100001 8 160 80 50", "R000100002 7 150 66 44" }, products.BodyList.Select(r => r.PTypeID_ + " " + N(r.Qty) + " " + N(r.Total) + " " + N(r.MTotal) + " " + N(r.MlRate)));
             Assert.Equal("146", N(products.SumMTotal));
+            Assert.Contains(report.GetList(new GetPTypeSaleReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ClassLinear = "1", ParID_ = "00000", BeginDate = Begin, EndDate = End }, 5).Single().BodyList, r => r.PTypeID_ == "R000100002");
             Assert.Empty(report.GetList(new GetPTypeSaleReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ClassLinear = "1", ParID_ = "R0001", BeginDate = "2027-01-01", EndDate = "2027-01-31" }, 5).Single().BodyList);
             GetPTypeSaleReport.SumKTypeSaleReport stocks = report.GetStockList(new GetPTypeSaleReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "", BeginDate = Begin, EndDate = End }, 3).Single();
             Assert.Equal(new[] { "RK1 13 260 120", "RK2 2 50 26" }, stocks.BodyList.Select(r => r.KTypeID_ + " " + N(r.Qty) + " " + N(r.Total) + " " + N(r.MTotal)));
@@ -112,6 +113,7 @@ namespace Tests
             GetPTypeSaleReport.StockSalePTypeReportData products = report.GetStockSalePTypeReport(new GetStockSalePTypeReport { EditionName = Edition, DbName = Db, ParID_ = "R0001", KTypeID_ = "RK1", BeginDate = Begin, EndDate = End }).Single();
             Assert.Equal(new[] { "R000100001 8", "R000100002 5" }, products.BodyList.Select(r => r.PTypeID + " " + N(r.Qty)));
             Assert.Equal("260 120", N(products.SumTotal) + " " + N(products.SumMLTotal));
+            Assert.Equal("260", N(report.GetStockSalePTypeReport(new GetStockSalePTypeReport { EditionName = Edition, DbName = Db, ParID_ = "00000", KTypeID_ = "RK1", BeginDate = Begin, EndDate = End }).Single().SumTotal));
         }
 
         [Fact]

@@ -26,6 +26,7 @@ namespace Tests
             Databases.Sql(Db, "INSERT INTO Employee (TypeId, UserCode, FullName) VALUES ('RE1', 'Y09', N'王五')");
             Databases.Sql(Db, "INSERT INTO BType (TypeID, ParID, FullName) VALUES ('RB1', 'RB', N'甲客户'), ('RB2', 'RB', N'丁供应商')");
             Databases.Sql(Db, "INSERT INTO DlyNdx (VchCode, VchType, Date, Number, BTypeID, ETypeID, STypeID, Total) VALUES (1001, 11, '2026-11-20', 'XS-1', 'RB1', 'RE1', 'RS1', 100), (1002, 4, '2026-11-25', 'SK-1', 'RB1', '', 'RS1', 30), (1003, 11, '2026-12-02', 'XS-2', 'RB1', 'RE1', 'RS1', 200), (1004, 45, '2026-12-03', 'XT-1', 'RB1', '', 'RS1', 20), (1005, 4, '2026-12-05', 'SK-2', 'RB1', '', 'RS1', 50), (1006, 34, '2026-12-04', 'JH-1', 'RB2', '', 'RS1', 300), (1007, 66, '2026-12-06', 'FK-1', 'RB2', '', 'RS1', 120)");
+            Databases.Sql(Db, "INSERT INTO DlyNdx (VchCode, VchType, Date, Number, BTypeID, Total, PreTotal) VALUES (1010, 4, '2026-12-08', 'SK-3', 'RV1', 40, 25), (1011, 66, '2026-12-08', 'FK-2', 'RV1', 0, 15)");
             Databases.Sql(Db, "INSERT INTO Dly (VchCode, VchType, Date, BTypeID, STypeID, PTypeID, UnitID, Qty, Price, Discount, Total) VALUES (1001, 11, '2026-11-20', 'RB1', 'RS1', 'R000100001', 'U1', 5, 18, 1, 90), (1003, 11, '2026-12-02', 'RB1', 'RS1', 'R000100001', 'U1', 10, 20, 0.9, 200), (1006, 34, '2026-12-04', 'RB2', 'RS1', 'R000100001', 'U1', 100, 3, 1, 300), (1008, 34, '2026-12-01', 'RB1', 'RS1', 'R000100001', 'U1', 4, 12, 1, 48), (1009, 222, '2026-12-07', '', 'RS2', 'R000100001', 'U1', 6, 15, 0.95, 90)");
         }
 
@@ -45,6 +46,9 @@ namespace Tests
             Assert.Equal(144m, decimal.Parse(classes.SumRetailTotal));
             Assert.Equal("7", decimal.Parse(report.GetList(new GetStockReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "R", KTypeID_ = "RK2" }, 5).Single().SumQty).ToString("0.##"));
             Assert.Empty(report.GetList(new GetStockReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "none" }, 5).Single().BodyList);
+            List<GetStockReport.StockReport> root = report.GetLinearList(new GetStockReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "00000" }).Single().BodyList;
+            Assert.Contains(root, r => r.PTypeID_ == "R000100001");
+            Assert.Contains(root, r => r.PTypeID_ == "R000200001");
 
             List<GetStockReport.StockAreaReport> areas = report.GetStockAreaReport(Edition, "1", "", "R000100002", "", "1", "U", Db, "", "", "");
             Assert.Equal(new[] { "RK1 红 M 3", "RK1 红 L 1", "RK2 蓝 M 2" }, areas.Select(a => a.KTypeID_ + " " + a.ColorName + " " + a.SizeName + " " + decimal.Parse(a.Qty).ToString("0.##")));
@@ -86,6 +90,7 @@ namespace Tests
             Assert.Equal(new[] { "RB1 200 0", "RB2 0 180" }, totals.BodyList.Select(r => r.BTypeID_ + " " + decimal.Parse(r.ARTotal).ToString("0.##") + " " + decimal.Parse(r.APTotal).ToString("0.##")));
             Assert.Equal(200m, decimal.Parse(totals.SumARTotal));
             Assert.Equal(180m, decimal.Parse(report.GetBTypeAPTotalLinerReport(new GetBTypeAPTotalReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "RB" }, 3).Single().SumAPTotal));
+            Assert.Equal(new[] { "RB1", "RB2" }, report.GetBTypeAPTotalLinerReport(new GetBTypeAPTotalReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "00000" }, 3).Single().BodyList.Select(r => r.BTypeID_).Where(id => id.StartsWith("RB")));
 
             GetStockReport.ARAPTotalList detail = report.GetBTypeARAPTotalDetailList(new BTypeARAPTotalDetailList { EditionName = Edition, DbName = Db, ArApType = "0", BTypeID_ = "RB1", BeginDate = "2026-12-01", STypeID_ = "" }).Single();
             Assert.Equal("70", decimal.Parse(detail.BeforeTotal).ToString("0.##"));
@@ -94,6 +99,9 @@ namespace Tests
 
             Assert.Equal("200", decimal.Parse((string)Field(report.GetBTypeAPARTotal(new ReqJsonGetBTypeAPARTotal { EditionName = Edition, DbName = Db, BTypeID_ = "RB1" }).ResData, "ApArTotal")).ToString("0.##"));
             Assert.Equal("180", decimal.Parse((string)Field(report.GetBTypeAPARTotal(new ReqJsonGetBTypeAPARTotal { EditionName = Edition, DbName = Db, BTypeID_ = "RB2", ArApType = "1" }).ResData, "ApArTotal")).ToString("0.##"));
+            object received = report.GetBTypeAPARTotal(new ReqJsonGetBTypeAPARTotal { EditionName = Edition, DbName = Db, BTypeID_ = "RV1" }).ResData;
+            Assert.Equal("-40 25", decimal.Parse((string)Field(received, "ApArTotal")).ToString("0.##") + " " + decimal.Parse((string)Field(received, "YpYrTotal")).ToString("0.##"));
+            Assert.Equal("15", decimal.Parse((string)Field(report.GetBTypeAPARTotal(new ReqJsonGetBTypeAPARTotal { EditionName = Edition, DbName = Db, BTypeID_ = "RV1", ArApType = "1" }).ResData, "YpYrTotal")).ToString("0.##"));
         }
 
         [Fact]

@@ -1,7 +1,15 @@
 -- 账套库（每个账套一个，库名为 Belrator_ZT.SqlDatatBase）
 CREATE TABLE Belrator_Sysdata (
+    SysID int IDENTITY(1,1) NOT NULL,
+    TypeClass nvarchar(50) NULL,
+    SysValues varchar(10) NULL,
     TypeName varchar(50) NOT NULL,
-    TypeValues nvarchar(500) NULL
+    FullName nvarchar(100) NULL,
+    TypeValues nvarchar(500) NULL,
+    Comment nvarchar(200) NULL,
+    Say nvarchar(200) NULL,
+    XiWaMaxTime varchar(50) NULL,
+    TypeImage image NULL
 )
 GO
 CREATE TABLE Belrator_User (
@@ -401,6 +409,7 @@ CREATE TABLE Belrator_UserSignData (
 )
 GO
 CREATE TABLE Belrator_UpLoadImage (
+    Num int IDENTITY(1,1) NOT NULL,
     BillId varchar(50) NOT NULL,
     BillDate varchar(50) NULL,
     BtypeID varchar(50) NULL,
@@ -703,7 +712,8 @@ CREATE TABLE Size (
     SizeName nvarchar(50) NULL
 )
 GO
--- 已过账单据：VchType 11 销售出库、45 销售退货、12 零售、4 收款、34 采购入库、6 采购退货、66 付款、35 现金费用、36 一般费用、222 加盟店配货
+-- 已过账单据：VchType 11 销售出库、45 销售退货、12 零售、4 收款、34 采购入库、6 采购退货、66 付款、35 现金费用、36 一般费用、222 加盟店配货；
+-- 收款单、付款单的 Total 冲应收、应付，PreTotal 为其中的预收、预付
 CREATE TABLE DlyNdx (
     VchCode int NOT NULL,
     VchType int NOT NULL,
@@ -714,6 +724,7 @@ CREATE TABLE DlyNdx (
     KTypeID varchar(50) NULL,
     STypeID varchar(50) NULL,
     Total numeric(18,4) NOT NULL DEFAULT 0,
+    PreTotal numeric(18,4) NOT NULL DEFAULT 0,
     Comment nvarchar(200) NULL,
     DTypeID varchar(50) NULL
 )

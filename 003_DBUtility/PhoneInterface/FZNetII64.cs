@@ -26,6 +26,12 @@ namespace DBUtility.PhoneInterface
             return new SqlParameter(name, value ?? "");
         }
 
+        /// <summary>column 在 @ParID 之下；根类 00000 之下为全部</summary>
+        private static string Under(string column)
+        {
+            return " AND (@ParID = '00000' OR " + column + " LIKE @ParID + '%') ";
+        }
+
         /// <summary>登录人的查询权限条件；pairs 为权限名（PNum、BNum、KNum……）与关联列，成对给出</summary>
         private string LimitJoins(string dbName, string loginID, params string[] pairs)
         {
@@ -77,7 +83,7 @@ namespace DBUtility.PhoneInterface
         public override DataTable GetLinearList(GetStockReportRootObject json)
         {
             string sql = "SELECT " + StockColumns + StockFrom(json.DbName, json.LoginID, "g.PTypeID")
-                + " AND g.PTypeID LIKE @ParID + '%' " + StockGroup + " ORDER BY p.TypeID";
+                + Under("g.PTypeID") + StockGroup + " ORDER BY p.TypeID";
             return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@ParID", json.ParID_), Param("@KTypeID", json.KTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
         }
 
@@ -148,7 +154,7 @@ namespace DBUtility.PhoneInterface
         /// <summary>应收应付汇总（对账单）：ParID_ 之下每个往来单位一行</summary>
         public override DataTable GetBTypeAPTotalLinerReport(GetBTypeAPTotalReportRootObject json, int len)
         {
-            return ArApTotals(json, "n.BTypeID", " AND n.BTypeID LIKE @ParID + '%'", len);
+            return ArApTotals(json, "n.BTypeID", Under("n.BTypeID"), len);
         }
 
         /// <summary>往来明细：期间内的单据（increase 为应收增加，reduce 为应收减少），dtTotal 为期初余额</summary>
@@ -201,10 +207,10 @@ namespace DBUtility.PhoneInterface
             return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@BTypeID", json.BTypeID_), Param("@Begin", json.BeginDate), Param("@STypeID", json.STypeID_)).Tables[0];
         }
 
-        /// <summary>一个往来单位的应收（ArApType 为 1 时应付）余额</summary>
+        /// <summary>一个往来单位的应收与预收（ArApType 为 1 时应付与预付）余额</summary>
         public override DataTable GetBTypeAPARTotal(ReqJsonGetBTypeAPARTotal json)
         {
-            string sql = "SELECT ISNULL(SUM(" + (json.ArApType == "1" ? ApChange : ArChange) + @"), 0) ApArTotal, 0 YpYrTotal FROM DlyNdx n
+            string sql = "SELECT ISNULL(SUM(" + (json.ArApType == "1" ? ApChange : ArChange) + "), 0) ApArTotal, ISNULL(SUM(CASE n.VchType WHEN " + (json.ArApType == "1" ? "66" : "4") + @" THEN n.PreTotal ELSE 0 END), 0) YpYrTotal FROM DlyNdx n
                     WHERE n.BTypeID = @BTypeID AND (@STypeID = '' OR n.STypeID = @STypeID)";
             return SQLDBManger.getDbHelper(json.DbName).Query(sql, Param("@BTypeID", json.BTypeID_), Param("@STypeID", json.STypeID_)).Tables[0];
         }
@@ -422,7 +428,7 @@ namespace DBUtility.PhoneInterface
         /// <summary>商品销售统计（线性）：ParID_ 之下每个商品一行</summary>
         public override DataTable GetPTypeSaleReportByLine(GetPTypeSaleReportRootObject back, int j)
         {
-            return PTypeSales(back, "d.PTypeID", " AND d.PTypeID LIKE @ParID + '%' ", j);
+            return PTypeSales(back, "d.PTypeID", Under("d.PTypeID"), j);
         }
 
         /// <summary>仓库销售统计：ParID_ 之下、编号长度 j 的仓库或仓库类别</summary>
@@ -472,7 +478,7 @@ namespace DBUtility.PhoneInterface
         /// <summary>商品销售统计：ParID_ 之下每个商品一行，dtSum 为合计；STypeID_、KTypeID_ 为门店、仓库条件（由调用方拼好）</summary>
         public override DataTable GetStockSalePTypeReport(Model.JsonClass.GetStockSalePTypeReport json, ref DataTable dtSum)
         {
-            string where = SaleWhere + " AND d.PTypeID LIKE @ParID + '%' AND ISNULL(n.STypeID, '') " + json.STypeID_ + " AND ISNULL(d.KTypeID, '') " + json.KTypeID_;
+            string where = SaleWhere + Under("d.PTypeID") + "AND ISNULL(n.STypeID, '') " + json.STypeID_ + " AND ISNULL(d.KTypeID, '') " + json.KTypeID_;
             DbHelperSQL helper = SQLDBManger.getDbHelper(json.DbName);
             dtSum = helper.Query("SELECT " + SaleTotals
                 + SaleFrom + where, Param("@Begin", json.BeginDate), Param("@End", json.EndDate), Param("@ParID", json.ParID_)).Tables[0];
