@@ -68,6 +68,35 @@ namespace Tests
             Assert.Throws<System.FormatException>(() => submit.InsertSendCheckBill(check));
         }
 
+        private static string Stock(string product)
+        {
+            DataRow row = SQLDBManger.getDbHelper(Db).Query("SELECT Qty, Total FROM GoodsStocks WHERE KTypeID='SK1' AND PTypeID='" + product + "'").Tables[0].Rows[0];
+            return System.Convert.ToDecimal(row[0]).ToString("0.##") + "/" + System.Convert.ToDecimal(row[1]).ToString("0.##");
+        }
+
+        [Fact]
+        public void S1_posting_writes_the_bill_and_its_lines_into_the_erp_and_moves_the_stock_which_a_stock_check_sets()
+        {
+            Databases.Sql(Db, "INSERT INTO GoodsStocks (KTypeID, PTypeID, Qty, Total) VALUES ('SK1', 'SP1', 10, 50), ('SK1', 'SP2', 2, 6)");
+            Databases.Sql(Db, "INSERT INTO Belrator_BillIndex (BillNumberID, BillType, BillDate, BTypeID, KTypeID, ETypeID) VALUES ('SH1', 'Sale', '2027-01-12 10:00:00', 'SB1', 'SK1', 'SE1'), ('PH1', 'Buy', '2027-01-13 10:00:00', 'SB2', 'SK1', 'SE1'), ('SC1', 'StockCheck', '2027-01-14', '', 'SK1', 'SE1')");
+            Databases.Sql(Db, "INSERT INTO Belrator_BillIndex_List (BillNumberID, PTypeID, PdaQty, PdaPrice) VALUES ('SH1', 'SP1', 4, 8), ('SH1', 'SP2', 1, 7), ('PH1', 'SP1', 5, 6), ('PH1', 'SP3', 2, 4), ('SC1', 'SP1', 9, 0)");
+            Assert.True(submit.IsSubmitBill(Db, "SH1", "Sale", "FZNetII64"));
+            Assert.Equal("7001", submit.Posting(Db, submit.GerVchcodeById(Db, "SH1"), "7001").Rows.Cast<DataRow>().Single()["VchCode"].ToString());
+            DataRow bill = SQLDBManger.getDbHelper(Db).Query("SELECT VchType, Date, Number, BTypeID, KTypeID, ETypeID, Total FROM DlyNdx WHERE VchCode=7001").Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal("11 2027-01-12 SH1 SB1 SK1 SE1 39", string.Join(" ", bill.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0.##") : v.ToString())));
+            Assert.Equal(new[] { "SP1 4 32 20", "SP2 1 7 3" }, SQLDBManger.getDbHelper(Db).Query("SELECT PTypeID, Qty, Total, CostTotal FROM Dly WHERE VchCode=7001 ORDER BY PTypeID").Tables[0].Rows.Cast<DataRow>()
+                .Select(r => r[0] + " " + System.Convert.ToDecimal(r[1]).ToString("0.##") + " " + System.Convert.ToDecimal(r[2]).ToString("0.##") + " " + System.Convert.ToDecimal(r[3]).ToString("0.##")));
+            Assert.Equal(new[] { "6/30", "1/3" }, new[] { Stock("SP1"), Stock("SP2") });
+
+            Assert.True(submit.IsSubmitBill(Db, "PH1", "Buy", "FZNetII64"));
+            submit.Posting(Db, submit.GerVchcodeById(Db, "PH1"), "7002");
+            Assert.Equal("34", SQLDBManger.getDbHelper(Db).GetSingle("SELECT VchType FROM DlyNdx WHERE VchCode=7002").ToString());
+            Assert.Equal(new[] { "11/60", "2/8" }, new[] { Stock("SP1"), Stock("SP3") });
+
+            Assert.True(submit.IsSubmitBill(Db, "SC1", "StockCheck", "FZNetII64"));
+            Assert.Equal(new[] { "9/49.09", "1/3" }, new[] { Stock("SP1"), Stock("SP2") });
+        }
+
         [Fact]
         public void S2_a_phone_database_is_filled_from_several_tables_images_as_base64()
         {

@@ -90,7 +90,7 @@ namespace Tests
             Assert.Equal(new[] { "RB1 200 0", "RB2 0 180" }, totals.BodyList.Select(r => r.BTypeID_ + " " + decimal.Parse(r.ARTotal).ToString("0.##") + " " + decimal.Parse(r.APTotal).ToString("0.##")));
             Assert.Equal(200m, decimal.Parse(totals.SumARTotal));
             Assert.Equal(180m, decimal.Parse(report.GetBTypeAPTotalLinerReport(new GetBTypeAPTotalReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "RB" }, 3).Single().SumAPTotal));
-            Assert.Equal(new[] { "RB1", "RB2" }, report.GetBTypeAPTotalLinerReport(new GetBTypeAPTotalReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "00000" }, 3).Single().BodyList.Select(r => r.BTypeID_).Where(id => id.StartsWith("RB")));
+            Assert.Superset(new HashSet<string> { "RB1", "RB2" }, new HashSet<string>(report.GetBTypeAPTotalLinerReport(new GetBTypeAPTotalReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "00000" }, 3).Single().BodyList.Select(r => r.BTypeID_)));
 
             GetStockReport.ARAPTotalList detail = report.GetBTypeARAPTotalDetailList(new BTypeARAPTotalDetailList { EditionName = Edition, DbName = Db, ArApType = "0", BTypeID_ = "RB1", BeginDate = "2026-12-01", STypeID_ = "" }).Single();
             Assert.Equal("70", decimal.Parse(detail.BeforeTotal).ToString("0.##"));

@@ -606,11 +606,17 @@ CREATE TABLE Belrator_BillIndex (
     LoginName nvarchar(50) NULL,
     PayMoney numeric(18,4) NULL,
     State int NULL,
-    VchCode int NULL
+    VchCode int NULL,
+    BTypeID varchar(50) NULL,
+    KTypeID varchar(50) NULL,
+    ETypeID varchar(50) NULL
 )
 GO
 CREATE TABLE Belrator_BillIndex_List (
     BillNumberID varchar(50) NOT NULL,
+    PTypeID varchar(50) NULL,
+    ColorID varchar(50) NULL,
+    SizeID varchar(50) NULL,
     PdaQty numeric(18,4) NULL,
     PdaPrice numeric(18,4) NULL
 )
@@ -662,11 +668,21 @@ BEGIN
     UPDATE Belrator_BillIndex SET State = 3 WHERE BillNumberID = @BillID;
 END
 GO
--- 盘点单提交：置为已提交
+-- 盘点单提交：置为已提交，单据仓库中各商品、颜色、尺码的库存数量改为盘点数量（金额按原成本价）
 CREATE PROCEDURE PR_BelratorStockCheck (@BillNumberID varchar(50))
 AS
 BEGIN
     UPDATE Belrator_BillIndex SET State = 3 WHERE BillNumberID = @BillNumberID;
+    INSERT INTO GoodsStocks (KTypeID, PTypeID, ColorID, SizeID, Qty, Total)
+        SELECT DISTINCT i.KTypeID, l.PTypeID, ISNULL(l.ColorID, ''), ISNULL(l.SizeID, ''), 0, 0
+        FROM Belrator_BillIndex i INNER JOIN Belrator_BillIndex_List l ON l.BillNumberID = i.BillNumberID
+        WHERE i.BillNumberID = @BillNumberID AND NOT EXISTS (SELECT 1 FROM GoodsStocks g
+            WHERE g.KTypeID = i.KTypeID AND g.PTypeID = l.PTypeID AND g.ColorID = ISNULL(l.ColorID, '') AND g.SizeID = ISNULL(l.SizeID, ''));
+    UPDATE GoodsStocks SET Total = CASE WHEN GoodsStocks.Qty = 0 THEN GoodsStocks.Total ELSE GoodsStocks.Total / GoodsStocks.Qty * c.CheckQty END, Qty = c.CheckQty
+        FROM (SELECT i.KTypeID, l.PTypeID, ISNULL(l.ColorID, '') ColorID, ISNULL(l.SizeID, '') SizeID, SUM(l.PdaQty) CheckQty
+            FROM Belrator_BillIndex i INNER JOIN Belrator_BillIndex_List l ON l.BillNumberID = i.BillNumberID
+            WHERE i.BillNumberID = @BillNumberID GROUP BY i.KTypeID, l.PTypeID, ISNULL(l.ColorID, ''), ISNULL(l.SizeID, '')) c
+        WHERE c.KTypeID = GoodsStocks.KTypeID AND c.PTypeID = GoodsStocks.PTypeID AND c.ColorID = GoodsStocks.ColorID AND c.SizeID = GoodsStocks.SizeID;
 END
 GO
 -- 配送验收：按单据号（FZNet 版）或凭证号验收
@@ -683,11 +699,35 @@ BEGIN
     SELECT COUNT(*) Bills FROM Belrator_BillIndex WHERE ISNULL(State, 0) <> 3;
 END
 GO
--- 过账：凭证号换为新凭证号
+-- 过账：凭证号换为新凭证号，单据按单据类型的 VchType（见 Billtype.cs）写入 DlyNdx、每行写入 Dly；
+-- 销售、零售、采购退货出库，采购、销售退货入库，库存按行增减（销售一方的成本按库存成本价）
 CREATE PROCEDURE PR_BelratorDlyAccount (@VchCode varchar(50), @NewVchCode varchar(50))
 AS
 BEGIN
     UPDATE Belrator_BillIndex SET VchCode = @NewVchCode WHERE VchCode = @VchCode;
+    INSERT INTO DlyNdx (VchCode, VchType, Date, Number, BTypeID, ETypeID, KTypeID, Total)
+        SELECT i.VchCode, CASE i.BillType WHEN 'Buy' THEN 34 WHEN 'BuyBack' THEN 6 WHEN 'BuyBuyOrder' THEN 7 WHEN 'Sale' THEN 11
+                WHEN 'SaleBack' THEN 45 WHEN 'SaleOrder' THEN 8 WHEN 'SaleBackChange' THEN 24 WHEN 'Retail' THEN 12 END,
+            ISNULL(LEFT(i.BillDate, 10), CONVERT(varchar(10), GETDATE(), 120)), i.BillNumberID, i.BTypeID, i.ETypeID, i.KTypeID,
+            (SELECT ISNULL(SUM(l.PdaQty * l.PdaPrice), 0) FROM Belrator_BillIndex_List l WHERE l.BillNumberID = i.BillNumberID)
+        FROM Belrator_BillIndex i
+        WHERE i.VchCode = @NewVchCode AND i.BillType IN ('Buy', 'BuyBack', 'BuyBuyOrder', 'Sale', 'SaleBack', 'SaleOrder', 'SaleBackChange', 'Retail');
+    INSERT INTO Dly (VchCode, VchType, Date, BTypeID, KTypeID, PTypeID, ColorID, SizeID, Qty, Price, Total, CostTotal)
+        SELECT n.VchCode, n.VchType, n.Date, n.BTypeID, n.KTypeID, l.PTypeID, ISNULL(l.ColorID, ''), ISNULL(l.SizeID, ''), l.PdaQty, l.PdaPrice, l.PdaQty * l.PdaPrice,
+            CASE WHEN n.VchType IN (11, 12, 45) THEN l.PdaQty * ISNULL((SELECT SUM(g.Total) / NULLIF(SUM(g.Qty), 0) FROM GoodsStocks g
+                WHERE g.KTypeID = n.KTypeID AND g.PTypeID = l.PTypeID AND g.ColorID = ISNULL(l.ColorID, '') AND g.SizeID = ISNULL(l.SizeID, '')), 0)
+                ELSE l.PdaQty * l.PdaPrice END
+        FROM DlyNdx n INNER JOIN Belrator_BillIndex_List l ON l.BillNumberID = n.Number
+        WHERE n.VchCode = @NewVchCode;
+    INSERT INTO GoodsStocks (KTypeID, PTypeID, ColorID, SizeID, Qty, Total)
+        SELECT DISTINCT d.KTypeID, d.PTypeID, d.ColorID, d.SizeID, 0, 0 FROM Dly d
+        WHERE d.VchCode = @NewVchCode AND d.VchType IN (34, 6, 11, 12, 45) AND NOT EXISTS (SELECT 1 FROM GoodsStocks g
+            WHERE g.KTypeID = d.KTypeID AND g.PTypeID = d.PTypeID AND g.ColorID = d.ColorID AND g.SizeID = d.SizeID);
+    UPDATE GoodsStocks SET Qty = GoodsStocks.Qty + m.MoveQty, Total = GoodsStocks.Total + m.MoveTotal
+        FROM (SELECT d.KTypeID, d.PTypeID, d.ColorID, d.SizeID, SUM(CASE WHEN d.VchType IN (34, 45) THEN d.Qty ELSE -d.Qty END) MoveQty,
+                SUM(CASE WHEN d.VchType IN (34, 45) THEN d.CostTotal ELSE -d.CostTotal END) MoveTotal
+            FROM Dly d WHERE d.VchCode = @NewVchCode AND d.VchType IN (34, 6, 11, 12, 45) GROUP BY d.KTypeID, d.PTypeID, d.ColorID, d.SizeID) m
+        WHERE m.KTypeID = GoodsStocks.KTypeID AND m.PTypeID = GoodsStocks.PTypeID AND m.ColorID = GoodsStocks.ColorID AND m.SizeID = GoodsStocks.SizeID;
     SELECT BillNumberID, VchCode FROM Belrator_BillIndex WHERE VchCode = @NewVchCode;
 END
 GO
