@@ -45,8 +45,9 @@ namespace Tests
             Assert.Empty(report.GetList(Edition, "", "", Begin, End, "", "", "", "", "2", "U", "1", "1", "1", Db, 0, ""));
             Assert.Equal(4, report.GetlxList(Edition, "", "", Begin, End, "", "", "", "", "1", "U", "1", "1", Db).Count);
             GetSaleDetailReport.SaleDetailReport fz = report.GetFZSaleDetailReport(new GetSaleDetailReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", BeginDate = Begin, EndDate = End, PTypeID_ = "R000100002", STypeID_ = "RS2" }, "1", "1", "1").Single();
-            Assert.Equal("LS-21 2026-10-06 蓝 盒", fz.BillCode + " " + fz.BillDate + " " + fz.ColorName + " " + fz.Unit);
-            Assert.Equal("戊客户", report.GetFZlxList(Edition, "", "", Begin, End, "", "", "", "RB3", "1", "U", "1", "1", "1", Db)[0].BTypeName);
+            Assert.Equal("LS-21 2026-10-06 蓝 盒 ", fz.BillCode + " " + fz.BillDate + " " + fz.ColorName + " " + fz.Unit + " " + fz.BTypeID_);
+            GetSaleDetailReport.SaleDetailReport fzlx = report.GetFZlxList(Edition, "", "", Begin, End, "", "", "", "RB3", "1", "U", "1", "1", "1", Db)[0];
+            Assert.Equal("戊客户 RB3", fzlx.BTypeName + " " + fzlx.BTypeID_);
         }
 
         [Fact]

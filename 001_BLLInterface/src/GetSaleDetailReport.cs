@@ -713,7 +713,7 @@ namespace BLL.Interface
                 {
                     BillCode = dt.Rows[i]["BillCode"].ToString().Trim(),
                     BillName = dt.Rows[i]["BillName"].ToString().Trim(),
-                    BTypeID_ = dt.Rows[i]["BillName"].ToString().Trim(),
+                    BTypeID_ = dt.Rows[i]["BTypeID_"].ToString().Trim(),
                     BTypeName = dt.Rows[i]["bfullname"].ToString().Trim(),
                     BuserCode = dt.Rows[i]["busercode"].ToString().Trim(),
                     EtypeID = dt.Rows[i]["EtypeID"].ToString().Trim(),
@@ -896,7 +896,7 @@ namespace BLL.Interface
                 {
                     BillCode = dt.Rows[i]["BillCode"].ToString().Trim(),
                     BillName = dt.Rows[i]["BillName"].ToString().Trim(),
-                    BTypeID_ = dt.Rows[i]["BillName"].ToString().Trim(),
+                    BTypeID_ = dt.Rows[i]["BTypeID_"].ToString().Trim(),
                     BTypeName = dt.Rows[i]["bfullname"].ToString().Trim(),
                     BuserCode = dt.Rows[i]["busercode"].ToString().Trim(),
                     EtypeID = dt.Rows[i]["EtypeID"].ToString().Trim(),
