@@ -45,7 +45,7 @@ namespace Tests
                 Thread.Sleep(1000);
             }
             SiteSql("INSERT INTO Belrator_ZT (ZTCode, ZTName, EditionName, SqlDatatBase, State, Virtual) VALUES ('" + Code + "', '" + Code + "set', 'FZNetII64', 'Demo001', '0', ''), ('" + Code + "v', '" + Code + "virtual', 'FZNetII64', 'Demo001', '0', 'elsewhere')",
-                "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, Deleted, IsStop) VALUES ('" + Code + "', '" + Code + "', 'secret', '1', 0, 0)");
+                "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, Deleted, IsStop) VALUES ('" + Code + "', '" + Code + "', 'secret', '1', 0, 0), ('X" + Code.Substring(1) + "', 'X" + Code.Substring(1) + "', '" + new string('p', 90) + "', '1', 0, 0)");
         }
 
         /// <summary>Runs T-SQL on the site's system database and on its Demo001.</summary>
@@ -64,7 +64,7 @@ namespace Tests
 
         public void Dispose()
         {
-            SiteSql("DELETE FROM Belrator_ZT WHERE ZTCode IN ('" + Code + "', '" + Code + "v')", "DELETE FROM Belrator_User WHERE LoginID = '" + Code + "'");
+            SiteSql("DELETE FROM Belrator_ZT WHERE ZTCode IN ('" + Code + "', '" + Code + "v')", "DELETE FROM Belrator_User WHERE LoginID IN ('" + Code + "', 'X" + Code.Substring(1) + "')");
             Process.Start("kill", "-TERM -- -" + process.Id).WaitForExit();
             process.WaitForExit(10000);
         }
@@ -104,6 +104,10 @@ namespace Tests
             HttpResponseMessage wrong = site.Get("/Login/GetLogin?zt=&ztcode=" + site.Code + "&username=" + site.Code + "&password=nope");
             Assert.Contains("\"Code\":1", wrong.Content.ReadAsStringAsync().Result);
             Assert.Equal("", Cookie(wrong));
+            // the ticket holds no password: a 90-character one makes it no longer than "secret" does
+            HttpResponseMessage longer = site.Get("/Login/GetLogin?zt=&ztcode=" + site.Code + "&username=X" + site.Code.Substring(1) + "&password=" + new string('p', 90));
+            Assert.Equal(Cookie(right).Length, Cookie(longer).Length);
+            Assert.Equal("", Cookie(site.Get("/Login/FormsAuthen?id=" + site.Code + "&name=" + site.Code + "&editionName=FZNetII64&dBName=Demo001&ztcode=" + site.Code + "&pwd=&systype=1")));
         }
 
         [Fact]
@@ -116,6 +120,7 @@ namespace Tests
             HttpResponseMessage wrong = site.Get("/IPAD/Login?ZtCode=" + site.Code + "&LoginName=" + site.Code + "&PassWord=x&ViewUrl=Report");
             Assert.Equal("/", wrong.Headers.Location.OriginalString);
             Assert.Equal("", Cookie(wrong));
+            Assert.Equal("", Cookie(site.Get("/IPAD/FormsAuthen?id=" + site.Code + "&name=" + site.Code + "&editionName=FZNetII64&dBName=Demo001&ztcode=" + site.Code + "&pwd=&systype=1")));
         }
 
         [Fact]

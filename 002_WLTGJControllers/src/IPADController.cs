@@ -56,11 +56,11 @@ namespace WLTGJ.Controllers
         /// <summary>
         /// 设置验证cookie
         /// </summary>
-        public void FormsAuthen(string id, string name, string editionName, string dBName, string ztcode, string pwd, string systype)
+        private void FormsAuthen(string id, string name, string editionName, string dBName, string ztcode, string pwd, string systype)
         {
             bool isPersistent = false;
-            //设置FormsAuthenticationTicket对象的用户信息
-            HttpCookie authCook = FormsAuthentication.GetAuthCookie(name + "," + editionName + "," + dBName + "," + ztcode + "," + pwd + "," + systype, isPersistent);
+            //设置FormsAuthenticationTicket对象的用户信息（密码位留空，不写入票据）
+            HttpCookie authCook = FormsAuthentication.GetAuthCookie(name + "," + editionName + "," + dBName + "," + ztcode + ",," + systype, isPersistent);
 
             FormsAuthenticationTicket authTicket = FormsAuthentication.Decrypt(authCook.Value);
            

@@ -127,7 +127,7 @@ namespace WLTGJ.Controllers
         /// </summary>
         public static string FilterVal(string Val)
         {
-            Val = Val.Replace("'", "");
+            Val = (Val ?? string.Empty).Replace("'", "");
             Val = Val.Replace("--", "");
             Val = Val.Replace(";", "；");//全角
             Val = Val.Replace(",", ",");
@@ -152,11 +152,11 @@ namespace WLTGJ.Controllers
         /// <summary>
         /// 设置验证cookie
         /// </summary>
-        public void FormsAuthen(string id, string name, string editionName, string dBName, string ztcode, string pwd,string systype)
+        private void FormsAuthen(string id, string name, string editionName, string dBName, string ztcode, string pwd,string systype)
         {
             bool isPersistent = false;
-            //设置FormsAuthenticationTicket对象的用户信息
-            HttpCookie authCook = FormsAuthentication.GetAuthCookie(name + "," + editionName + "," + dBName + "," + ztcode + "," + pwd + "," + systype, isPersistent);
+            //设置FormsAuthenticationTicket对象的用户信息（密码位留空，不写入票据）
+            HttpCookie authCook = FormsAuthentication.GetAuthCookie(name + "," + editionName + "," + dBName + "," + ztcode + ",," + systype, isPersistent);
 
             FormsAuthenticationTicket authTicket = FormsAuthentication.Decrypt(authCook.Value);
             //生成新票，加入用户信息
