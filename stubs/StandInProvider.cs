@@ -214,6 +214,10 @@ namespace SqlServerStandIn
 
         private List<DataTable> Run(out int changes)
         {
+            if (string.IsNullOrEmpty(CommandText))
+            {
+                throw new InvalidOperationException("CommandText property has not been initialized");
+            }
             StandInEngine engine = Engine();
             if (CommandType == CommandType.StoredProcedure)
             {

@@ -133,7 +133,7 @@ namespace Tests
             Assert.True(net.SetProducer("0000100002", "李四", Db) >= 1);
             Assert.Equal("0000100002", Rows("SELECT TypeID_ FROM Belrator_User WHERE LoginID='RX'").Rows[0][0]);
             string repeated = "";
-            Assert.Equal(2, net.PLImportEmploee(Db, ref repeated, "00001,销售部"));
+            Assert.Equal(1, net.PLImportEmploee(Db, ref repeated, "00001,销售部"));
             Assert.Equal("李四", repeated);
             Assert.Equal("张三", Rows("SELECT LoginName FROM Belrator_User WHERE LoginID='0000100001'").Rows[0][0]);
             Assert.Equal(1, Rows("SELECT * FROM Belrator_UserRight WHERE RightID='0000100001'").Rows.Count);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Threading.Tasks;
 using DBUtility.DBManager;
 using DBUtility.WEBEditionName;
 using Model.WebModels;
@@ -40,6 +41,7 @@ namespace Tests
         public void E9_limits_are_copied_by_the_user_type_of_each_edition_and_base_rights_copied()
         {
             Assert.Equal(2, net.DeleteRALMEVELRights("RU2", "RU1", Db));
+            Assert.Equal(2, net.DeleteRALMEVELRights("R'U9", "RU1", Db));
             Assert.Equal(new[] { "L1", "L2" }, Column(Rows("SELECT LimitID FROM Belrator_UserLimitMain WHERE LoginID='RU2'"), "LimitID"));
             s.DeleteWLTRights("RU2", "RU1", Db);
             Assert.Equal(new[] { "L2" }, Column(Rows("SELECT LimitID FROM Belrator_UserLimitMain WHERE LoginID='RU2'"), "LimitID"));
@@ -121,6 +123,8 @@ namespace Tests
             Assert.Empty(Rows("SELECT LimitID FROM Belrator_UserLimitMain WHERE LoginID='" + id + "'").Rows);
             Assert.Equal(2, s.NewOrUpdateUser("new", "N12", "", "O'Neil", "pw", "0000100001,张三", "1", "", Db, "", "0", "0"));
             Assert.Single(net.GetUserDataTable(Db).Select("LoginName='O''Neil'"));
+            Assert.Equal(2, net.NewOrUpdateUser("new", "N13", "", "D'Arcy", "pw", "0000100001,张三", "1", "", Db, "", "0", "0"));
+            Assert.Single(net.GetUserDataTable(Db).Select("LoginName='D''Arcy'"));
             Assert.Equal(new[] { "0000100001", "0000100002" }, net.GetUserList(Db).Rows.Cast<DataRow>().Select(r => (string)r["TypeID"]).OrderBy(t => t));
 
             Assert.True(net.DeleteUserRights(id, (int)user["Num"], Db) > 0);
@@ -175,6 +179,7 @@ namespace Tests
             Assert.Equal("2", photo["Num"]);
             Assert.Equal("总部", photo["CusName"]);
             Assert.Equal("现场", photo["Typename"]);
+            Assert.All(Enumerable.Range(0, 8).Select(i => Task.Run(() => { int n = 0; return net.GetPhotoQueryList("2026-10-01", "2026-10-31", "RU1", "0000100001", "", "", 10, 0, ref n, Db).Rows.Count; })).ToArray(), t => Assert.Equal(1, t.Result));
 
             Databases.Sql(Db, "INSERT INTO Belrator_UserKaoqin (LoginID, SignType, Date, Image1, Image2, Image3) VALUES ('RU1', '1', '2026-12-01', 'i1', '', 'i3')");
             DataTable images = net.GetInOutImg("RU1", "2026-12-01", "1", Db);
@@ -250,6 +255,7 @@ namespace Tests
             Assert.Equal("现场", net.GetDataByTypeDetail("00000", "week", "ptypetype", Db).Single().Lupimage[0].typename);
             List<Belrator_UpimageDetaModel> byDate = net.GetDataByDateDetail("2026-11-05", "today", "imagetime", Db).Single().Lupimage;
             Assert.Equal(2, byDate.Count);
+            Assert.All(Enumerable.Range(0, 8).Select(i => Task.Run(() => net.GetDataByDateDetail("2026-11-05", "today", "imagetime", Db).Single().Lupimage.Count)).ToArray(), t => Assert.Equal(2, t.Result));
             Assert.Equal("现场 ru2 2026-11-05 09:01 东街", byDate[0].typename + " " + byDate[0].loginname + " " + byDate[0].times + " " + byDate[0].address);
 
             Assert.Equal(new[] { "p/1.jpg", "p/2.jpg" }, Column(net.GetImageByCusDETAIL("BT16", "today", Db), "src"));

@@ -69,6 +69,7 @@ namespace Tests
             Assert.True(phone.TodayExists(Db, signing));
             Belrator_Signing later = new Belrator_Signing { EmployeeID = "PE1", BtypeId = "PB2", Time = "2026-12-10 08:30:00", latitude = "30.1", longitude = "120.0" };
             Assert.Equal("30", phone.GetBetweenTime(Db, later));
+            Assert.Equal("0", phone.GetBetweenTime(Db, new Belrator_Signing { EmployeeID = "PE1", BtypeId = "PB9", Time = "2026-12-10 09:00:00" }));
             Assert.Equal("0", phone.GetLoadTime(Db, later));
             Databases.Sql(Db, "INSERT INTO Belrator_Signing (EmployeeID, Time, Latitude, Longitude, Mileage) VALUES ('PE9', '2026-12-10 08:20:00', '31.0', '120.0', '9')");
             string[] distance = phone.GetDstance(Db, later);
@@ -106,7 +107,7 @@ namespace Tests
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             DataTable users = phone.GetUserSignDataUserList(Db, today, "PU1", "2");
             Assert.Equal(new[] { "PU1:0", "PU2:1" }, users.Rows.Cast<DataRow>().Select(r => r["UserID"] + ":" + r["SignCounts"]).OrderBy(x => x));
-            DataRow sign = phone.GetBaiduSignBySignType(Db, today + " 00:00:00", today + " 23:59:59", "PU2", "").Rows.Cast<DataRow>().Single();
+            DataRow sign = phone.GetBaiduSignBySignType(Db, today + " 00:00:00", today + " 23:59:59", "PU2", "2").Rows.Cast<DataRow>().Single();
             Assert.Equal("南店", sign["StoreName"]);
             Assert.Equal("pu2", sign["LoginName"]);
         }

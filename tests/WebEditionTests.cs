@@ -12,7 +12,7 @@ namespace Tests
             Databases.Sql("Test001", "INSERT INTO Branch (BranchID, BranchType) VALUES ('B4', 4), ('B7', 7), ('B3', 3), ('B1', 1)");
             Databases.Sql("Test001", "INSERT INTO Employee (TypeId, BranchId) VALUES ('E4', 'B4'), ('E7', 'B7'), ('E3', 'B3'), ('E1', 'B1')");
             Databases.Sql("Test001", "INSERT INTO Belrator_ImageType (TypelId, Typeusercode, Typename, deleted, isstop) VALUES ('00001', 'MT', N'门头', 0, 0)");
-            Databases.Sql("Test001", "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, TypeID_) VALUES ('U4', 'u4', 'p', '1', 'E4'), ('U7', 'u7', 'p', '1', 'E7'), ('U3', 'u3', 'p', '1', 'E3'), ('U1', 'u1', 'p', '1', 'E1')");
+            Databases.Sql("Test001", "INSERT INTO Belrator_User (LoginID, LoginName, PassWord, SysType, TypeID_) VALUES ('U4', 'u4', 'p', '1', 'E4'), ('U7', 'u7', 'p', '1', 'E7'), ('U3', 'u3', 'p', '1', 'E3'), ('U1', 'u1', 'p', '1', 'E1'), ('U''1', 'u''1', 'p', '1', 'E4')");
         }
 
         [Fact]
@@ -26,6 +26,7 @@ namespace Tests
             Assert.Equal("ShoppeTag", s.GetUserGrapBranchType("U3", "Test001"));
             Assert.Equal("HeadquartersTag", s.GetUserGrapBranchType("U1", "Test001"));
             Assert.Equal("NotType", net.GetUserGrapBranchType("nobody", "Test001"));
+            Assert.Equal("JoinShopTag", net.GetUserGrapBranchType("U'1", "Test001"));
             Assert.Equal(0, net.OpenMessageRights("U1", "Test001"));
         }
     

@@ -150,8 +150,8 @@ namespace DBUtility
             return NonQuery(SQLString, null);
         }
 
-        /// <summary>在一个事务中依次执行，返回影响的行数；出错时回滚并返回 0</summary>
-        public int ExecuteSqlTran(List<string> SQLStringList)
+        /// <summary>在一个事务中依次执行（每句都带上 cmdParms），返回影响的行数；出错时回滚并返回 0</summary>
+        public int ExecuteSqlTran(List<string> SQLStringList, params IDataParameter[] cmdParms)
         {
             using (DbConnection connection = Open())
             using (DbTransaction transaction = connection.BeginTransaction())
@@ -163,9 +163,10 @@ namespace DBUtility
                     {
                         if (sql.Trim().Length > 1)
                         {
-                            DbCommand command = Command(connection, sql, null);
+                            DbCommand command = Command(connection, sql, cmdParms);
                             command.Transaction = transaction;
                             count += command.ExecuteNonQuery();
+                            command.Parameters.Clear();
                         }
                     }
                     transaction.Commit();
@@ -202,9 +203,9 @@ namespace DBUtility
             return obj == DBNull.Value ? null : obj;
         }
 
-        public object GetFirstCell(string SQLString)
+        public object GetFirstCell(string SQLString, params IDataParameter[] cmdParms)
         {
-            return Cell(Fill(SQLString, null));
+            return Cell(Fill(SQLString, cmdParms));
         }
 
         /// <summary>首行首列的文本，无行为空串</summary>

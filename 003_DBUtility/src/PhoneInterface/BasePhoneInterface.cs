@@ -900,15 +900,15 @@ namespace DBUtility.PhoneInterface
         {
             new SqlParameter("@beginDate",SqlDbType.VarChar){Value= beginDate},
             new SqlParameter("@endDate",SqlDbType.VarChar){Value= endDate},
-             new SqlParameter("@loginID",SqlDbType.VarChar){Value= userID}
-
+             new SqlParameter("@loginID",SqlDbType.VarChar){Value= userID},
+             new SqlParameter("@signType",SqlDbType.VarChar){Value= signType}
         };
         string sql = @"SELECT  us.LoginName,signs.LoginID,signs.SignType,signs.StoreID,br.FullName StoreName,
                                         signs.DeviceID,signs.SignTime,signs.Longitude,signs.Latitude,signs.Accuracy,signs.Address,signs.SignOutTime,signs.SignOutAddress,
                                         signs.Mileage,signs.DayMileage,signs.BetweenTime,signs.LoadTime,signs.Comment
                                     FROM  Belrator_UserSignData signs LEFT JOIN Branch br ON br.BranchID = signs.StoreID 
                                             LEFT JOIN Belrator_User us ON us.LoginID=signs.LoginID
-                                      WHERE signs.LoginID =@loginID AND  substring(signtime,1,19)>=@beginDate  and substring(signtime,1,19)<=@endDate " ;
+                                      WHERE signs.LoginID =@loginID AND  substring(signtime,1,19)>=@beginDate  and substring(signtime,1,19)<=@endDate " + (signType != "2" ? " AND signs.SignType=@signType" : "");
         return SQLDBManger.getDbHelper(dbName).Query(sql, paramter).Tables[0];
     }
 
@@ -1007,7 +1007,7 @@ namespace DBUtility.PhoneInterface
         dt = SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
-            if (dt.Rows[0][0].ToString() == "1")
+            if (Convert.ToInt32(dt.Rows[0][0]) > 0)
             {
                 result = true;
             }
@@ -1406,7 +1406,7 @@ namespace DBUtility.PhoneInterface
 
         string sql = @"    select max(time) time   from belrator_signing where EmployeeID='" + SqlText(model.EmployeeID) + @"' and BtypeId='" + SqlText(model.BtypeId) + @"' and time =(SELECT max(time) FROM dbo.Belrator_Signing  WHERE EmployeeID='" + SqlText(model.EmployeeID) + "' and BtypeId='" + SqlText(model.BtypeId) + "')";
         DataTable dt = SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
-        if (dt.Rows.Count > 0)
+        if (dt.Rows.Count > 0 && !string.IsNullOrEmpty(dt.Rows[0]["time"].ToString()))
         {
             TimeSpan dtDirrerence = Convert.ToDateTime(model.Time).Subtract(Convert.ToDateTime(dt.Rows[0]["time"]));
             Time = dtDirrerence.TotalMinutes.ToString();
@@ -1440,7 +1440,7 @@ namespace DBUtility.PhoneInterface
         StringBuilder strSql = new StringBuilder();
         strSql.Append("update Belrator_SignCount set obligate='" + SqlText(obligate) + "' where  EmployeeID='" + SqlText(EmployeeID) + "' and Time='" + SqlText(Time) + "';");
 
-        if ((object)SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql.ToString()) == null)
+        if (SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql.ToString()) <= 0)
         {
             return false;
         }

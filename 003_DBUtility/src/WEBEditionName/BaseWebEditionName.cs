@@ -16,6 +16,7 @@ namespace DBUtility.WEBEditionName
 
         public static Dictionary<string, object> operClassesDict = new Dictionary<string, object>();
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static BaseWEBEditionName GetPhoneInterfaceVersion(string Version)
         {
            
@@ -154,7 +155,7 @@ namespace DBUtility.WEBEditionName
                     SELECT  '"+SqlEscape(loginID)+@"',LimitID, LimitName, BillTag, Main, BillEdit, BillAccount,
                               BillRedAccount, BillQuery, BillCall, BillShare, BillAudit, BillCheck,
                               BillPickCheck, XiWaMaxTime, Comment FROM Belrator_UserLimitMain 
-                    WHERE LoginID='"+SqlEscape(fromID)+"' AND LimitID IN (SELECT LimitID FROM Belrator_UserLimitModel WHERE " + userType+"=1)"
+                    WHERE LoginID='"+SqlEscape(fromID)+"'" + (userType == "NotType" ? "" : " AND LimitID IN (SELECT LimitID FROM Belrator_UserLimitModel WHERE " + userType+"=1)")
             };
             return SQLDBManger.getDbHelper(DBName).ExecuteSqlTran(sqlArray);
         }

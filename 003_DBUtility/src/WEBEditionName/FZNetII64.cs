@@ -41,8 +41,8 @@ namespace DBUtility.WEBEditionName
                                             Belrator_User wu
                                             INNER JOIN Employee e ON e.TypeId = wu.TypeID_
                                             LEFT JOIN Branch br ON e.BranchId = br.BranchID
-                                        Where  wu.LoginID='{loginID}'";
-                return SQLDBManger.getDbHelper(dbName).GetFirstCell(sqlCommand).ToString();
+                                        Where  wu.LoginID=@LoginID";
+                return SQLDBManger.getDbHelper(dbName).GetFirstCell(sqlCommand, new SqlParameter("@LoginID", loginID)).ToString();
             }
             catch (Exception)
             {
@@ -60,8 +60,8 @@ namespace DBUtility.WEBEditionName
                                           FROM
                                              Employee e 
                                             LEFT JOIN Branch br ON e.BranchId = br.BranchID
-                                            WHERE e.TypeId='{typeID}'";
-                return SQLDBManger.getDbHelper(dbName).GetFirstCell(sqlCommand).ToString();
+                                            WHERE e.TypeId=@TypeId";
+                return SQLDBManger.getDbHelper(dbName).GetFirstCell(sqlCommand, new SqlParameter("@TypeId", typeID)).ToString();
             }
             catch (Exception)
             {
@@ -585,7 +585,7 @@ namespace DBUtility.WEBEditionName
                     string typeid = list[i].Substring(0, list[i].IndexOf(','));
                     if (typeid == "00000")
                     {
-                        commlist += string.Format("  e.soncount ={0}",0);
+                        commlist += string.Format((i == 0 ? "" : " or") + "  e.soncount ={0}",0);
                     }
                     else if (i == 0)
                     {
@@ -621,6 +621,7 @@ namespace DBUtility.WEBEditionName
                     else
                     {
                         lid = dt.Rows[i]["typeId"].ToString();
+                        count++;
                         sql += @" Insert Into Belrator_User(SysType,LoginID,LoginName,loginset,Comment,LoginCode)
                             values('0','" + lid + "','" + dt.Rows[i]["FullName"].ToString() + "','1','" + dt.Rows[i]["Comment"].ToString() + "','" + dt.Rows[i]["UserCode"].ToString() + "') ;";
                         sql += "insert into Belrator_UserRight(LoginID,RightID,xiwamaxtime) values('00000','" + lid + "','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "') ;";
@@ -630,8 +631,10 @@ namespace DBUtility.WEBEditionName
                 {
                     fullName = fullName.Remove(fullName.Length - 1, 1);
                 }
-                SQLDBManger.getDbHelper(DBName).ExcueNoQuery(sql);
-                count = dt.Rows.Count;
+                if (count > 0)
+                {
+                    SQLDBManger.getDbHelper(DBName).ExcueNoQuery(sql);
+                }
             }
             return count;
         }
@@ -1232,17 +1235,17 @@ namespace DBUtility.WEBEditionName
         {
             string usertype = GetUserGrapBranchType(loginID, DBName);
             List<string> sql = new List<string>();
-            sql.Add("DELETE FROM Belrator_UserLimitMain WHERE LoginID='" + loginID + "';");
+            sql.Add("DELETE FROM Belrator_UserLimitMain WHERE LoginID=@LoginID;");
             sql.Add(@"INSERT INTO dbo.Belrator_UserLimitMain
                             ( LoginID,LimitID, LimitName, BillTag, Main, BillEdit, BillAccount,
                               BillRedAccount, BillQuery, BillCall, BillShare, BillAudit, BillCheck,
                               BillPickCheck, XiWaMaxTime, Comment )
-                    SELECT  '" + loginID + @"',LimitID, LimitName, BillTag, Main, BillEdit, BillAccount,
+                    SELECT  @LoginID,LimitID, LimitName, BillTag, Main, BillEdit, BillAccount,
                               BillRedAccount, BillQuery, BillCall, BillShare, BillAudit, BillCheck,
                               BillPickCheck, XiWaMaxTime, Comment FROM Belrator_UserLimitMain 
-                    WHERE LoginID='" + fromID + "' AND LimitID IN (SELECT LimitID FROM Belrator_UserLimitModel WHERE " + usertype + "=1)");
+                    WHERE LoginID=@FromID" + (usertype == "NotType" ? "" : " AND LimitID IN (SELECT LimitID FROM Belrator_UserLimitModel WHERE " + usertype + "=1)"));
             List<string> arrSql = sql;
-            return SQLDBManger.getDbHelper(DBName).ExecuteSqlTran(arrSql);
+            return SQLDBManger.getDbHelper(DBName).ExecuteSqlTran(arrSql, new SqlParameter("@LoginID", loginID), new SqlParameter("@FromID", fromID));
         }
 
         /// <summary>
@@ -1417,8 +1420,8 @@ namespace DBUtility.WEBEditionName
                 string typeid = ids[i].Substring(0, ids[i].IndexOf(','));
                 if (typeid == "00000")
                 {
-                    commlist += string.Format("  soncount ={0}",0);
-                    plist += string.Format("  soncount ={0}",0);
+                    commlist += string.Format((i == 0 ? "" : "  or") + "  soncount ={0}",0);
+                    plist += string.Format((i == 0 ? "" : "  or") + "  soncount ={0}",0);
                 }
                 else if (i == 0)
                 {
@@ -1552,23 +1555,23 @@ namespace DBUtility.WEBEditionName
             {
                 string loginIDR = System.Guid.NewGuid().ToString("N");
                 sql = @" Insert Into Belrator_User(SysType,LoginCode,LoginID,LoginName,TypeID_,FullName,PassWord,loginset,Comment,LoginTimeControl,retailEffaceDigit,retailEffaceType)  
-                               values(0,'" + LoginCode + "','" + loginIDR + "','" + LoginName + "','" + ls[0] + "','" + ls[1] + "','" + PassWord + "','" + loginset + "','" + Comment + "' ,'" + loginBetweenTime + "','" + retailEffaceDigit + "','" + retailEffaceType + "');";
+                               values(0,@LoginCode,'" + loginIDR + "',@LoginName,@TypeID_,@FullName,@PassWord,@loginset,@Comment ,@LoginTimeControl,@retailEffaceDigit,@retailEffaceType);";
                 sql += string.Format(@"insert into Belrator_UserRight(LoginID,RightID,xiwamaxtime) values('00000','" + loginIDR + "','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "') ;");
             }
             else if (!string.IsNullOrEmpty(OperationType) && OperationType == "update")
             {
-                sql = string.Format(@"Update Belrator_User Set LoginTimeControl ='{0}',Deleted='0',LoginName='{1}',TypeID_='{2}',
-                                                        FullName='{3}',PassWord='{4}',Comment='{5}',LoginCode='{7}',retailEffaceDigit='{8}',retailEffaceType='{9}' Where loginid='{6}' ;"
-                                                       , loginBetweenTime, LoginName, ls[0], ls[1], PassWord, Comment, LoginID, LoginCode, retailEffaceDigit, retailEffaceType);
+                sql = @"Update Belrator_User Set LoginTimeControl =@LoginTimeControl,Deleted='0',LoginName=@LoginName,TypeID_=@TypeID_,
+                                                        FullName=@FullName,PassWord=@PassWord,Comment=@Comment,LoginCode=@LoginCode,retailEffaceDigit=@retailEffaceDigit,retailEffaceType=@retailEffaceType Where loginid=@LoginID ;";
                 string UserType = GetUserGrapBranchTypeByGrapID(ls[0], DBName);
                 if (UserType != "NotType")
                 {
                     sql += string.Format(@"DELETE  Belrator_UserLimitMain
-                                                        WHERE LoginID = '{0}'
-                                                            AND LimitID NOT IN(SELECT  LimitID  FROM  dbo.Belrator_UserLimitModel  WHERE {1}= 1)", LoginID, UserType);
+                                                        WHERE LoginID = @LoginID
+                                                            AND LimitID NOT IN(SELECT  LimitID  FROM  dbo.Belrator_UserLimitModel  WHERE {0}= 1)", UserType);
                 }
             }
-            return SQLDBManger.getDbHelper(DBName).ExcueNoQuery(sql);
+            return SQLDBManger.getDbHelper(DBName).ExecuteSql(sql, new SqlParameter("@LoginCode", LoginCode), new SqlParameter("@LoginID", LoginID), new SqlParameter("@LoginName", LoginName), new SqlParameter("@TypeID_", ls[0]), new SqlParameter("@FullName", ls[1]),
+                new SqlParameter("@PassWord", PassWord), new SqlParameter("@loginset", loginset), new SqlParameter("@Comment", Comment), new SqlParameter("@LoginTimeControl", loginBetweenTime), new SqlParameter("@retailEffaceDigit", retailEffaceDigit), new SqlParameter("@retailEffaceType", retailEffaceType));
         }
         #endregion
 
@@ -2167,16 +2170,17 @@ namespace DBUtility.WEBEditionName
 
             StringBuilder strSql = new StringBuilder();
             strSql = new StringBuilder();
-            string wheresqlsum = "Select Count(*) From sysobjects where name='Belrator_UpLoadImages_Temp'";
+            string tempTable = "Belrator_UpLoadImages_Temp" + Guid.NewGuid().ToString("N");//每次查询用自己的临时表
+            string wheresqlsum = "Select Count(*) From sysobjects where name='" + tempTable + "'";
 
             if (SQLDBManger.getDbHelper(DBName).sqltoname(wheresqlsum, 0) == "1")
             {
                 strSql = new StringBuilder();
-                strSql.Append(" drop table Belrator_UpLoadImages_Temp;");
+                strSql.Append(" drop table " + tempTable + ";");
                 SQLDBManger.getDbHelper(DBName).ExecuteSql(strSql.ToString());
             }
             strSql = new StringBuilder();
-            strSql.Append(" CREATE TABLE Belrator_UpLoadImages_Temp( ");
+            strSql.Append(" CREATE TABLE " + tempTable + "( ");
             strSql.Append(" [id] [nvarchar](150),");
             strSql.Append(" [BillId] [nvarchar](150),");
             strSql.Append(" [GPS] [nvarchar](150),");
@@ -2193,16 +2197,18 @@ namespace DBUtility.WEBEditionName
             strSql.Append(" [num] [nvarchar](150));");
             SQLDBManger.getDbHelper(DBName).ExecuteSql(strSql.ToString());
 
-            string Updatesql = @"insert into Belrator_UpLoadImages_Temp(id,BillId,GPS,ImageTypeID,address,Typename,Btypeid,billdate,DeviceID
+            string Updatesql = @"insert into " + tempTable + @"(id,BillId,GPS,ImageTypeID,address,Typename,Btypeid,billdate,DeviceID
                            ,etypeid,COMMENT,cusname,fullname,num)  " + sqlmain;
             SQLDBManger.getDbHelper(DBName).Query(Updatesql);
 
 
-            string strwheresql = @" select top " + pagesize + " id,BillId,GPS,ImageTypeID,Address,Typename,Btypeid,BillDate,DeviceID,etypeid,Comment,CusName,FullName,Num from Belrator_UpLoadImages_Temp where id " +
-                                    " not in(  select top " + page + " id from Belrator_UpLoadImages_Temp  );";
+            string strwheresql = @" select top " + pagesize + " id,BillId,GPS,ImageTypeID,Address,Typename,Btypeid,BillDate,DeviceID,etypeid,Comment,CusName,FullName,Num from " + tempTable + " where id " +
+                                    " not in(  select top " + page + " id from " + tempTable + "  );";
 
 
             DataTable data = SQLDBManger.getDbHelper(DBName).Query(strwheresql.ToString()).Tables[0];
+
+            SQLDBManger.getDbHelper(DBName).ExecuteSql(" drop table " + tempTable + ";");
 
             return data;
 
@@ -2976,16 +2982,17 @@ namespace DBUtility.WEBEditionName
             DataTable dt = SQLDBManger.getDbHelper(DbName).Query(strSql.ToString()).Tables[0];
             StringBuilder strSql1 = new StringBuilder();
             StringBuilder strSql2 = new StringBuilder();
-            string strSql3 = "Select Count(*) From sysobjects where name='Belrator_Upimage_Temp'";
+            string tempTable = "Belrator_Upimage_Temp" + Guid.NewGuid().ToString("N");//每次查询用自己的临时表
+            string strSql3 = "Select Count(*) From sysobjects where name='" + tempTable + "'";
             if (SQLDBManger.getDbHelper(DbName).sqltoname(strSql3, 0) == "1")
             {
                 strSql1 = new StringBuilder();
-                strSql1.Append(" drop table Belrator_Upimage_Temp;");
+                strSql1.Append(" drop table " + tempTable + ";");
                 SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql1.ToString());
             }
             //创建表
             strSql1 = new StringBuilder();
-            strSql1.Append(" CREATE TABLE Belrator_Upimage_Temp( ");
+            strSql1.Append(" CREATE TABLE " + tempTable + "( ");
             strSql1.Append(" [Num] INT PRIMARY KEY IDENTITY(1,1),");
             strSql1.Append(" [ImgIn] [nvarchar](150),");
             strSql1.Append(" [Name] [nvarchar](150),");
@@ -3004,7 +3011,7 @@ namespace DBUtility.WEBEditionName
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     //插入数据到
-                    strSql1.Append(" insert into Belrator_Upimage_Temp(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
+                    strSql1.Append(" insert into " + tempTable + "(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
                     strSql1.Append(" values('./" + dt.Rows[i]["ImgIn"].ToString() + "','" + dt.Rows[i]["name"].ToString() + "','" + dt.Rows[i]["billdate"].ToString()
                                     + "','" + dt.Rows[i]["comment"].ToString() + "','" + dt.Rows[i]["Typename"].ToString() + "','" + dt.Rows[i]["LoginName"].ToString()
                                     + "','" + dt.Rows[i]["times"].ToString() + "','" + dt.Rows[i]["address"].ToString() + "','" + dt.Rows[i]["newname"].ToString()
@@ -3014,12 +3021,12 @@ namespace DBUtility.WEBEditionName
             }
             strSql1 = new StringBuilder();
 
-            strSql1.Append(" UPDATE dbo.Belrator_Upimage_Temp SET comment='1' from Belrator_Upimage_Temp where Num IN "
-                + " (SELECT Num FROM dbo.Belrator_Upimage_Temp WHERE Num NOT IN (SELECT MIN(Num) FROM dbo.Belrator_Upimage_Temp " +
+            strSql1.Append(" UPDATE dbo." + tempTable + " SET comment='1' from " + tempTable + " where Num IN "
+                + " (SELECT Num FROM dbo." + tempTable + " WHERE Num NOT IN (SELECT MIN(Num) FROM dbo." + tempTable + " " +
                 " GROUP BY billdate)) ;");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
             strSql1 = new StringBuilder();
-            strSql1.Append(" select * from Belrator_Upimage_Temp order by num;");
+            strSql1.Append(" select * from " + tempTable + " order by num;");
             DataTable dtreturn = SQLDBManger.getDbHelper(DbName).Query(strSql1.ToString()).Tables[0];
 
             List<Belrator_UpimageModel> li = new List<Belrator_UpimageModel>();
@@ -3036,7 +3043,7 @@ namespace DBUtility.WEBEditionName
                         UpModel.viewId = dtreturn.Rows[i]["newid"].ToString();
                         UpModel.viewName = dtreturn.Rows[i]["newname"].ToString() + "         " + dtreturn.Rows[i]["billdate"].ToString();
                         UpModel.Name = dtreturn.Rows[i]["newname"].ToString();
-                        string sql2 = "select * from Belrator_Upimage_Temp where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
+                        string sql2 = "select * from " + tempTable + " where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
                         DataTable dt2 = SQLDBManger.getDbHelper(DbName).Query(sql2).Tables[0];
                         List<Belrator_UpimageDetaModel> li2 = new List<Belrator_UpimageDetaModel>();
                         Belrator_UpimageDetaModel dm = null;
@@ -3064,7 +3071,7 @@ namespace DBUtility.WEBEditionName
                 }
             }
             strSql1 = new StringBuilder();
-            strSql1.Append(" drop table Belrator_Upimage_Temp;");
+            strSql1.Append(" drop table " + tempTable + ";");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
 
             return li;
@@ -3097,16 +3104,17 @@ namespace DBUtility.WEBEditionName
             DataTable dt = SQLDBManger.getDbHelper(DbName).Query(strSql.ToString()).Tables[0];
             StringBuilder strSql1 = new StringBuilder();
             StringBuilder strSql2 = new StringBuilder();
-            string strSql3 = "Select Count(*) From sysobjects where name='Belrator_Upimage_Temp'";
+            string tempTable = "Belrator_Upimage_Temp" + Guid.NewGuid().ToString("N");//每次查询用自己的临时表
+            string strSql3 = "Select Count(*) From sysobjects where name='" + tempTable + "'";
             if (SQLDBManger.getDbHelper(DbName).sqltoname(strSql3, 0) == "1")
             {
                 strSql1 = new StringBuilder();
-                strSql1.Append(" drop table Belrator_Upimage_Temp;");
+                strSql1.Append(" drop table " + tempTable + ";");
                 SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql1.ToString());
             }
             //创建表
             strSql1 = new StringBuilder();
-            strSql1.Append(" CREATE TABLE Belrator_Upimage_Temp( ");
+            strSql1.Append(" CREATE TABLE " + tempTable + "( ");
             strSql1.Append(" [Num] INT PRIMARY KEY IDENTITY(1,1),");
             strSql1.Append(" [ImgIn] [nvarchar](150),");
             strSql1.Append(" [Name] [nvarchar](150),");
@@ -3125,7 +3133,7 @@ namespace DBUtility.WEBEditionName
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     //插入数据到
-                    strSql1.Append(" insert into Belrator_Upimage_Temp(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
+                    strSql1.Append(" insert into " + tempTable + "(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
                     strSql1.Append(" values('./" + dt.Rows[i]["ImgIn"].ToString() + "','" + dt.Rows[i]["name"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() +
                                                 "','" + dt.Rows[i]["comment"].ToString() + "','" + dt.Rows[i]["Typename"].ToString() + "','" + dt.Rows[i]["LoginName"].ToString() +
                                                 "','" + dt.Rows[i]["times"].ToString() + "','" + dt.Rows[i]["address"].ToString() + "','" + dt.Rows[i]["LoginName"].ToString() +
@@ -3135,11 +3143,11 @@ namespace DBUtility.WEBEditionName
             }
             strSql1 = new StringBuilder();
 
-            strSql1.Append(" UPDATE dbo.Belrator_Upimage_Temp SET comment='1' from Belrator_Upimage_Temp where Num IN (SELECT Num FROM dbo.Belrator_Upimage_Temp WHERE Num NOT IN (SELECT MIN(Num) FROM dbo.Belrator_Upimage_Temp " +
+            strSql1.Append(" UPDATE dbo." + tempTable + " SET comment='1' from " + tempTable + " where Num IN (SELECT Num FROM dbo." + tempTable + " WHERE Num NOT IN (SELECT MIN(Num) FROM dbo." + tempTable + " " +
                  "  GROUP BY billdate)) ;");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
             strSql1 = new StringBuilder();
-            strSql1.Append(" select * from Belrator_Upimage_Temp order by num;");
+            strSql1.Append(" select * from " + tempTable + " order by num;");
             DataTable dtreturn = SQLDBManger.getDbHelper(DbName).Query(strSql1.ToString()).Tables[0];
 
             List<Belrator_UpimageModel> li = new List<Belrator_UpimageModel>();
@@ -3156,7 +3164,7 @@ namespace DBUtility.WEBEditionName
                         UpModel.viewId = dtreturn.Rows[i]["newid"].ToString();
                         UpModel.viewName = dtreturn.Rows[i]["newname"].ToString() + "         " + dtreturn.Rows[i]["billdate"].ToString();
                         UpModel.Name = dtreturn.Rows[i]["newname"].ToString();
-                        string sql2 = "select * from Belrator_Upimage_Temp where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
+                        string sql2 = "select * from " + tempTable + " where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
                         DataTable dt2 = SQLDBManger.getDbHelper(DbName).Query(sql2).Tables[0];
                         List<Belrator_UpimageDetaModel> li2 = new List<Belrator_UpimageDetaModel>();
                         Belrator_UpimageDetaModel dm = null;
@@ -3183,7 +3191,7 @@ namespace DBUtility.WEBEditionName
                 }
             }
             strSql1 = new StringBuilder();
-            strSql1.Append(" drop table Belrator_Upimage_Temp;");
+            strSql1.Append(" drop table " + tempTable + ";");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
 
             return li;
@@ -3224,16 +3232,17 @@ namespace DBUtility.WEBEditionName
             DataTable dt = SQLDBManger.getDbHelper(DbName).Query(strSql.ToString()).Tables[0];
             StringBuilder strSql1 = new StringBuilder();
             StringBuilder strSql2 = new StringBuilder();
-            string strSql3 = "Select Count(*) From sysobjects where name='Belrator_Upimage_Temp'";
+            string tempTable = "Belrator_Upimage_Temp" + Guid.NewGuid().ToString("N");//每次查询用自己的临时表
+            string strSql3 = "Select Count(*) From sysobjects where name='" + tempTable + "'";
             if (SQLDBManger.getDbHelper(DbName).sqltoname(strSql3, 0) == "1")
             {
                 strSql1 = new StringBuilder();
-                strSql1.Append(" drop table Belrator_Upimage_Temp;");
+                strSql1.Append(" drop table " + tempTable + ";");
                 SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql1.ToString());
             }
             //创建表
             strSql1 = new StringBuilder();
-            strSql1.Append(" CREATE TABLE Belrator_Upimage_Temp( ");
+            strSql1.Append(" CREATE TABLE " + tempTable + "( ");
             strSql1.Append(" [Num] INT PRIMARY KEY IDENTITY(1,1),");
             strSql1.Append(" [ImgIn] [nvarchar](150),");
             strSql1.Append(" [Name] [nvarchar](150),");
@@ -3252,7 +3261,7 @@ namespace DBUtility.WEBEditionName
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     //插入数据到
-                    strSql1.Append(" insert into Belrator_Upimage_Temp(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
+                    strSql1.Append(" insert into " + tempTable + "(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
                     strSql1.Append(" values('./" + dt.Rows[i]["ImgIn"].ToString() + "','" + dt.Rows[i]["name"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() +
                                                 "','" + dt.Rows[i]["comment"].ToString() + "','" + dt.Rows[i]["Typename"].ToString() + "','" + dt.Rows[i]["LoginName"].ToString() +
                                                 "','" + dt.Rows[i]["times"].ToString() + "','" + dt.Rows[i]["address"].ToString() + "','" + dt.Rows[i]["Typename"].ToString() +
@@ -3262,11 +3271,11 @@ namespace DBUtility.WEBEditionName
             }
             strSql1 = new StringBuilder();
 
-            strSql1.Append(" UPDATE dbo.Belrator_Upimage_Temp SET comment='1' from Belrator_Upimage_Temp where Num IN " +
-                "(SELECT Num FROM dbo.Belrator_Upimage_Temp WHERE Num NOT IN (SELECT MIN(Num) FROM dbo.Belrator_Upimage_Temp GROUP BY billdate  )) ;");
+            strSql1.Append(" UPDATE dbo." + tempTable + " SET comment='1' from " + tempTable + " where Num IN " +
+                "(SELECT Num FROM dbo." + tempTable + " WHERE Num NOT IN (SELECT MIN(Num) FROM dbo." + tempTable + " GROUP BY billdate  )) ;");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
             strSql1 = new StringBuilder();
-            strSql1.Append(" select * from Belrator_Upimage_Temp order by num;");
+            strSql1.Append(" select * from " + tempTable + " order by num;");
             DataTable dtreturn = SQLDBManger.getDbHelper(DbName).Query(strSql1.ToString()).Tables[0];
 
             List<Belrator_UpimageModel> li = new List<Belrator_UpimageModel>();
@@ -3283,7 +3292,7 @@ namespace DBUtility.WEBEditionName
                         UpModel.viewId = dtreturn.Rows[i]["newid"].ToString();
                         UpModel.viewName = dtreturn.Rows[i]["newname"].ToString() + "         " + dtreturn.Rows[i]["billdate"].ToString();
                         UpModel.Name = dtreturn.Rows[i]["newname"].ToString();
-                        string sql2 = "select * from Belrator_Upimage_Temp where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
+                        string sql2 = "select * from " + tempTable + " where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
                         DataTable dt2 = SQLDBManger.getDbHelper(DbName).Query(sql2).Tables[0];
                         List<Belrator_UpimageDetaModel> li2 = new List<Belrator_UpimageDetaModel>();
                         Belrator_UpimageDetaModel dm = null;
@@ -3310,7 +3319,7 @@ namespace DBUtility.WEBEditionName
                 }
             }
             strSql1 = new StringBuilder();
-            strSql1.Append(" drop table Belrator_Upimage_Temp;");
+            strSql1.Append(" drop table " + tempTable + ";");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
 
             return li;
@@ -3344,16 +3353,17 @@ namespace DBUtility.WEBEditionName
             DataTable dt = SQLDBManger.getDbHelper(DbName).Query(strSql.ToString()).Tables[0];
             StringBuilder strSql1 = new StringBuilder();
             StringBuilder strSql2 = new StringBuilder();
-            string strSql3 = "Select Count(*) From sysobjects where name='Belrator_Upimage_Temp'";
+            string tempTable = "Belrator_Upimage_Temp" + Guid.NewGuid().ToString("N");//每次查询用自己的临时表
+            string strSql3 = "Select Count(*) From sysobjects where name='" + tempTable + "'";
             if (SQLDBManger.getDbHelper(DbName).sqltoname(strSql3, 0) == "1")
             {
                 strSql1 = new StringBuilder();
-                strSql1.Append(" drop table Belrator_Upimage_Temp;");
+                strSql1.Append(" drop table " + tempTable + ";");
                 SQLDBManger.getDbHelper(DbName).ExecuteSql(strSql1.ToString());
             }
             //创建表
             strSql1 = new StringBuilder();
-            strSql1.Append(" CREATE TABLE Belrator_Upimage_Temp( ");
+            strSql1.Append(" CREATE TABLE " + tempTable + "( ");
             strSql1.Append(" [Num] INT PRIMARY KEY IDENTITY(1,1),");
             strSql1.Append(" [ImgIn] [nvarchar](150),");
             strSql1.Append(" [Name] [nvarchar](150),");
@@ -3372,7 +3382,7 @@ namespace DBUtility.WEBEditionName
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     //插入数据到
-                    strSql1.Append(" insert into Belrator_Upimage_Temp(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
+                    strSql1.Append(" insert into " + tempTable + "(ImgIn,Name,billdate,comment,Typename,LoginName,times,address,newname,newid) ");
                     strSql1.Append(" values('./" + dt.Rows[i]["ImgIn"].ToString() + "','" + dt.Rows[i]["name"].ToString() + "','" + Date +
                                                 "','" + dt.Rows[i]["comment"].ToString() + "','" + dt.Rows[i]["Typename"].ToString() + "','" + dt.Rows[i]["LoginName"].ToString() +
                                                 "','" + dt.Rows[i]["times"].ToString() + "','" + dt.Rows[i]["address"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() + "','" + dt.Rows[i]["billdate"].ToString() +
@@ -3381,11 +3391,11 @@ namespace DBUtility.WEBEditionName
                 SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
             }
             strSql1 = new StringBuilder();
-            strSql1.Append(" UPDATE dbo.Belrator_Upimage_Temp SET comment='1' from Belrator_Upimage_Temp where Num IN (SELECT Num FROM dbo.Belrator_Upimage_Temp WHERE Num NOT IN (SELECT MIN(Num) FROM dbo.Belrator_Upimage_Temp " +
+            strSql1.Append(" UPDATE dbo." + tempTable + " SET comment='1' from " + tempTable + " where Num IN (SELECT Num FROM dbo." + tempTable + " WHERE Num NOT IN (SELECT MIN(Num) FROM dbo." + tempTable + " " +
                  "  GROUP BY billdate  )) ;");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
             strSql1 = new StringBuilder();
-            strSql1.Append(" select * from Belrator_Upimage_Temp order by num;");
+            strSql1.Append(" select * from " + tempTable + " order by num;");
             DataTable dtreturn = SQLDBManger.getDbHelper(DbName).Query(strSql1.ToString()).Tables[0];
 
             List<Belrator_UpimageModel> li = new List<Belrator_UpimageModel>();
@@ -3402,7 +3412,7 @@ namespace DBUtility.WEBEditionName
                         UpModel.viewId = dtreturn.Rows[i]["newid"].ToString();
                         UpModel.viewName = dtreturn.Rows[i]["newname"].ToString() + "         " + dtreturn.Rows[i]["billdate"].ToString();
                         UpModel.Name = dtreturn.Rows[i]["newname"].ToString();
-                        string sql2 = "select * from Belrator_Upimage_Temp where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
+                        string sql2 = "select * from " + tempTable + " where billdate='" + dtreturn.Rows[i]["billdate"].ToString() + "' order by num;";
                         DataTable dt2 = SQLDBManger.getDbHelper(DbName).Query(sql2).Tables[0];
                         List<Belrator_UpimageDetaModel> li2 = new List<Belrator_UpimageDetaModel>();
                         Belrator_UpimageDetaModel dm = null;
@@ -3428,7 +3438,7 @@ namespace DBUtility.WEBEditionName
                 }
             }
             strSql1 = new StringBuilder();
-            strSql1.Append(" drop table Belrator_Upimage_Temp;");
+            strSql1.Append(" drop table " + tempTable + ";");
             SQLDBManger.getDbHelper(DbName).ExcueNoQuery(strSql1.ToString());
 
             return li;
