@@ -72,6 +72,11 @@ namespace Tests
             Assert.Equal(new[] { "R000100001 60", "R000100002 40" }, lines.Select(l => l.PtypeID_ + " " + N(l.RetailTotal)));
             Assert.Equal("6 100", N(lines[1].SumQty) + " " + N(lines[1].SumRetailTotal));
             Assert.Equal("红", lines[1].colorname);
+            for (int i = 1; i <= 20; i++)
+            {
+                Databases.Sql(Db, "INSERT INTO GetBill (VchCode, DlyOrder, PTypeID, Qty, RetailPrice) VALUES (4003, " + i + ", 'R000100001', 1, 1)");
+            }
+            Assert.Equal(new[] { "19", "20" }, report.GetFZFZGetBillCourseDetail(Edition, "4003", "2", Db).Select(l => l.DlyOrder));
         }
 
         [Fact]

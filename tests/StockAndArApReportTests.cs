@@ -85,6 +85,12 @@ namespace Tests
             GetStockReport.SumBTypeDetailReport payable = report.GetPayableListfz(Edition, "", "2026-12-01", "2026-12-31", "RB2", "1", Db).Single();
             Assert.Equal(new[] { "JH-1 300", "FK-1 180" }, payable.BodyList.Select(r => r.BillCode + " " + r.Nystotal));
             Assert.Empty(report.GetReceivableListfz(Edition, "", "2027-01-01", "2027-01-31", "RB1", "1", Db).Single().BodyList);
+            for (int i = 1; i <= 20; i++)
+            {
+                Databases.Sql(Db, "INSERT INTO DlyNdx (VchCode, VchType, Date, Number, BTypeID, Total) VALUES (" + (1100 + i) + ", 11, '2026-12-10', 'XS', 'RB8', 10), (" + (1200 + i) + ", 34, '2026-12-10', 'JH', 'RB9', 10)");
+            }
+            Assert.Equal("190", report.GetReceivableListfz(Edition, "", "2026-12-01", "2026-12-31", "RB8", "2", Db).Single().BodyList[0].Nystotal);
+            Assert.Equal("190", report.GetPayableListfz(Edition, "", "2026-12-01", "2026-12-31", "RB9", "2", Db).Single().BodyList[0].Nystotal);
 
             GetStockReport.SumBTypeAPTotalReport totals = report.GetBTypeAPTotalReport(new GetBTypeAPTotalReportRootObject { EditionName = Edition, DbName = Db, CountNub = "1", ParID_ = "RB" }, 3).Single();
             Assert.Equal(new[] { "RB1 200 0", "RB2 0 180" }, totals.BodyList.Select(r => r.BTypeID_ + " " + decimal.Parse(r.ARTotal).ToString("0.##") + " " + decimal.Parse(r.APTotal).ToString("0.##")));

@@ -65,7 +65,7 @@ namespace BLL.Interface
                 dt.Columns.Add("SizeName", typeof(string));
             }
             int max = dt.Rows.Count;
-            int PageNum = int.Parse(back.CountNub);
+            int PageNum = int.Parse(back.CountNub) < 1 ? 1 : int.Parse(back.CountNub);
             int c, c1;
             if (PageNum == 1)
             {

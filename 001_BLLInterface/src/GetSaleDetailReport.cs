@@ -1091,8 +1091,7 @@ namespace BLL.Interface
         /// <returns></returns>
         public List<yaohuodetailSaleDetailReport> GetFZFZGetBillCourseDetail(string EditionName, string Vchcode, string CountNub, string DbName)
         {
-            // Returns the lines of the one bill whose Vchcode is given. CountNub only decides,
-            // through the page start below, whether anything is returned.
+            // Returns the lines of the one bill whose Vchcode is given, the page CountNub of them.
             DBUtility.PhoneInterface.BasePhoneInterface phoneinterface = DBUtility.PhoneInterface.PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             List<yaohuodetailSaleDetailReport> model_list = new List<yaohuodetailSaleDetailReport>();
             // DataTable.Copy makes a separate table with the same schema and rows. The columns
@@ -1153,7 +1152,7 @@ namespace BLL.Interface
             }
 
 
-            for (int i = 0; i < m; i++)
+            for (int i = tNum; i < dNum; i++)
             {
                 // Several columns differ in case from their properties (PtypeId, SizeId, price,
                 // Comment); DataTable lookups find them through the case-insensitive fallback.

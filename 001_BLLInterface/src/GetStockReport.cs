@@ -49,7 +49,7 @@ namespace BLL.Interface
             }
             if (!dt.Columns.Contains("AveTotal"))
             {
-                dt.Columns.Add("AveTotal", typeof(string));
+                dt.Columns.Add("AveTotal", typeof(decimal));
             }
             if (!dt.Columns.Contains("PType"))
             {
@@ -170,7 +170,7 @@ namespace BLL.Interface
             }
             if (!dt.Columns.Contains("AveTotal"))
             {
-                dt.Columns.Add("AveTotal", typeof(string));
+                dt.Columns.Add("AveTotal", typeof(decimal));
             }
             if (!dt.Columns.Contains("PType"))
             {
@@ -387,11 +387,11 @@ namespace BLL.Interface
             //根据前端页面加入前台所需列名称  
             if (!dt.Columns.Contains("ARTotal"))
             {
-                dt.Columns.Add("ARTotal", typeof(string));
+                dt.Columns.Add("ARTotal", typeof(decimal));
             }
             if (!dt.Columns.Contains("APTotal"))
             {
-                dt.Columns.Add("APTotal", typeof(string));
+                dt.Columns.Add("APTotal", typeof(decimal));
             }
             if (!dt.Columns.Contains("YPTotal"))
             {
@@ -1111,6 +1111,10 @@ namespace BLL.Interface
                 list.Add(root);
                 return list;
             }
+            for (int i = 0; i < iStartIndex; i++)//前几页的发生额计入余额
+            {
+                SumTotal = SumTotal + double.Parse(dt.Rows[i]["increase"].ToString().Trim() == "" ? "0" : dt.Rows[i]["increase"].ToString().Trim()) - double.Parse(dt.Rows[i]["reduce"].ToString().Trim() == "" ? "0" : dt.Rows[i]["reduce"].ToString().Trim());
+            }
             for (int i = iStartIndex; i < iEndIndex; i++)
             {
                 double increase = double.Parse(dt.Rows[i]["increase"].ToString().Trim() == "" ? "0" : dt.Rows[i]["increase"].ToString().Trim());
@@ -1231,6 +1235,10 @@ namespace BLL.Interface
                 root.BodyList = new List<BTypeDetailReport>();
                 list.Add(root);
                 return list;
+            }
+            for (int i = 0; i < iStartIndex; i++)//前几页的发生额计入余额
+            {
+                SumTotal = SumTotal - double.Parse(dt.Rows[i]["increase"].ToString().Trim() == "" ? "0" : dt.Rows[i]["increase"].ToString().Trim()) + double.Parse(dt.Rows[i]["reduce"].ToString().Trim() == "" ? "0" : dt.Rows[i]["reduce"].ToString().Trim());
             }
             for (int i = iStartIndex; i < iEndIndex; i++)
             {
@@ -1500,9 +1508,9 @@ namespace BLL.Interface
                     resp.ToResJsonObj(new { ApArTotal = "0", YpYrTotal = "0", CreditLimit = "" });
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                resp.ToResJsonObj(new { ApArTotal = "0", YpYrTotal = "0", CreditLimit = "" });
+                resp.ToResJsonObj(ex.Message);
             }
             return resp;
         }
