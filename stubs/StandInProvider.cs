@@ -74,6 +74,10 @@ namespace SqlServerStandIn
             }
             inner = new SQLiteConnection("Data Source=" + file + ";Version=3;BinaryGUID=False");
             inner.Open();
+            using (SQLiteCommand wait = new SQLiteCommand("PRAGMA busy_timeout=30000", inner))
+            {
+                wait.ExecuteNonQuery(); // waits for another connection's lock, as SQL Server does
+            }
         }
 
         public override void Close()
