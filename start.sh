@@ -3,7 +3,7 @@
 # building first if needed and creating the stand-in's databases in App_Data when missing.
 set -euo pipefail
 root="$(cd "$(dirname "$0")" && pwd)"
-site="$root/002_WLTGJControllers"
+site="$root/WLTGJ"
 port="${PORT:-8080}"
 fcgi_port="${FASTCGI_PORT:-$((port + 1000))}"
 export MONO_IOMAP=all

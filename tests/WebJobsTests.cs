@@ -51,7 +51,7 @@ namespace Tests
         /// <summary>Runs T-SQL on the site's system database and on its Demo001.</summary>
         private static void SiteSql(string system, string demo)
         {
-            AppDomain.CurrentDomain.SetData("DataDirectory", System.IO.Path.Combine(Databases.Root, "002_WLTGJControllers", "App_Data"));
+            AppDomain.CurrentDomain.SetData("DataDirectory", System.IO.Path.Combine(Databases.Root, "WLTGJ", "App_Data"));
             Databases.Sql("RalmevelSystemData", system);
             Databases.Sql("Demo001", demo);
             AppDomain.CurrentDomain.SetData("DataDirectory", Databases.Folder);

@@ -30,19 +30,17 @@ namespace WLTGJ.Controllers
             ViewBag.GyVersion = "v7.6" + "~" + "2020-12-01";
 
             DataTable dt = new DataTable();
-            string Ztpath = (System.Web.HttpContext.Current.Server.MapPath("~/")).TrimEnd('\\');
-            string Zapath = (System.Web.HttpContext.Current.Server.MapPath("/")).TrimEnd('\\');
-            int lengZBT = Ztpath.LastIndexOf("\\");
-            int lengZBA = Zapath.LastIndexOf("\\");
-            string ZtTrue = Ztpath.Substring(lengZBT + 1);
-            string ZaTrue = Zapath.Substring(lengZBA + 1);
-            if (ZtTrue.Contains("管家婆物联通"))//物联通接口不限制账套
+            string appPath = System.Web.HttpContext.Current.Server.MapPath("~/").TrimEnd('\\');
+            string rootPath = System.Web.HttpContext.Current.Server.MapPath("/").TrimEnd('\\');
+            string appFolder = appPath.Substring(appPath.LastIndexOf("\\") + 1);
+            string rootFolder = rootPath.Substring(rootPath.LastIndexOf("\\") + 1);
+            if (appFolder.Contains("管家婆物联通"))//物联通接口不限制账套
             {
                 dt = new NewLoginBLL().GetZTInfo("");
             }
             else
             {
-                dt = ZtTrue.ToUpper().Trim() == ZaTrue.ToUpper().Trim() ? new NewLoginBLL().GetZTInfo("") : new NewLoginBLL().GetZTInfo(ZtTrue);//判断是否是在主程序目录运行，如果是查询列表账套，如果不是查询当前指定账套
+                dt = appFolder.ToUpper().Trim() == rootFolder.ToUpper().Trim() ? new NewLoginBLL().GetZTInfo("") : new NewLoginBLL().GetZTInfo(appFolder);//判断是否是在主程序目录运行，如果是查询列表账套，如果不是查询当前指定账套
             }
             ViewBag.WLTVERSION = "WLTGY";
             ViewBag.dt = dt;
@@ -59,12 +57,12 @@ namespace WLTGJ.Controllers
         /// <returns></returns>
         public string GetVersion(string name)
         {
-            DataTable dtversion = SQLDBManger.getDbHelper(name).QueryTable("SELECT TypeValues FROM  dbo.Belrator_Sysdata WHERE TypeName='SerEdition'");
+            DataTable dtEdition = SQLDBManger.getDbHelper(name).QueryTable("SELECT TypeValues FROM  dbo.Belrator_Sysdata WHERE TypeName='SerEdition'");
             DataTable dtVer = SQLDBManger.getDbHelper(name).QueryTable("SELECT TypeValues FROM  dbo.Belrator_Sysdata WHERE TypeName='SerVer'");
 
-            if (dtversion.Rows.Count > 0 && dtversion != null && dtVer.Rows.Count > 0 && dtVer != null)
+            if (dtEdition.Rows.Count > 0 && dtEdition != null && dtVer.Rows.Count > 0 && dtVer != null)
             {
-                return "当前版本号：" + dtVer.Rows[0][0].ToString() + "~" + dtversion.Rows[0][0].ToString();
+                return "当前版本号：" + dtVer.Rows[0][0].ToString() + "~" + dtEdition.Rows[0][0].ToString();
             }
             else
             {
@@ -90,9 +88,9 @@ namespace WLTGJ.Controllers
 
             string editionName = string.Empty, database = string.Empty;
 
-            DataTable dt2 = new NewLoginBLL().GetZTInfoWithZTCode(ztcode);
+            DataTable dtZt = new NewLoginBLL().GetZTInfoWithZTCode(ztcode);
 
-            foreach (DataRow row in dt2.Rows)
+            foreach (DataRow row in dtZt.Rows)
             {
                 if (row["ZTCode"].ToString().Trim() == ztcode.Trim())
                 {
@@ -106,11 +104,10 @@ namespace WLTGJ.Controllers
             DataTable dtUserInfo = WEBEditionNameManger.GetPhoneInterfaceVersion(editionName).Login(username,password, database);
             if (dtUserInfo.Rows.Count > 0)//登录成功
             {
-                string liginid = dtUserInfo.Rows[0]["LoginID"].ToString();
                 classInfo.Code = 0;
                 classInfo.Result = true;
                 classInfo.Message = "登录成功";
-                FormsAuthen(liginid, username, editionName, database, ztcode, password, (dtUserInfo.Rows.Count >= 1) ? dtUserInfo.Rows[0]["SysType"].ToString() : "1");//增加cookie     
+                FormsAuthen(dtUserInfo.Rows[0]["LoginID"].ToString(), username, editionName, database, ztcode, password, dtUserInfo.Rows[0]["SysType"].ToString());//增加cookie     
             }
             else
             {
@@ -178,9 +175,9 @@ namespace WLTGJ.Controllers
 
             Session.Abandon();
             //删除身份验证cookie   
-            HttpCookie cookie1 = new HttpCookie(System.Web.Security.FormsAuthentication.FormsCookieName, "");
-            cookie1.Expires = DateTime.Now.AddYears(-1);
-            Response.Cookies.Add(cookie1);
+            HttpCookie cookie = new HttpCookie(FormsAuthentication.FormsCookieName, "");
+            cookie.Expires = DateTime.Now.AddYears(-1);
+            Response.Cookies.Add(cookie);
 
             return RedirectToAction("Default");
         }

@@ -18,7 +18,7 @@ namespace WLTGJ.Controllers
     {
         #region 用户登录
         /// <summary>
-        /// 用用户登录
+        /// 用户登录
         /// </summary>
         /// <returns></returns>
         public ActionResult Login()
@@ -47,8 +47,7 @@ namespace WLTGJ.Controllers
 
             //增加cookie   
             FormsAuthen(dtUserInfo.Rows[0]["LoginID"].ToString(), name, editionName, dBName, ztcode, pwd, dtUserInfo.Rows[0]["SysType"].ToString());
-            string ViewUrl = Request["ViewUrl"];
-            return RedirectToAction(ViewUrl);
+            return RedirectToAction(Request["ViewUrl"]);
         }
         #endregion
 
