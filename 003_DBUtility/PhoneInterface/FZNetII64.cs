@@ -315,11 +315,11 @@ namespace DBUtility.PhoneInterface
 
         /// <summary>
         /// 销售明细：每个销售行一行，按商品（PTypeID_ 及其下级）、往来单位、仓库、职员、门店、部门筛选；
-        /// PNum、BNum、ENum 非 1 时只含 UserId 有权限的商品、往来单位、职员；NotZreo 为 1 时不含数量为 0 的行；
+        /// PNum、BNum、ENum 非 1 时只含 UserId 有权限的商品、往来单位、职员；NotZero 为 1 时不含数量为 0 的行；
         /// SortID 为 1 时按商品排序，否则按日期
         /// </summary>
         private DataTable SaleLines(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
-            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo, string DTypeID)
+            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZero, string DTypeID)
         {
             string sql = "SELECT n.VchCode, n.Date BillDate, n.Date date, n.Number BillCode, " + BillName + @" BillName,
                         n.BTypeID BTypeID_, b.UserCode BTypeCode, b.UserCode busercode, b.FullName BTypeName, b.FullName bfullname, b.Area,
@@ -334,14 +334,14 @@ namespace DBUtility.PhoneInterface
                         AND (@NotZero <> 1 OR d.Qty <> 0)
                     ORDER BY " + (SortID == "1" ? "d.PTypeID, n.Date, n.VchCode" : "n.Date, n.VchCode, d.PTypeID");
             return SQLDBManger.getDbHelper(DbName).Query(sql, Param("@Begin", BeginDate), Param("@End", EndDate), Param("@PTypeID", PTypeID_), Param("@BTypeID", BTypeID_),
-                Param("@KTypeID", KTypeID_), Param("@ETypeID", ETypeID), Param("@STypeID", STypeID_), Param("@DTypeID", DTypeID), Param("@NotZero", NotZreo)).Tables[0];
+                Param("@KTypeID", KTypeID_), Param("@ETypeID", ETypeID), Param("@STypeID", STypeID_), Param("@DTypeID", DTypeID), Param("@NotZero", NotZero)).Tables[0];
         }
 
         /// <summary>销售明细表（分总）</summary>
         public override DataTable GetSaleDetailReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
-            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo, string DTypeID)
+            string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZero, string DTypeID)
         {
-            return SaleLines(DbName, SortID, STypeID_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, PNum, BNum, ENum, NotZreo, DTypeID);
+            return SaleLines(DbName, SortID, STypeID_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, PNum, BNum, ENum, NotZero, DTypeID);
         }
 
         /// <summary>销售明细表（分理）</summary>
@@ -1005,7 +1005,7 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetSaleOrderPTypeDetailReport(string DbName, string LoginID, string BeginDate, string EndDate, string JHBeginDate, string JHEndDate, string STypeID_, string KTypeID_, string BTypeID_, string ETypeID_, string PTypeID_, int CountNub, int NotZreo, int j, ref DataTable SumDt)
+        public override DataTable GetSaleOrderPTypeDetailReport(string DbName, string LoginID, string BeginDate, string EndDate, string JHBeginDate, string JHEndDate, string STypeID_, string KTypeID_, string BTypeID_, string ETypeID_, string PTypeID_, int CountNub, int NotZero, int j, ref DataTable SumDt)
         {
             throw new NotImplementedException();
         }

@@ -434,10 +434,10 @@ namespace DBUtility.PhoneInterface
     /// <param name="PNum"></param>
     /// <param name="BNum"></param>
     /// <param name="ENum"></param>
-    /// <param name="NotZreo"></param>
+    /// <param name="NotZero"></param>
     /// <returns></returns>
     public abstract DataTable GetSaleDetailReport(string DbName, string SortID, string STypeID_, string BeginDate, string EndDate, string KTypeID_, string PTypeID_,
-                               string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZreo, string DTypeID);
+                               string ETypeID, string BTypeID_, string UserId, string PNum, string BNum, string ENum, int NotZero, string DTypeID);
 
     /// <summary>
     /// 销售明细表(分理)
@@ -666,12 +666,12 @@ namespace DBUtility.PhoneInterface
     /// <param name="ETypeID_"></param>
     /// <param name="PTypeID_"></param>
     /// <param name="CountNub"></param>
-    /// <param name="NotZreo"></param>
+    /// <param name="NotZero"></param>
     /// <param name="j"></param>
     /// <param name="SumDt"></param>
     /// <returns></returns>
     public abstract DataTable GetSaleOrderPTypeDetailReport(string DbName, string LoginID, string BeginDate, string EndDate, string JHBeginDate, string JHEndDate, string STypeID_,
-                               string KTypeID_, string BTypeID_, string ETypeID_, string PTypeID_, int CountNub, int NotZreo, int j, ref DataTable SumDt);
+                               string KTypeID_, string BTypeID_, string ETypeID_, string PTypeID_, int CountNub, int NotZero, int j, ref DataTable SumDt);
 
     /// <summary>
     /// 客户上下架统计表

@@ -24,7 +24,7 @@ namespace BLL.Interface
     {
         /// <summary>
         /// Returns the page of the sales detail report named by CountNub, filtered by the given
-        /// dates, warehouse, product, handler, customer and department arguments. NotZreo and
+        /// dates, warehouse, product, handler, customer and department arguments. NotZero and
         /// Dtypeid go straight to the interface with the other filters. Each row's BTypeCode column
         /// goes into UserCode, and BuserCode is never set. Unlike GetlxList, this method also fills
         /// MTotal and MlRate.
@@ -37,7 +37,7 @@ namespace BLL.Interface
                              string BTypeID_, string CountNub,
                              string UserId,
                              string PNum, string BNum, string ENum,
-                             string DbName, int NotZreo, string Dtypeid)
+                             string DbName, int NotZero, string Dtypeid)
         {
 
             // The edition name decides which interface implementation builds the query. Different
@@ -52,7 +52,7 @@ namespace BLL.Interface
             // DbName comes first and the filters follow in this method's parameter order. CountNub
             // is not passed, so the query returns every matching row and paging happens in memory
             // below; the full result is loaded again for every page the client asks for.
-            dt = phoneinterface.GetSaleDetailReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, "1", "1", "1", NotZreo, Dtypeid);
+            dt = phoneinterface.GetSaleDetailReport(DbName, sortid, stypeid_, BeginDate, EndDate, KTypeID_, PTypeID_, ETypeID, BTypeID_, UserId, "1", "1", "1", NotZero, Dtypeid);
 
             // Each expected column that the query may omit is added as a string column. Its cells
             // are DBNull, and ToString turns those into an empty string, so the matching model
@@ -152,8 +152,8 @@ namespace BLL.Interface
             int m = dt.Rows.Count;
             //第几页
             int k = int.Parse(CountNub);
-            int tNum;  //起始/
-            int dNum;  //名位数
+            int tNum;  //起始位
+            int dNum;  //末位数
             // Page 1 covers rows 0 to 17, which is 18 rows. A page k of 2 or more covers rows from
             // 20(k-1)-2 up to, but not including, 20k-2, which is 20 rows. Page 2 is rows 18 to 37
             // and page 3 is rows 38 to 57, so the pages join with no gap or overlap. CountNub must
@@ -378,7 +378,7 @@ namespace BLL.Interface
         }
         /// <summary>
         /// Follows the same steps and page window as GetList, but for the lx form of the sales
-        /// detail report. The interface call takes no NotZreo or Dtypeid argument, and the mapping
+        /// detail report. The interface call takes no NotZero or Dtypeid argument, and the mapping
         /// leaves MTotal and MlRate unassigned, so they are null in every row this method returns.
         /// </summary>
         public List<SaleDetailReport> GetlxList(string EditionName, string sortid,
@@ -488,8 +488,8 @@ namespace BLL.Interface
             int m = dt.Rows.Count;
             //第几页
             int k = int.Parse(CountNub);
-            int tNum;  //起始/
-            int dNum;  //名位数
+            int tNum;  //起始位
+            int dNum;  //末位数
             // Same window as GetList: page 1 is rows 0 to 17, and a page k from 2 up is rows
             // 20k-22 to 20k-3. Example: page 4 reads rows 58 to 77.
             if (k == 1)
@@ -676,8 +676,8 @@ namespace BLL.Interface
             int m = dt.Rows.Count;
             //第几页
             int k = int.Parse(back.CountNub);
-            int tNum;  //起始/
-            int dNum;  //名位数
+            int tNum;  //起始位
+            int dNum;  //末位数
             // back.CountNub is parsed like CountNub in the other methods, so a null value throws
             // ArgumentNullException and non-numeric text throws FormatException, both before any
             // row is mapped. The window is the same: 18 rows on page 1, then 20 rows per page.
@@ -861,8 +861,8 @@ namespace BLL.Interface
             int m = dt.Rows.Count;
             //第几页
             int k = int.Parse(CountNub);
-            int tNum;  //起始/
-            int dNum;  //名位数
+            int tNum;  //起始位
+            int dNum;  //末位数
             // Page 1 is rows 0 to 17, and a later page k is rows 20k-22 to 20k-3. Example: page 2
             // reads rows 18 to 37.
             if (k == 1)
@@ -1006,8 +1006,8 @@ namespace BLL.Interface
             int m = dt.Rows.Count;
             //第几页
             int k = int.Parse(CountNub);
-            int tNum;  //起始/
-            int dNum;  //名位数
+            int tNum;  //起始位
+            int dNum;  //末位数
             // Same window: page 1 is rows 0 to 17, and page k from 2 up is rows 20k-22 to 20k-3.
             if (k == 1)
             {
@@ -1124,8 +1124,8 @@ namespace BLL.Interface
             int m = dt.Rows.Count;
             //第几页
             int k = int.Parse(CountNub);
-            int tNum;  //起始/
-            int dNum;  //名位数
+            int tNum;  //起始位
+            int dNum;  //末位数
             // Same window arithmetic as the other methods: page 1 is rows 0 to 17, and page k from
             // 2 up is rows 20k-22 to 20k-3.
             if (k == 1)

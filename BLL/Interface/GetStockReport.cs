@@ -10,7 +10,7 @@ using System.Data;
 namespace BLL.Interface
 {
     /// <summary>
-    /// 1028获取报表
+    /// 获取报表
     /// </summary>
     public class GetStockReport : BaseInterfaceBLL
     {
@@ -20,17 +20,17 @@ namespace BLL.Interface
         /// </summary>
         /// <param name="json">查询条件</param> 
         /// <returns></returns>
-        public List<SumStockReport> GetList(GetStockReportRootObject json, int j)
+        public List<SumStockReport> GetList(GetStockReportRootObject json, int len)
         {
             List<SumStockReport> list = new List<SumStockReport>();
             SumStockReport root = new SumStockReport();
             List<StockReport> list2 = new List<StockReport>();
 
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
             DataTable dt = new DataTable();
 
             json.STypeID_ = string.IsNullOrEmpty(json.STypeID_) ? "" : json.STypeID_;
-            dt = bprinter.GetStockReport(json, j);
+            dt = dal.GetStockReport(json, len);
             #region 分页处理
             if (dt == null || dt.Rows.Count < 1)
             {
@@ -265,9 +265,9 @@ namespace BLL.Interface
         {
             List<StockAreaReport> list = new List<StockAreaReport>();
 
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = new DataTable();
-            dt = bprinter.GetStockAreaReport(DbName, SortID, KTypeID_, PTypeID_, STypeID_, "1", UserId, CargoID, ColorID, SizeID).Copy();
+            dt = dal.GetStockAreaReport(DbName, SortID, KTypeID_, PTypeID_, STypeID_, "1", UserId, CargoID, ColorID, SizeID).Copy();
 
             if (!dt.Columns.Contains("AveTotal"))
             {
@@ -373,9 +373,9 @@ namespace BLL.Interface
             SumBTypeAPTotalReport root = new SumBTypeAPTotalReport();
             List<BTypeAPTotalReport> list2 = new List<BTypeAPTotalReport>();
 
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
             DataTable dt = new DataTable();
-            dt = bprinter.GetBTypeAPTotalReport(json, len);
+            dt = dal.GetBTypeAPTotalReport(json, len);
 
             #region 分页处理
             if (dt == null || dt.Rows.Count < 1)
@@ -457,9 +457,9 @@ namespace BLL.Interface
             SumBTypeAPTotalReport root = new SumBTypeAPTotalReport();
             List<BTypeAPTotalReport> list2 = new List<BTypeAPTotalReport>();
 
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
             DataTable dt = new DataTable();
-            dt = bprinter.GetBTypeAPTotalLinerReport(json, len);
+            dt = dal.GetBTypeAPTotalLinerReport(json, len);
 
             #region 分页处理
             if (dt == null || dt.Rows.Count < 1)
@@ -1037,11 +1037,11 @@ namespace BLL.Interface
             List<SumBTypeDetailReport> list = new List<SumBTypeDetailReport>();
             SumBTypeDetailReport root = new SumBTypeDetailReport();
 
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = new DataTable();
             DataTable tbyesterday = new DataTable();
             List<BTypeDetailReport> list2 = new List<BTypeDetailReport>();
-            dt = GetBillTypeName(EditionName, bprinter.GetReceivableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, ref tbyesterday));
+            dt = GetBillTypeName(EditionName, dal.GetReceivableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, ref tbyesterday));
             if (!dt.Columns.Contains("nystotal"))
             {
                 dt.Columns.Add("nystotal", typeof(decimal));
@@ -1162,10 +1162,10 @@ namespace BLL.Interface
             List<SumBTypeDetailReport> list = new List<SumBTypeDetailReport>();
             SumBTypeDetailReport root = new SumBTypeDetailReport();
             List<BTypeDetailReport> list2 = new List<BTypeDetailReport>();
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(EditionName);
             DataTable dt = new DataTable();
             DataTable tbyesterday = new DataTable();
-            dt = GetBillTypeName(EditionName, bprinter.GetPayableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, ref tbyesterday));
+            dt = GetBillTypeName(EditionName, dal.GetPayableListfz(DbName, STypeID_, BeginDate, EndDate, BTypeID_, ref tbyesterday));
             if (!dt.Columns.Contains("nystotal"))
             {
                 dt.Columns.Add("nystotal", typeof(decimal));
@@ -1379,8 +1379,8 @@ namespace BLL.Interface
         public List<ARAPTotalList> GetBTypeARAPTotalDetailList(BTypeARAPTotalDetailList json)
         {
             DataTable dt = new DataTable();
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
-            dt = bprinter.GetBTypeARAPTotalDetailList(json);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            dt = dal.GetBTypeARAPTotalDetailList(json);
             List<ARAPTotalList> list = new List<ARAPTotalList>();
 
             ARAPTotalList item = new ARAPTotalList();
@@ -1406,7 +1406,7 @@ namespace BLL.Interface
                 });
             }
 
-            item.BeforeTotal = bprinter.GetBeforeTotal(json.ArApType, json.BTypeID_, json.BeginDate, json.STypeID_, json.DbName);
+            item.BeforeTotal = dal.GetBeforeTotal(json.ArApType, json.BTypeID_, json.BeginDate, json.STypeID_, json.DbName);
             item.BodyList = bodylist;
             list.Add(item);
             return list;
@@ -1421,14 +1421,14 @@ namespace BLL.Interface
         {
             ReturnJSon returnjson = new ReturnJSon();
             DataTable dt = new DataTable();
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
 
             #region 查询语句处理
             json.PTypeID_ = "'" + json.PTypeID_.Replace("'", "''").Replace(",", @"','") + "'";
             json.STypeID_ = string.IsNullOrEmpty(json.STypeID_) ? " like '%' " : " in ('" + json.STypeID_.Replace("'", "''").Replace(",", @"','") + "') ";
             #endregion
 
-            dt = bprinter.GetPTypeStockQty(json);
+            dt = dal.GetPTypeStockQty(json);
 
             #region 返回值定义
             List<PTypeStockQtyData> list = new List<PTypeStockQtyData>();
@@ -1459,9 +1459,9 @@ namespace BLL.Interface
         /// <returns></returns>
         public PTypeStockQtyDetailDataList GetPTypeStockQtyDetail(GetPTypeStockQtyDetail json)
         {
-            BasePhoneInterface bprinter = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
             json.STypeID_ = string.IsNullOrEmpty(json.STypeID_) ? " like '%' " : " in('" + json.STypeID_.Replace("'", "''").Replace(",", @"','") + "')";
-            DataTable dt = bprinter.GetPTypeStockQtyDetail(json);
+            DataTable dt = dal.GetPTypeStockQtyDetail(json);
 
             #region 返回值定义
             List<PTypeStockQtyDetailData> list = new List<PTypeStockQtyDetailData>();

@@ -12,20 +12,20 @@ namespace BLL.Interface
         /// <summary>
         /// 商品销售统计
         /// </summary>
-        /// <param name="back"></param>
-        public List<SumPTypeSaleReport> GetList(GetPTypeSaleReportRootObject back, int j)
+        /// <param name="json"></param>
+        public List<SumPTypeSaleReport> GetList(GetPTypeSaleReportRootObject json, int len)
         {
             List<SumPTypeSaleReport> list = new List<SumPTypeSaleReport>();
-            SumPTypeSaleReport SP = new SumPTypeSaleReport();//添加待返回总数数据
-            BasePhoneInterface BaseDB = PhoneInterfaceManger.getPhoneInterfaceVersion(back.EditionName);
-            List<PTypeSaleReport> zj = new List<PTypeSaleReport>();
+            SumPTypeSaleReport sum = new SumPTypeSaleReport();//添加待返回总数数据
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            List<PTypeSaleReport> bodyList = new List<PTypeSaleReport>();
             DataTable dt = new DataTable();
-            if (back.ClassLinear == "0" || String.IsNullOrEmpty(back.ClassLinear))
+            if (json.ClassLinear == "0" || String.IsNullOrEmpty(json.ClassLinear))
             {
-                dt = BaseDB.GetPTypeSaleReport(back, j);
+                dt = dal.GetPTypeSaleReport(json, len);
             }
             else {
-                dt = BaseDB.GetPTypeSaleReportByLine(back, j);
+                dt = dal.GetPTypeSaleReportByLine(json, len);
             }
 
            
@@ -64,31 +64,31 @@ namespace BLL.Interface
             {
                 dt.Columns.Add("SizeName", typeof(string));
             }
-            int max = dt.Rows.Count;
-            int PageNum = int.Parse(back.CountNub) < 1 ? 1 : int.Parse(back.CountNub);
-            int c, c1;
+            int num = dt.Rows.Count;
+            int PageNum = int.Parse(json.CountNub) < 1 ? 1 : int.Parse(json.CountNub);
+            int min, max;
             if (PageNum == 1)
             {
-                c = 0;
-                c1 = 18;
+                min = 0;
+                max = 18;
             }
             else {
-                c = 20 * (PageNum - 1) - 1 - 1;
-                c1 = 20 * (PageNum) - 1 - 1;
+                min = 20 * (PageNum - 1) - 1 - 1;
+                max = 20 * (PageNum) - 1 - 1;
             }
-            if (c > max)
+            if (min > num)
             {
-                SP.BodyList = new List<PTypeSaleReport>();
-                list.Add(SP);
+                sum.BodyList = new List<PTypeSaleReport>();
+                list.Add(sum);
                 return list;
             }
-            if (c1 > max)
+            if (max > num)
             {
-                c1 = max;
+                max = num;
             }
-            for (int i = c; i < c1; i++)
+            for (int i = min; i < max; i++)
             {
-                zj.Add(new PTypeSaleReport
+                bodyList.Add(new PTypeSaleReport
                 {
                     PTypeID_ = dt.Rows[i]["PTypeID_"].ToString().Trim(),
                     ParID_ = dt.Rows[i]["ParID"].ToString().Trim(),
@@ -110,56 +110,56 @@ namespace BLL.Interface
                    
                 });
             }
-            SP.SumQty = dt.Compute("sum(Qty)", "true").ToString();
-            SP.SumTotal = dt.Compute("sum(Total)", "true").ToString();
-            SP.SumMTotal = dt.Compute("sum(MTotal)", "true").ToString();
-            SP.BodyList = zj;
-            list.Add(SP);
+            sum.SumQty = dt.Compute("sum(Qty)", "true").ToString();
+            sum.SumTotal = dt.Compute("sum(Total)", "true").ToString();
+            sum.SumMTotal = dt.Compute("sum(MTotal)", "true").ToString();
+            sum.BodyList = bodyList;
+            list.Add(sum);
             return list;
         }
 
         /// <summary>
-        /// 仓屋销售统计
+        /// 仓库销售统计
         /// </summary>
-        /// <param name="back"></param>
-        public List<SumKTypeSaleReport> GetStockList(GetPTypeSaleReportRootObject back, int j)
+        /// <param name="json"></param>
+        public List<SumKTypeSaleReport> GetStockList(GetPTypeSaleReportRootObject json, int len)
         {
             List<SumKTypeSaleReport> list = new List<SumKTypeSaleReport>();
-            SumKTypeSaleReport SP = new SumKTypeSaleReport();
-            BasePhoneInterface BaseDB = PhoneInterfaceManger.getPhoneInterfaceVersion(back.EditionName);
-            List<KTypeSaleReport> zj = new List<KTypeSaleReport>();
+            SumKTypeSaleReport sum = new SumKTypeSaleReport();
+            BasePhoneInterface dal = PhoneInterfaceManger.getPhoneInterfaceVersion(json.EditionName);
+            List<KTypeSaleReport> bodyList = new List<KTypeSaleReport>();
             DataTable dt = new DataTable();
-            dt = BaseDB.GetKTypeSaleReport(back, j);
+            dt = dal.GetKTypeSaleReport(json, len);
             if (!dt.Columns.Contains("MlRate"))
             {
                 dt.Columns.Add("MlRate", typeof(string));
             }
 
-            int max = dt.Rows.Count;
-            int PageNum = int.Parse(back.CountNub) < 1 ? 1 : int.Parse(back.CountNub);
-            int c, c1;
+            int num = dt.Rows.Count;
+            int PageNum = int.Parse(json.CountNub) < 1 ? 1 : int.Parse(json.CountNub);
+            int min, max;
             if (PageNum == 1)
             {
-                c = 0;
-                c1 = 18;
+                min = 0;
+                max = 18;
             }
             else {
-                c = 20 * (PageNum - 1) - 1 - 1;
-                c1 = 20 * (PageNum) - 1 - 1;
+                min = 20 * (PageNum - 1) - 1 - 1;
+                max = 20 * (PageNum) - 1 - 1;
             }
-            if (c > max)
+            if (min > num)
             {
-                SP.BodyList = new List<KTypeSaleReport>();
-                list.Add(SP);
+                sum.BodyList = new List<KTypeSaleReport>();
+                list.Add(sum);
                 return list;
             }
-            if (c1 > max)
+            if (max > num)
             {
-                c1 = max;
+                max = num;
             }
-            for (int i = c; i < c1; i++)
+            for (int i = min; i < max; i++)
             {
-                zj.Add(new KTypeSaleReport
+                bodyList.Add(new KTypeSaleReport
                 {
                     KTypeID_ = dt.Rows[i]["KTypeID_"].ToString().Trim(),
                     ParID_ = dt.Rows[i]["ParID"].ToString().Trim(),
@@ -173,11 +173,11 @@ namespace BLL.Interface
                     MlRate = dt.Rows[i]["MlRate"].ToString().Trim()
                 });
             }
-            SP.SumQty = dt.Compute("sum(Qty)", "true").ToString();
-            SP.SumTotal = dt.Compute("sum(Total)", "true").ToString();
-            SP.SumMTotal = dt.Compute("sum(MTotal)", "true").ToString();
-            SP.BodyList = zj;
-            list.Add(SP);
+            sum.SumQty = dt.Compute("sum(Qty)", "true").ToString();
+            sum.SumTotal = dt.Compute("sum(Total)", "true").ToString();
+            sum.SumMTotal = dt.Compute("sum(MTotal)", "true").ToString();
+            sum.BodyList = bodyList;
+            list.Add(sum);
             return list;
         }
 
@@ -216,7 +216,7 @@ namespace BLL.Interface
             
         }
         /// <summary>
-        /// 销售仓屋统计表
+        /// 销售仓库统计表
         /// </summary>
         /// <param name="json"></param>
         /// <returns></returns>
@@ -251,7 +251,7 @@ namespace BLL.Interface
         }
 
         /// <summary>
-        /// 销售商品仓屋明细分析表
+        /// 销售商品仓库明细分析表
         /// </summary>
         /// <param name="json"></param>
         /// <returns></returns>
@@ -434,16 +434,16 @@ namespace BLL.Interface
                     };
 
                     DataRow[] drs = dtItemBody.Select("ItemID='" + dr["ItemID"] + "'");
-                    List<AccountItem> backs = new List<AccountItem>();
+                    List<AccountItem> items = new List<AccountItem>();
                     foreach (DataRow item in drs)
                     {
-                        backs.Add(new AccountItem
+                        items.Add(new AccountItem
                         {
                             AccountName = item["AccountName"].ToString(),
                             Total = item["Total"].ToString()
                         });
                     }
-                    ColListData.BodyList = backs;
+                    ColListData.BodyList = items;
                     DataList.Add(ColListData);
                 }
                      
@@ -534,7 +534,7 @@ namespace BLL.Interface
         }
         #endregion
 
-        #region 获取仓屋销售统计表
+        #region 获取仓库销售统计表
 
         public class SumKTypeSaleReport
         {
@@ -580,7 +580,7 @@ namespace BLL.Interface
         }
         #endregion
 
-        #region 销售仓屋统计表
+        #region 销售仓库统计表
         public class StockSaleStockReportData
         {
             public string KTypeID { get; set; }
@@ -592,7 +592,7 @@ namespace BLL.Interface
         }
         #endregion
 
-        #region 销售商品仓屋明细分析表
+        #region 销售商品仓库明细分析表
         public class ColorSizeList
         {
             public string ColorID { get; set; }
