@@ -10,8 +10,8 @@ export MONO_IOMAP=all
 
 [ -f "$site/bin/WLTGJ.dll" ] || dotnet build "$root/Backend.sln" -v q -nologo
 stand_in="$site/bin/SqlServerStandIn.exe"
-mono "$stand_in" create "$site/App_Data" RalmevelSystemData "$root/003_DBUtility/Database/RalmevelSystemData.sql" "$root/stubs/seed-system.sql"
-mono "$stand_in" create "$site/App_Data" Demo001 "$root/003_DBUtility/Database/AccountSet.sql" "$root/stubs/seed-account.sql"
+mono "$stand_in" create "$site/App_Data" RalmevelSystemData "$root/DBUtility/Database/RalmevelSystemData.sql" "$root/stubs/seed-system.sql"
+mono "$stand_in" create "$site/App_Data" Demo001 "$root/DBUtility/Database/AccountSet.sql" "$root/stubs/seed-account.sql"
 
 run="$(mktemp -d)"
 cat > "$run/nginx.conf" <<CONF

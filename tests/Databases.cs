@@ -22,7 +22,7 @@ namespace Tests
 
         public static string Script(string name)
         {
-            return Path.Combine(Root, "003_DBUtility", "Database", name);
+            return Path.Combine(Root, "DBUtility", "Database", name);
         }
 
         /// <summary>Runs T-SQL on database <paramref name="name"/>.</summary>

@@ -22,15 +22,15 @@ namespace DBUtility.PhoneInterface
         /// <param name="sqlstr">sqlserver select语句</param>
         /// <param name="TablesName">sqlserver表名</param>
         /// <param name="connectstr">SQLite连接字符串</param>
-        /// <param name="stock">SQl连接字符串</param>
+        /// <param name="dbHelper">SQL Server数据库</param>
         ///  <param name="EditionName">版本名</param>
         /// <returns></returns>
-        public static bool SQLiteDataFill(DbHelperSQL stock, string sqlstr, string TablesName, string connectstr, string EditionName)
+        public static bool SQLiteDataFill(DbHelperSQL dbHelper, string sqlstr, string TablesName, string connectstr, string EditionName)
         {
             System.Data.DataSet ds = new System.Data.DataSet();
-            // sqlsl receives the SQLite-side SELECT chosen by the switch further down; a
+            // sqliteSql receives the SQLite-side SELECT chosen by the switch further down; a
             // TablesName with no case there leaves it as this empty string.
-            string sqlsl = "";
+            string sqliteSql = "";
             int dtcount = 0;
             try
             {
@@ -38,13 +38,13 @@ namespace DBUtility.PhoneInterface
                 // table also passes TablesName to Query.
                 if (TablesName == "Belrator_RegisterUser" || TablesName=="Belrator_DealersUser")
                 {
-                    ds = stock.Query(sqlstr);
+                    ds = dbHelper.Query(sqlstr);
                 }
                 else
                 {
-                    ds = stock.Query(sqlstr, TablesName);
+                    ds = dbHelper.Query(sqlstr, TablesName);
                 }
-                #region 图片练习混杂ing
+                #region 图片
                 // The image blocks test the source query text, not TablesName, so they run
                 // whenever sqlstr mentions the table. This Seal block stands apart from the
                 // if/else-if chain below and converts only the first row.
@@ -120,7 +120,7 @@ namespace DBUtility.PhoneInterface
                         {
                             // Product images are read from ImagesAddress and written to the Image
                             // column, which the Belrator_PtypeImage SELECT in the switch lists.
-                            if (ds.Tables[0].Rows[j]["ImagesAddress"].ToString() != "".ToString())
+                            if (ds.Tables[0].Rows[j]["ImagesAddress"].ToString() != "")
                             {
                                 //将数据库中的图片数据转成Base64字符串
                                 string imgText;
@@ -161,312 +161,312 @@ namespace DBUtility.PhoneInterface
             switch (TablesName)
             {
                 case "Belrator_UserLimitMain":
-                    sqlsl = "SELECT LoginID,LimitID,LimitName,BillTag,Main,BillEdit,BillAccount,BillRedAccount,BillQuery,"+
+                    sqliteSql = "SELECT LoginID,LimitID,LimitName,BillTag,Main,BillEdit,BillAccount,BillRedAccount,BillQuery,"+
                      "BillCall,BillShare,BillAudit,BillCheck,BillPickCheck,Comment FROM Belrator_UserLimitMain";
                     break;
                 case "Belrator_BillNameGrasp":
-                    sqlsl = " SELECT SysID,Type,TypeName,BillTypeID,BillType,BillName,IndexTable,DetailTable,Explain,Comment FROM Belrator_BillNameGrasp";
+                    sqliteSql = " SELECT SysID,Type,TypeName,BillTypeID,BillType,BillName,IndexTable,DetailTable,Explain,Comment FROM Belrator_BillNameGrasp";
                     break;
                 case "AssistAttribute":
-                    sqlsl = "SELECT AssistTypeID,AssistTypeName,AttributeId,AttributeCode,AttributeName,Comment FROM AssistAttribute";
+                    sqliteSql = "SELECT AssistTypeID,AssistTypeName,AttributeId,AttributeCode,AttributeName,Comment FROM AssistAttribute";
                     break;
                 case "Belrator_PTypeUserDefined":
-                    sqlsl = "SELECT SysID,AssistTypeID,AssistTypeName FROM Belrator_PTypeUserDefined";
+                    sqliteSql = "SELECT SysID,AssistTypeID,AssistTypeName FROM Belrator_PTypeUserDefined";
                     break;
                 case "WorkShop":
                     // This SELECT keeps only rows whose deleted is '0'; belrator_userkaoqinset,
                     // Belrator_SignType and Belrator_UserKaoQinTime filter the same way.
-                    sqlsl = "SELECT  TypeID_,parid,leveal,sonnum,soncount,usercode,FullName,namepy,Comment, XiwaMaxNumber,tag " +
+                    sqliteSql = "SELECT  TypeID_,parid,leveal,sonnum,soncount,usercode,FullName,namepy,Comment, XiwaMaxNumber,tag " +
                 " FROM WorkShop WHERE deleted='0' ";
                     break;
                 case "CargoInfo":
-                    sqlsl = " SELECT   KTypeID_, TypeID_,ParID,Leveal,Soncount,Sonnum, UserCode, FullName, NamePy ,Comment,xiwamaxnumber,tag From CargoInfo";
+                    sqliteSql = " SELECT   KTypeID_, TypeID_,ParID,Leveal,Soncount,Sonnum, UserCode, FullName, NamePy ,Comment,xiwamaxnumber,tag From CargoInfo";
                     break;
                 case "Belrator_PricePriority":
-                    sqlsl = "  Select Num,PriceKey,PriceName,Sort,Comment   From Belrator_PricePriority";
+                    sqliteSql = "  Select Num,PriceKey,PriceName,Sort,Comment   From Belrator_PricePriority";
                     break;
                 case "PosInfo":
-                    sqlsl = "  Select TypeID_,Leveal,ParID, Sonnum,Soncount,UserCode,FullName,NamePy,KTypeID,BTypeID,Tel," +
+                    sqliteSql = "  Select TypeID_,Leveal,ParID, Sonnum,Soncount,UserCode,FullName,NamePy,KTypeID,BTypeID,Tel," +
                         "Comment From PosInfo";
                     break;
                 case "Belrator_Comment":
-                    sqlsl = "  select   TypeID_,  ParID,  Leveal,  Sonnum,  Soncount,  UserCode,  FullName ,  Comment,  deleted,  RowIndex,  tag     from Belrator_Comment ";
+                    sqliteSql = "  select   TypeID_,  ParID,  Leveal,  Sonnum,  Soncount,  UserCode,  FullName ,  Comment,  deleted,  RowIndex,  tag     from Belrator_Comment ";
                     break;
                 case "Belrator_DealersUser":
-                    sqlsl = " Select num,STypeID_,LoginID,LoginName,TypeID_,PassWord,  SysID,IsStop,LoginSet,Deleted,xiwamaxtime,Btypeid,Btypename,BTypePriceType,ETypeID_,EFullName  From Belrator_DealersUser  " ;
+                    sqliteSql = " Select num,STypeID_,LoginID,LoginName,TypeID_,PassWord,  SysID,IsStop,LoginSet,Deleted,xiwamaxtime,Btypeid,Btypename,BTypePriceType,ETypeID_,EFullName  From Belrator_DealersUser  " ;
                     break;
                 case "Belrator_DealersPRight":
                     // The dealer right tables use distinct, so identical (Etypeid, RightID,
                     // RState, xiwamaxtime) rows collapse into one; the plain right tables further
                     // down have no distinct.
-                    sqlsl = "select distinct Etypeid,RightID,RState,xiwamaxtime from Belrator_DealersPRight;";
+                    sqliteSql = "select distinct Etypeid,RightID,RState,xiwamaxtime from Belrator_DealersPRight;";
                     break;
                 case "Belrator_DealersARight":
-                    sqlsl = "select distinct Etypeid,RightID,RState,xiwamaxtime from Belrator_DealersARight;";
+                    sqliteSql = "select distinct Etypeid,RightID,RState,xiwamaxtime from Belrator_DealersARight;";
                     break;
                 case "Belrator_DealersSRight":
-                    sqlsl = "select distinct Etypeid,RightID,RState,xiwamaxtime from Belrator_DealersSRight;";
+                    sqliteSql = "select distinct Etypeid,RightID,RState,xiwamaxtime from Belrator_DealersSRight;";
                     break;
                 case "Belrator_DealersSysdata":
-                    sqlsl = " Select SysID,TypeClass,SysValues,TypeName,FullName,TypeValues,Comment,Say,xiwamaxtime,image From Belrator_DealersSysdata";
+                    sqliteSql = " Select SysID,TypeClass,SysValues,TypeName,FullName,TypeValues,Comment,Say,xiwamaxtime,image From Belrator_DealersSysdata";
                     break;
                 case "Belrator_DealersUserLimit":
-                    sqlsl = " Select Num,TypeID_,Sort,SortName,LimitType,LimitName,LimitValue,Comment,xiwamaxtime From Belrator_DealersUserLimit;";
+                    sqliteSql = " Select Num,TypeID_,Sort,SortName,LimitType,LimitName,LimitValue,Comment,xiwamaxtime From Belrator_DealersUserLimit;";
                     break;
                 //同步下载经销商考勤参数
                 case "Belrator_userkaoqindate":
-                    sqlsl = "    Select Num,KaoqinDate,Xiwamaxtime,Type  From Belrator_userkaoqindate";
+                    sqliteSql = "    Select Num,KaoqinDate,Xiwamaxtime,Type  From Belrator_userkaoqindate";
                     break;
                 case "Belrator_userkaoqindata":
-                    sqlsl = "   Select Num,Kaoqinloginid,Xiwamaxtime,Kaoqinname,TeamID  From Belrator_userkaoqindata";
+                    sqliteSql = "   Select Num,Kaoqinloginid,Xiwamaxtime,Kaoqinname,TeamID  From Belrator_userkaoqindata";
                     break;
                 case "belrator_userkaoqinset":
-                    sqlsl = "  Select Num,KaoqinWeeks,KaoqinEndTime,KaoqinLAteTime,KaoqinLAteTime2,KaoqinoverTime,KaoqinoverTime2,Kaoqincompanyaddress,Kaoqincompanylat,Kaoqinrange,IfPhoto,Xiwamaxtime,KaoqinBeginTime,TeamID,TeamCode,TeamName,Deleted  From belrator_userkaoqinset where Deleted='0'";
+                    sqliteSql = "  Select Num,KaoqinWeeks,KaoqinEndTime,KaoqinLAteTime,KaoqinLAteTime2,KaoqinoverTime,KaoqinoverTime2,Kaoqincompanyaddress,Kaoqincompanylat,Kaoqinrange,IfPhoto,Xiwamaxtime,KaoqinBeginTime,TeamID,TeamCode,TeamName,Deleted  From belrator_userkaoqinset where Deleted='0'";
                     break;
                 case "Belrator_UserRight":
-                    sqlsl = " Select Num,LoginID,RightID,xiwamaxtime   From Belrator_UserRight";
+                    sqliteSql = " Select Num,LoginID,RightID,xiwamaxtime   From Belrator_UserRight";
                     break;
                 case "Belrator_PMSmain":
-                    sqlsl = " Select PMID, UserCode,PMName,Qty,SizeId,name,BarCode From Belrator_PMSmain";
+                    sqliteSql = " Select PMID, UserCode,PMName,Qty,SizeId,name,BarCode From Belrator_PMSmain";
                     break;
                 case "Belrator_BtypeCusLode":
-                    sqlsl = " Select Num, Btypeid,Lodeid,loginid,MonSignNum,xiwamaxtime From Belrator_BtypeCusLode";
+                    sqliteSql = " Select Num, Btypeid,Lodeid,loginid,MonSignNum,xiwamaxtime From Belrator_BtypeCusLode";
                     break;
                 case "Belrator_AutoSignSet":
-                    sqlsl = "select BillNumberID,SignBeginDate,SignEndDate,SignWeeks,Loginname,Loginid,xiwamaxtime from Belrator_AutoSignSet;";
+                    sqliteSql = "select BillNumberID,SignBeginDate,SignEndDate,SignWeeks,Loginname,Loginid,xiwamaxtime from Belrator_AutoSignSet;";
                     break;
                 case "Belrator_RegisterUser":
-                    sqlsl = " select Num,Guid,Loginid,UserName,Imie,IsStop from Belrator_RegisterUser  ";
+                    sqliteSql = " select Num,Guid,Loginid,UserName,Imie,IsStop from Belrator_RegisterUser  ";
                     break;
                 case "Belrator_Seal":
                     // The Seal SELECT lists only nub and image, so the Base64 text put into image
                     // above is what this column list carries; ImagesAddress is not named here.
-                    sqlsl = " select nub,image from Belrator_Seal ";
+                    sqliteSql = " select nub,image from Belrator_Seal ";
                     break;
                 case "Belrator_PtypeImage":
-                    sqlsl = " select Nub,PtypeID_,NubCount,Image from Belrator_PtypeImage ";
+                    sqliteSql = " select Nub,PtypeID_,NubCount,Image from Belrator_PtypeImage ";
                     break;
                 case "Belrator_PromoRule":
-                    sqlsl = " select Nub,BillNumberID,billcode,PromoName,PromoType,Loginid,CreateDate,StartDate,EndDate,PromoDays,PromoDayDetail," +
+                    sqliteSql = " select Nub,BillNumberID,billcode,PromoName,PromoType,Loginid,CreateDate,StartDate,EndDate,PromoDays,PromoDayDetail," +
   "StartTime,EndTime,PromoPtypeQty,Commet,deleted,isstop,xiwamaxtime  from Belrator_PromoRule ";
                     break;
                 case "Belrator_PromoRule_list":
-                    sqlsl = " select Nub,BillNumberID,PromoPrice,BuyCoditionQty,GiftId,GiftUsercode,GiftFullname,GiftQty,Commet,unitname,unitid,xiwamaxtime" +
+                    sqliteSql = " select Nub,BillNumberID,PromoPrice,BuyCoditionQty,GiftId,GiftUsercode,GiftFullname,GiftQty,Commet,unitname,unitid,xiwamaxtime" +
   "  from Belrator_PromoRule_list  ";
                     break;
                 case "Belrator_PromoPtype":
-                    sqlsl = " select Nub,BillNumberID,unitid,unitname,price, PtypeID,qty,xiwamaxtime from Belrator_PromoPtype    ";
+                    sqliteSql = " select Nub,BillNumberID,unitid,unitname,price, PtypeID,qty,xiwamaxtime from Belrator_PromoPtype    ";
                     break;
                 case "Belrator_PromoEtype":
-                    sqlsl = " select Nub,BillNumberID,EtypeID,xiwamaxtime,Type from Belrator_PromoEtype   ";
+                    sqliteSql = " select Nub,BillNumberID,EtypeID,xiwamaxtime,Type from Belrator_PromoEtype   ";
                     break;
                 case "Belrator_PromoStock":
-                    sqlsl = " select Nub,BillNumberID,KtypeID,xiwamaxtime,Type  from Belrator_PromoStock   ";
+                    sqliteSql = " select Nub,BillNumberID,KtypeID,xiwamaxtime,Type  from Belrator_PromoStock   ";
                     break;
                 case "Belrator_PromoBtype":
-                    sqlsl = " select Nub,BillNumberID,BtypeID,xiwamaxtime,Type  from Belrator_PromoBtype  ";
+                    sqliteSql = " select Nub,BillNumberID,BtypeID,xiwamaxtime,Type  from Belrator_PromoBtype  ";
                     break;
                 case "btype_credit":
-                    sqlsl = " select BtypeId,StypeId,Credit from btype_credit ";
+                    sqliteSql = " select BtypeId,StypeId,Credit from btype_credit ";
                     break;
                 case "SType":
                     // SType and many later cases append TablesName, so the SELECT reads whichever
                     // table the caller named.
-                    sqlsl = " Select BranchType,TypeID_,Type,TypeName,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,Address,Person,Tel,MoPhone,NamePy,Comment,XiWaMaxNumber,RetailPriceType,RetailDiscountType  From " + TablesName;
+                    sqliteSql = " Select BranchType,TypeID_,Type,TypeName,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,Address,Person,Tel,MoPhone,NamePy,Comment,XiWaMaxNumber,RetailPriceType,RetailDiscountType  From " + TablesName;
                     // This test is case-insensitive: an edition such as fznet or FzSiIv also
                     // selects the wider list, which adds SendPriceType and SendDiscountType.
                     if (EditionName.ToUpper().Contains("FZNET") || EditionName.ToUpper().Contains("FZSIIV"))
                     {
-                        sqlsl = " Select BranchType,TypeID_,Type,TypeName,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,Address,Person,Tel,MoPhone,NamePy,Comment,XiWaMaxNumber,RetailPriceType,RetailDiscountType,SendPriceType,SendDiscountType  From " + TablesName;
+                        sqliteSql = " Select BranchType,TypeID_,Type,TypeName,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,Address,Person,Tel,MoPhone,NamePy,Comment,XiWaMaxNumber,RetailPriceType,RetailDiscountType,SendPriceType,SendDiscountType  From " + TablesName;
                     }
                     break;
                 case "AType":
-                    sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,Type From " + TablesName;
+                    sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,Type From " + TablesName;
                     break;
                 case "Income":
-                    sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,Type From " + TablesName;
+                    sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,Type From " + TablesName;
                     break;
                 case "FeiYong":
-                    sqlsl = " Select ATypeID,STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber From " + TablesName;
+                    sqliteSql = " Select ATypeID,STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber From " + TablesName;
                     break;
                 case "Belrator_SignType":
-                    sqlsl = " select num,typeid,typeusercode,typename,comment,deleted,isstop from Belrator_SignType where deleted='0' ";
+                    sqliteSql = " select num,typeid,typeusercode,typename,comment,deleted,isstop from Belrator_SignType where deleted='0' ";
                     break;
                 case "Belrator_Units":
                     // The case is named Belrator_Units, but the SELECT reads the Units table;
                     // Belrator_PriceType likewise reads PriceType.
-                    sqlsl = " Select UnitID_,UserCode,FullName,Comment,xiwamaxtime From Units;";
+                    sqliteSql = " Select UnitID_,UserCode,FullName,Comment,xiwamaxtime From Units;";
                     break;
                 case "Belrator_ImageType":
-                    sqlsl = "  select Num,TypelId ,Typeusercode ,Typename ,COMMENT ,deleted ,isstop,sysType  from Belrator_ImageType where  TypelId!='00000' ;";
+                    sqliteSql = "  select Num,TypelId ,Typeusercode ,Typename ,COMMENT ,deleted ,isstop,sysType  from Belrator_ImageType where  TypelId!='00000' ;";
                     break;
                 case "Belrator_PriceType":
                     // FZ editions add isDiscount to the PriceType columns.
                     if (EditionName.Contains("FZ"))
-                        sqlsl = " Select PriceTypeID,PriceType,PriceName,Type,SaleOrBuy,FullName,Comment,isDiscount From PriceType ";
+                        sqliteSql = " Select PriceTypeID,PriceType,PriceName,Type,SaleOrBuy,FullName,Comment,isDiscount From PriceType ";
                     else
-                        sqlsl = " Select PriceTypeID,PriceType,PriceName,Type,SaleOrBuy,FullName,Comment From PriceType";
+                        sqliteSql = " Select PriceTypeID,PriceType,PriceName,Type,SaleOrBuy,FullName,Comment From PriceType";
                     break;
                 case "PType":
                     // The \r\n and padding spaces inside the text are only whitespace to the SQL
                     // parser, so the statement is still one SELECT ending in From plus TablesName.
-                    sqlsl = " Select TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,BarCode,FullName,Standard,Type,Area,NamePy,UseLifeDay,PerMitNo,ColorIdList,SizeIdList,\r\n" +
+                    sqliteSql = " Select TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,BarCode,FullName,Standard,Type,Area,NamePy,UseLifeDay,PerMitNo,ColorIdList,SizeIdList,\r\n" +
                                                         "                                                    Comment,RowIndex,IssueDate,XiWaMaxNumber,Vendor,HaveStandard,NoStandard,SizeGroupid,ColorGroupid,BTypeID_,BarPlan,   \r\n" +
                                                         "                                                    UserDefined1,UserDefined2,UserDefined3,UserDefined4,UserDefined5,UserDefined6 From " + TablesName;
                     break;
                 case "SIZE":
                     // Order is bracketed because ORDER is a reserved word in SQL; Color does the
                     // same.
-                    sqlsl = " Select SizeID,SizeName,BarCode,SysRow,Comment,XiWaMaxNumber,  tag,[Order] From " + TablesName;
+                    sqliteSql = " Select SizeID,SizeName,BarCode,SysRow,Comment,XiWaMaxNumber,  tag,[Order] From " + TablesName;
                     break;
                 case "Color":
-                    sqlsl = " Select ColorID,ColorName,BarCode,SysRow,Comment,XiWaMaxNumber, tag,[Order] From " + TablesName;
+                    sqliteSql = " Select ColorID,ColorName,BarCode,SysRow,Comment,XiWaMaxNumber, tag,[Order] From " + TablesName;
                     break;
                 case "PTypeUnit":
-                    sqlsl = " Select PTypeID_,UnitID_,UnitNum,UnitName,UnitRate,RateType,IsDefault,Comment,unitprice From PTypeUnit;";
+                    sqliteSql = " Select PTypeID_,UnitID_,UnitNum,UnitName,UnitRate,RateType,IsDefault,Comment,unitprice From PTypeUnit;";
                     break;
                 case "StypePTypeUnit":
-                    sqlsl = " Select  stypeid,PTypeID_,UnitID_,UnitNum,UnitName,UnitRate,RateType,IsDefault,Comment,unitprice From StypePTypeUnit;";
+                    sqliteSql = " Select  stypeid,PTypeID_,UnitID_,UnitNum,UnitName,UnitRate,RateType,IsDefault,Comment,unitprice From StypePTypeUnit;";
                     break;
                 case "PTypePrice":
-                    sqlsl = "Select PTypeID_,UnitID_,PriceType,Price,Comment From PTypePrice;";
+                    sqliteSql = "Select PTypeID_,UnitID_,PriceType,Price,Comment From PTypePrice;";
                     break;
                 case "PTypeBarCode":
-                    sqlsl = " Select PTypeID_,FullBarCode,ColorID,ColorBar,SizeID,SizeBar,UnitID_,SysRow,Comment From PTypeBarCode;";
+                    sqliteSql = " Select PTypeID_,FullBarCode,ColorID,ColorBar,SizeID,SizeBar,UnitID_,SysRow,Comment From PTypeBarCode;";
                     break;
                 case "BType":
                     // FZ editions add DiscountType and ARLimit to the BType columns.
                     if (EditionName.Contains("FZ"))
                     {
-                        sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,IsClient,Area,Tel,Person,MoPhone,PostCode,TaxNumber,BankAccount,BankName,Fax,Email,NamePy,PriceType,Comment,ROWINDEX,ARTotal,APTotal,ArApDate,Address,ZT,XiWaMaxNumber,ETypeID,DiscountType,ARLimit  From " + TablesName;
+                        sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,IsClient,Area,Tel,Person,MoPhone,PostCode,TaxNumber,BankAccount,BankName,Fax,Email,NamePy,PriceType,Comment,ROWINDEX,ARTotal,APTotal,ArApDate,Address,ZT,XiWaMaxNumber,ETypeID,DiscountType,ARLimit  From " + TablesName;
                     }
                     else
                     {
-                        sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,IsClient,Area,Tel,Person,MoPhone,PostCode,TaxNumber,BankAccount,BankName,Fax,Email,NamePy,PriceType,Comment,ROWINDEX,ARTotal,APTotal,ArApDate,Address,ZT,XiWaMaxNumber,ETypeID  From " + TablesName;
+                        sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,IsClient,Area,Tel,Person,MoPhone,PostCode,TaxNumber,BankAccount,BankName,Fax,Email,NamePy,PriceType,Comment,ROWINDEX,ARTotal,APTotal,ArApDate,Address,ZT,XiWaMaxNumber,ETypeID  From " + TablesName;
                     }
                     break;
                 case "Employee":
-                    sqlsl = " Select STypeID_,IsEmployee,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,Tel,Area,Birthday,NamePy,Comment,XiWaMaxNumber,RowIndex From " + TablesName;
+                    sqliteSql = " Select STypeID_,IsEmployee,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,Tel,Area,Birthday,NamePy,Comment,XiWaMaxNumber,RowIndex From " + TablesName;
                     break;
                 case "Stock":
                     // Unlike the SType test, this match is case-sensitive: FZNet adds BRANCHTYPE,
                     // while FZNET would not.
                     if (EditionName.Contains("FZNet"))
                     {
-                        sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,RowIndex,BRANCHTYPE From " + TablesName;
+                        sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,RowIndex,BRANCHTYPE From " + TablesName;
                     }
                     else
                     {
-                        sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,RowIndex From " + TablesName;
+                        sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber,RowIndex From " + TablesName;
                     }
                     break;
                 case "Department":
-                    sqlsl = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber, ROWINDEX From " + TablesName;
+                    sqliteSql = " Select STypeID_,TypeID_,ParID,Leveal,Sonnum,Soncount,UserCode,FullName,NamePy,Comment,XiWaMaxNumber, ROWINDEX From " + TablesName;
                     break;
                 case "PriceTrack":
-                    sqlsl = " Select BTypeID_,PTypeID_,Ucode,CostPrice,SalePrice,BuyDiscount,SaleDiscount,BuyDate,SaleDate From PriceTrack;";
+                    sqliteSql = " Select BTypeID_,PTypeID_,Ucode,CostPrice,SalePrice,BuyDiscount,SaleDiscount,BuyDate,SaleDate From PriceTrack;";
                     break;
                 case "Belrator_User":
-                    sqlsl = " Select num,STypeID_,LoginID,LoginName,TypeID_,PassWord,SysID,IsStop,Deleted,loginset,xiwamaxtime,BindingPnoneMode,LoginTimeControl   From " + TablesName;
+                    sqliteSql = " Select num,STypeID_,LoginID,LoginName,TypeID_,PassWord,SysID,IsStop,Deleted,loginset,xiwamaxtime,BindingPnoneMode,LoginTimeControl   From " + TablesName;
                     break;
                 case "Belrator_LimitType":
-                    sqlsl = " Select Num,Sort,SortName,LimitType,LimitName,IsUsed,Comment From Belrator_LimitType;";
+                    sqliteSql = " Select Num,Sort,SortName,LimitType,LimitName,IsUsed,Comment From Belrator_LimitType;";
                     break;
                 case "Belrator_UserLimit":
-                    sqlsl = " Select Num,TypeID_,Sort,SortName,LimitType,LimitName,LimitValue,Comment,xiwamaxtime From " + TablesName;
+                    sqliteSql = " Select Num,TypeID_,Sort,SortName,LimitType,LimitName,LimitValue,Comment,xiwamaxtime From " + TablesName;
                     break;
                 case "GoodsStocks":
                     // GoodsStocks selects a literal '0' aliased as IsPrivateAdd next to the stored
                     // columns.
-                    sqlsl = " Select KTypeID_,PTypeID_,Qty,Price,Total,ColorID,SizeID,InOutFactoryDate,GoodsNumber,ProduceDate,ValidDate,GoodsOrder,'0' as IsPrivateAdd From " + TablesName;
+                    sqliteSql = " Select KTypeID_,PTypeID_,Qty,Price,Total,ColorID,SizeID,InOutFactoryDate,GoodsNumber,ProduceDate,ValidDate,GoodsOrder,'0' as IsPrivateAdd From " + TablesName;
                     break;
                 case "Belrator_Sysdata":
                     // FZ editions include image, the column the Sysdata block above fills with
                     // Base64 text.
                     if (EditionName.Contains("FZ"))
                     {
-                        sqlsl = " Select SysID,TypeClass,SysValues,TypeName,FullName,TypeValues,Comment,Say,xiwamaxtime, image  From " + TablesName;
+                        sqliteSql = " Select SysID,TypeClass,SysValues,TypeName,FullName,TypeValues,Comment,Say,xiwamaxtime, image  From " + TablesName;
                     }
                     else
                     {
-                        sqlsl = " Select SysID,TypeClass,SysValues,TypeName,FullName,TypeValues,Comment,Say,xiwamaxtime  From " + TablesName;
+                        sqliteSql = " Select SysID,TypeClass,SysValues,TypeName,FullName,TypeValues,Comment,Say,xiwamaxtime  From " + TablesName;
                     }
                     break;
                 case "Belrator_Servers":
-                    sqlsl = " Select SysID,FullName,SqlServer,SqlUser,SqlPwd,SqlDbs,Comment  From " + TablesName;
+                    sqliteSql = " Select SysID,FullName,SqlServer,SqlUser,SqlPwd,SqlDbs,Comment  From " + TablesName;
                     break;
                 case "Belrator_ItemType":
-                    sqlsl = "  Select Num,SysType,Type,TypeName,ItemName,Deleted,Comment From " + TablesName;
+                    sqliteSql = "  Select Num,SysType,Type,TypeName,ItemName,Deleted,Comment From " + TablesName;
                     break;
                 case "Belrator_BillName":
-                    sqlsl = " Select SysID,BillType,BillTypeID,BillName,SourceBillType,ToBillType,Type,TypeName,InOutType,Say,Comment From " + TablesName;
+                    sqliteSql = " Select SysID,BillType,BillTypeID,BillName,SourceBillType,ToBillType,Type,TypeName,InOutType,Say,Comment From " + TablesName;
                     break;
                 case "Belrator_SaleBuyTrack":
-                    sqlsl = " Select STypeID_,BTypeID_,PTypeID_,TrackType,TrackDate,UnitNum,UnitName,UnitRate,UnitQty,UnitPrice,Comment From " + TablesName;
+                    sqliteSql = " Select STypeID_,BTypeID_,PTypeID_,TrackType,TrackDate,UnitNum,UnitName,UnitRate,UnitQty,UnitPrice,Comment From " + TablesName;
                     break;
                 case "SziePMMain":
-                    sqlsl = " Select PMID,PMCode,PMName,Qty,Comment From SziePMMain;";
+                    sqliteSql = " Select PMID,PMCode,PMName,Qty,Comment From SziePMMain;";
                     break;
                 case "SziePMDetail":
-                    sqlsl = " Select PMID,SizeID,Qty,Comment From SziePMDetail;";
+                    sqliteSql = " Select PMID,SizeID,Qty,Comment From SziePMDetail;";
                     break;
                 case "Belrator_PRight":
-                    sqlsl = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_PRight;";
+                    sqliteSql = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_PRight;";
                     break;
                 case "Belrator_KRight":
-                    sqlsl = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_KRight;";
+                    sqliteSql = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_KRight;";
                     break;
                 case "Belrator_BRight":
-                    sqlsl = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_BRight;";
+                    sqliteSql = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_BRight;";
                     break;
                 case "Belrator_ARight":
-                    sqlsl = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_ARight;";
+                    sqliteSql = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_ARight;";
                     break;
                 case "Belrator_ERight":
-                    sqlsl = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_ERight;";
+                    sqliteSql = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_ERight;";
                     break;
                 case "Belrator_SRight":
-                    sqlsl = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_SRight;";
+                    sqliteSql = "select Etypeid,RightID,RState,xiwamaxtime from Belrator_SRight;";
                     break;
                 case "Belrator_UserPriceLimit":
-                    sqlsl = " select LoginId,PriceType,xiwamaxtime from Belrator_UserPriceLimit;";
+                    sqliteSql = " select LoginId,PriceType,xiwamaxtime from Belrator_UserPriceLimit;";
                     break;
                 case "Belrator_VipCardType":
-                    sqlsl = "SELECT  VipTypeID,VipCardName,DisType,DisName,PriceType,PriceName,VipCardJF,Comment from Belrator_VipCardType; ";
+                    sqliteSql = "SELECT  VipTypeID,VipCardName,DisType,DisName,PriceType,PriceName,VipCardJF,Comment from Belrator_VipCardType; ";
                     break;
                 case "Belrator_VipCardInfo":
-                    sqlsl = "SELECT  VipCardID,VipCardNO,VipPerson,VipTypeID,SexType,VipBirthday,VipTel,VipAddress,PostCode,VipIDCard,Distribute,CreateDate,VipCardName,EndDate,NamePy,BTypeID,Comment,xiwamaxnumber  FROM Belrator_VipCardInfo; ";
+                    sqliteSql = "SELECT  VipCardID,VipCardNO,VipPerson,VipTypeID,SexType,VipBirthday,VipTel,VipAddress,PostCode,VipIDCard,Distribute,CreateDate,VipCardName,EndDate,NamePy,BTypeID,Comment,xiwamaxnumber  FROM Belrator_VipCardInfo; ";
                     break;
                 case "Belrator_PtypeClass":
-                    sqlsl = "select nub,classname,classtype,comment,deleted,isstop,xiwamaxtime from Belrator_PtypeClass";
+                    sqliteSql = "select nub,classname,classtype,comment,deleted,isstop,xiwamaxtime from Belrator_PtypeClass";
                     break;
                 case "Belrator_PtypeClass_Related":
-                    sqlsl = "select nub,Ptypeid_,PtypeclassId,comment,deleted,xiwamaxtime from  Belrator_PtypeClass_Related";
+                    sqliteSql = "select nub,Ptypeid_,PtypeclassId,comment,deleted,xiwamaxtime from  Belrator_PtypeClass_Related";
                     break;
                 //btypelode
                 case "Belrator_BtypeLode":
-                    sqlsl = " Select num,UserCode,FullName,Comment,ETypeId,obligate1,obligate2,obligate3,obligate4,obligate5,obligate6,Date,xiwamaxtime From Belrator_BtypeLode";
+                    sqliteSql = " Select num,UserCode,FullName,Comment,ETypeId,obligate1,obligate2,obligate3,obligate4,obligate5,obligate6,Date,xiwamaxtime From Belrator_BtypeLode";
                     break;
                 case "Belrator_PtypeCollection":
-                    sqlsl = " Select Nub,LoginId,Ptypeid_,Createdate,xiwamaxtime From Belrator_PtypeCollection";
+                    sqliteSql = " Select Nub,LoginId,Ptypeid_,Createdate,xiwamaxtime From Belrator_PtypeCollection";
                     break;
                 case "Belrator_Latitude":
-                    sqlsl = " Select btypeid,Longitude,Latitude,xiwamaxtime From Belrator_Latitude";
+                    sqliteSql = " Select btypeid,Longitude,Latitude,xiwamaxtime From Belrator_Latitude";
                     break;
 
                 case "sizegroup":
-                    sqlsl = " select sizegroupid,name,remark, XiWaMaxNumber,  tag from sizegroup";
+                    sqliteSql = " select sizegroupid,name,remark, XiWaMaxNumber,  tag from sizegroup";
                     break;
 
                 case "SizeGroupRelation":
-                    sqlsl = " select sizegroupid,sizeid,rec  from SizeGroupRelation";
+                    sqliteSql = " select sizegroupid,sizeid,rec  from SizeGroupRelation";
                     break;
 
                 case "Belrator_UserKaoQinTime":
-                    sqlsl = " SELECT TimeID,TeamID,TimeCode,TimeName,BeginTime,EndTime,Deleted,Comment,XiWaMaxTime FROM Belrator_UserKaoQinTime where Deleted='0' ;";
+                    sqliteSql = " SELECT TimeID,TeamID,TimeCode,TimeName,BeginTime,EndTime,Deleted,Comment,XiWaMaxTime FROM Belrator_UserKaoQinTime where Deleted='0' ;";
                     break;
                 case "VipCardTypeBound":
-                    sqlsl = "SELECT SysID,VipTypeID,STypeID,Comment FROM VipCardTypeBound;";
+                    sqliteSql = "SELECT SysID,VipTypeID,STypeID,Comment FROM VipCardTypeBound;";
                     break;
             }
             #endregion
@@ -475,7 +475,7 @@ namespace DBUtility.PhoneInterface
                 // The SELECT text, the DataSet with its Added rows and the SQLite connection
                 // string go to ExecuteSqlUpte together. An exception from it becomes false, and
                 // true means the call finished without throwing.
-                DbHelperSQLite.ExecuteSqlUpte(sqlsl, ds, connectstr);
+                DbHelperSQLite.ExecuteSqlUpte(sqliteSql, ds, connectstr);
             }
             catch (Exception ex)
             {
@@ -490,12 +490,12 @@ namespace DBUtility.PhoneInterface
         /// <param name="sqlstr">sqlserver select语句</param>
         /// <param name="TablesName">sqlserver表名</param>
         /// <param name="connectstr">SQLite连接字符串</param>
-        /// <param name="stock">SQl连接字符串</param>
+        /// <param name="dbHelper">SQL Server数据库</param>
         /// <returns></returns>
-        public static bool SQLitePicDataFill(DbHelperSQL stock, string sqlstr, string TablesName, string connectstr)
+        public static bool SQLitePicDataFill(DbHelperSQL dbHelper, string sqlstr, string TablesName, string connectstr)
         {
             System.Data.DataSet ds = new System.Data.DataSet();
-            string sqlsl = "";
+            string sqliteSql = "";
             int dtcount = 0;
             try
             {
@@ -503,11 +503,11 @@ namespace DBUtility.PhoneInterface
                 // Belrator_DealersUser, unlike in SQLiteDataFill, passes its table name.
                 if (TablesName == "Belrator_RegisterUser")
                 {
-                    ds = stock.Query(sqlstr);
+                    ds = dbHelper.Query(sqlstr);
                 }
                 else
                 {
-                    ds = stock.Query(sqlstr, TablesName);
+                    ds = dbHelper.Query(sqlstr, TablesName);
                 }
                 #region 图片
                 //图片管理
@@ -517,7 +517,7 @@ namespace DBUtility.PhoneInterface
                     {
                         for (int j = 0; j < ds.Tables[0].Rows.Count; j++)
                         {
-                            if (ds.Tables[0].Rows[j]["ImagesAddress"].ToString() != "".ToString())
+                            if (ds.Tables[0].Rows[j]["ImagesAddress"].ToString() != "")
                             {
                                 //将数据库中的图片数据转成Base64字符串
                                 string imgText = Convert.ToBase64String(ds.Tables[0].Rows[j]["ImagesAddress"] as byte[]);
@@ -546,12 +546,12 @@ namespace DBUtility.PhoneInterface
             }
             #region 拼接select
             // Only Belrator_PtypeImage has a SELECT here, and it adds xiwamaxtime and tag to the
-            // columns SQLiteDataFill uses for the same table. Any other TablesName leaves sqlsl
+            // columns SQLiteDataFill uses for the same table. Any other TablesName leaves sqliteSql
             // empty.
             switch (TablesName)
             {
                 case "Belrator_PtypeImage":
-                    sqlsl = " select Nub,PtypeID_,NubCount,Image,xiwamaxtime,  tag from Belrator_PtypeImage ";
+                    sqliteSql = " select Nub,PtypeID_,NubCount,Image,xiwamaxtime,  tag from Belrator_PtypeImage ";
                     break;
             }
             #endregion
@@ -559,7 +559,7 @@ namespace DBUtility.PhoneInterface
             {
                 // The outcome is the same as in SQLiteDataFill: an exception gives false, and
                 // otherwise the method returns true.
-                DbHelperSQLite.ExecuteSqlUpte(sqlsl, ds, connectstr);
+                DbHelperSQLite.ExecuteSqlUpte(sqliteSql, ds, connectstr);
             }
             catch (Exception ex)
             {
@@ -593,7 +593,7 @@ namespace DBUtility.PhoneInterface
         {
             try
             {
-                String sqlsl = String.Empty;
+                String sqliteSql = String.Empty;
                 // An empty table writes nothing and still returns true. A null dt throws inside
                 // the try and returns false.
                 if (dt.Rows.Count > 0)
@@ -608,9 +608,9 @@ namespace DBUtility.PhoneInterface
                     // The column list comes from dt itself, so the SELECT names exactly the
                     // table's columns. Example: columns PTypeID_ and Qty with TablesName
                     // GoodsStocks give SELECT PTypeID_,Qty FROM GoodsStocks.
-                    sqlsl = AddColumns(dt);
-                    sqlsl = "SELECT " + sqlsl + " FROM " + TablesName;
-                    DbHelperSQLite.ExecuteSqlUpte(sqlsl, dt, connectstr);
+                    sqliteSql = AddColumns(dt);
+                    sqliteSql = "SELECT " + sqliteSql + " FROM " + TablesName;
+                    DbHelperSQLite.ExecuteSqlUpte(sqliteSql, dt, connectstr);
                 }
             }
             catch (Exception ex)

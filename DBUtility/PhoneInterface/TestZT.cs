@@ -11,12 +11,12 @@ using System;
 namespace DBUtility.PhoneInterface
 {
     /// <summary>
-    /// 智通结果检索
+    /// 账套结果检索
     /// </summary>
     public class TestZT
     {
         /// <summary>
-        /// 判断智通记录是否存在
+        /// 判断账套记录是否存在
         /// </summary>
         /// <param name="ZTCode"></param>
         /// <returns></returns>
@@ -44,7 +44,7 @@ namespace DBUtility.PhoneInterface
 
 
         /// <summary>
-        /// 判断智通虚拟记录是否存在
+        /// 判断账套虚拟记录是否存在
         /// </summary>
         /// <param name="ZTCode"></param>
         /// <param name="virtualname"></param>
@@ -72,13 +72,12 @@ namespace DBUtility.PhoneInterface
 
 
         /// <summary>
-        /// 检索智通虚拟记录
+        /// 检索账套虚拟记录
         /// </summary>
         /// <param name="virtualname"></param>
         /// <returns></returns>
         public System.Data.DataTable GetListvirtualData(string virtualname)
         {
-             System.Data.DataTable dt = new System.Data.DataTable();
             string sql = " Select  *  "
                       + " From Belrator_ZT  "+
                       " where 1=1 and State='0'  and Virtual='"+ EscapeSql(virtualname) + "'  and state!='3' ";
@@ -86,12 +85,11 @@ namespace DBUtility.PhoneInterface
         }
 
         /// <summary>
-        /// 检索智通非虚拟记录
+        /// 检索账套非虚拟记录
         /// </summary>
         /// <returns></returns>
         public System.Data.DataTable GetListData()
         {
-            System.Data.DataTable dt = new System.Data.DataTable();
             // Both an empty string and null count as no Virtual value.
             string sql = " Select  *  "
                       + " From Belrator_ZT  " +

@@ -111,27 +111,27 @@ namespace DBUtility.WEBEditionName
 
         public override int UpdateSeal(byte[] imageBytes, string indexnum, int imagenum, string DBName)
         {
-            int a = 0;
-            StringBuilder sb6 = new StringBuilder();
-            sb6.Append("Select TypeImage From Belrator_DealersSysdata where TypeName in ('UploadMainImage','UploadMainImage1','UploadMainImage2')");
-            DataTable dt6 = SQLDBManger.getDbHelper(DBName).Query(sb6.ToString()).Tables[0];
-            if (dt6.Rows.Count == 1)//插入
+            int result = 0;
+            StringBuilder sbImages = new StringBuilder();
+            sbImages.Append("Select TypeImage From Belrator_DealersSysdata where TypeName in ('UploadMainImage','UploadMainImage1','UploadMainImage2')");
+            DataTable dtImages = SQLDBManger.getDbHelper(DBName).Query(sbImages.ToString()).Tables[0];
+            if (dtImages.Rows.Count == 1)//插入
             {
                 if (imagenum == 1)//图片位数
                 {
 
-                    a = UpdateImage2(imageBytes, DBName);
+                    result = UpdateImage2(imageBytes, DBName);
 
                 }
                 else if (imagenum == 2)
                 {
                     if (indexnum == "1")
                     {
-                        a = UpdateImage2(imageBytes, DBName);
+                        result = UpdateImage2(imageBytes, DBName);
                     }
                     else if (indexnum == "2")
                     {
-                        a = UpdateImage3(imageBytes, DBName);
+                        result = UpdateImage3(imageBytes, DBName);
                     }
                 }
                 else if (imagenum == 3)
@@ -140,23 +140,23 @@ namespace DBUtility.WEBEditionName
                     {
                         StringBuilder strSqle = new StringBuilder();
                         strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        a = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
-                        a = UpdateImage2(imageBytes, DBName);
+                        result = UpdateImage2(imageBytes, DBName);
                     }
                     else if (indexnum == "3")
                     {
-                        a = UpdateImage3(imageBytes, DBName);
+                        result = UpdateImage3(imageBytes, DBName);
                     }
                 }
             }
-            else if (dt6.Rows.Count == 2)
+            else if (dtImages.Rows.Count == 2)
             {
                 if (imagenum == 1)
                 {
-                    a = UpdateImage3(imageBytes, DBName);
+                    result = UpdateImage3(imageBytes, DBName);
                 }
                 else if (imagenum == 2)
                 {
@@ -164,11 +164,11 @@ namespace DBUtility.WEBEditionName
                     {
                         StringBuilder strSqle = new StringBuilder();
                         strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        a = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
-                        a = UpdateImage3(imageBytes, DBName);
+                        result = UpdateImage3(imageBytes, DBName);
                     }
                 }
                 else if (imagenum == 3)
@@ -177,25 +177,25 @@ namespace DBUtility.WEBEditionName
                     {
                         StringBuilder strSqle = new StringBuilder();
                         strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        a = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
-                        a = UpdateImage2(imageBytes, DBName);
+                        result = UpdateImage2(imageBytes, DBName);
                     }
                     else if (indexnum == "3")
                     {
-                        a = UpdateImage3(imageBytes, DBName);
+                        result = UpdateImage3(imageBytes, DBName);
                     }
                 }
             }
-            else if (dt6.Rows.Count == 3)
+            else if (dtImages.Rows.Count == 3)
             {
                 if (imagenum == 1)
                 {
                     StringBuilder strSqle = new StringBuilder();
                     strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                    a = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                    result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
                 }
                 else if (imagenum == 2)
                 {
@@ -203,11 +203,11 @@ namespace DBUtility.WEBEditionName
                     {
                         StringBuilder strSqle = new StringBuilder();
                         strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        a = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
-                        a = UpdateImage2(imageBytes, DBName);
+                        result = UpdateImage2(imageBytes, DBName);
                     }
                 }
                 else if (imagenum == 3)
@@ -216,19 +216,19 @@ namespace DBUtility.WEBEditionName
                     {
                         StringBuilder strSqle = new StringBuilder();
                         strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        a = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
-                        a = UpdateImage2(imageBytes, DBName);
+                        result = UpdateImage2(imageBytes, DBName);
                     }
                     else if (indexnum == "3")
                     {
-                        a = UpdateImage3(imageBytes, DBName);
+                        result = UpdateImage3(imageBytes, DBName);
                     }
                 }
             }
-            return a;
+            return result;
         }
 
         public override int UpdateImage2(byte[] imageBytes, string DBName)
@@ -238,9 +238,9 @@ namespace DBUtility.WEBEditionName
             if (SQLDBManger.getDbHelper(DBName).Query(strSql5.ToString()).Tables[0].Rows.Count <= 0)//插入
             {
 
-                StringBuilder strSqldddd = new StringBuilder();
-                strSqldddd.Append(string.Format(@"insert into Belrator_DealersSysdata(SysValues,TypeClass,ValueType,TypeName,FullName,TypeValues,Comment)  Values('1','B系统功能控制','Char','UploadMainImage1','首页图片上传','','');"));
-                SQLDBManger.getDbHelper(DBName).ExcueNoQuery(strSqldddd.ToString());
+                StringBuilder strSqlInsert = new StringBuilder();
+                strSqlInsert.Append(string.Format(@"insert into Belrator_DealersSysdata(SysValues,TypeClass,ValueType,TypeName,FullName,TypeValues,Comment)  Values('1','B系统功能控制','Char','UploadMainImage1','首页图片上传','','');"));
+                SQLDBManger.getDbHelper(DBName).ExcueNoQuery(strSqlInsert.ToString());
             }
 
             StringBuilder strSql = new StringBuilder();
@@ -253,9 +253,9 @@ namespace DBUtility.WEBEditionName
             strSql5.Append("Select TypeImage From Belrator_DealersSysdata where TypeName='UploadMainImage2'");
             if (SQLDBManger.getDbHelper(DBName).Query(strSql5.ToString()).Tables[0].Rows.Count <= 0)//插入
             {
-                StringBuilder strSql2333 = new StringBuilder();
-                strSql2333.Append(string.Format(@"insert into Belrator_DealersSysdata(SysValues,TypeClass,ValueType,TypeName,FullName,TypeValues,Comment)  Values('1','B系统功能控制','Char','UploadMainImage2','首页图片上传','','');"));
-                SQLDBManger.getDbHelper(DBName).ExcueNoQuery(strSql2333.ToString());
+                StringBuilder strSqlInsert = new StringBuilder();
+                strSqlInsert.Append(string.Format(@"insert into Belrator_DealersSysdata(SysValues,TypeClass,ValueType,TypeName,FullName,TypeValues,Comment)  Values('1','B系统功能控制','Char','UploadMainImage2','首页图片上传','','');"));
+                SQLDBManger.getDbHelper(DBName).ExcueNoQuery(strSqlInsert.ToString());
             }
 
             StringBuilder strSql = new StringBuilder();
@@ -814,15 +814,15 @@ namespace DBUtility.WEBEditionName
 
         public override int UpdateRALMEVELCommoditiesRights(string EditionName, string PCode, string PZT, string UserId, string DBName)
         {
-            string renNum = "P";
+            string rightMode = "P";
             IDataParameter[] para = new IDataParameter[5];
-            para[0] = new SqlParameter("@RightMode", renNum);
+            para[0] = new SqlParameter("@RightMode", rightMode);
             para[1] = new SqlParameter("@ETypeID", UserId);
             para[2] = new SqlParameter("@szTypeID", PCode);
             para[3] = new SqlParameter("@RState", PZT);
             para[4] = new SqlParameter("@EditionName", EditionName);
-            bool renBool = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
-            if (renBool == true)
+            bool isRun = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
+            if (isRun == true)
             {
                 return 1;
             }
@@ -880,15 +880,15 @@ namespace DBUtility.WEBEditionName
         //修改往来单位的权限值WLTtabBase15
         public override int UpdateRALMEVELCompaniesRights(string EditionName, string BCode, string BZT, string UserId, string DBName)
         {
-            string renNum = "B";
+            string rightMode = "B";
             IDataParameter[] para = new IDataParameter[5];
-            para[0] = new SqlParameter("@RightMode", renNum);
+            para[0] = new SqlParameter("@RightMode", rightMode);
             para[1] = new SqlParameter("@ETypeID", UserId);
             para[2] = new SqlParameter("@szTypeID", BCode);
             para[3] = new SqlParameter("@RState", BZT);
             para[4] = new SqlParameter("@EditionName", EditionName);
-            bool renBool = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
-            if (renBool == true)
+            bool isRun = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
+            if (isRun == true)
             {
                 return 1;
             }
@@ -950,15 +950,15 @@ namespace DBUtility.WEBEditionName
         //仓库权限的修改 WLTtabBase15
         public override int UpdateRALMEVELWarehousesRights(string EditionName, string SCode, string SZT, string UserId, string DBName)
         {
-            string renNum = "K";
+            string rightMode = "K";
             IDataParameter[] para = new IDataParameter[5];
-            para[0] = new SqlParameter("@RightMode", renNum);
+            para[0] = new SqlParameter("@RightMode", rightMode);
             para[1] = new SqlParameter("@ETypeID", UserId);
             para[2] = new SqlParameter("@szTypeID", SCode);
             para[3] = new SqlParameter("@RState", SZT);
             para[4] = new SqlParameter("@EditionName", EditionName);
-            bool renBool = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
-            if (renBool == true)
+            bool isRun = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
+            if (isRun == true)
             {
                 return 1;
             }
@@ -971,7 +971,7 @@ namespace DBUtility.WEBEditionName
         /// <summary>
         /// 银行账户权限查询 WLTtabBase04
         /// </summary> 
-        public override DataTable GetRALMEVELBankRights(string typeId, string UserId, string aparidd, string type, string DBName)
+        public override DataTable GetRALMEVELBankRights(string typeId, string UserId, string aparid, string type, string DBName)
         {
             string strSql = ""; //结果
 
@@ -1048,15 +1048,15 @@ namespace DBUtility.WEBEditionName
         /// <param name="UserId"></param>
         public override int UpdateRALMEVELBankRights(string EditionName, string AtypeId, string PZT, string UserId, string DBName)
         {
-            string renNum = "A";
+            string rightMode = "A";
             IDataParameter[] para = new IDataParameter[5];
-            para[0] = new SqlParameter("@RightMode", renNum);
+            para[0] = new SqlParameter("@RightMode", rightMode);
             para[1] = new SqlParameter("@ETypeID", UserId);
             para[2] = new SqlParameter("@szTypeID", AtypeId);
             para[3] = new SqlParameter("@RState", PZT);
             para[4] = new SqlParameter("@EditionName", EditionName);
-            bool renBool = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
-            if (renBool == true)
+            bool isRun = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
+            if (isRun == true)
             {
                 return 1;
             }
@@ -1123,15 +1123,15 @@ namespace DBUtility.WEBEditionName
 
         public override int UpdateRALMEVELStaffMemberRights(string EditionName, string AtypeId, string PZT, string UserId, string DBName)
         {
-            string renNum = "E";
+            string rightMode = "E";
             IDataParameter[] para = new IDataParameter[5];
-            para[0] = new SqlParameter("@RightMode", renNum);
+            para[0] = new SqlParameter("@RightMode", rightMode);
             para[1] = new SqlParameter("@ETypeID", UserId);
             para[2] = new SqlParameter("@szTypeID", AtypeId);
             para[3] = new SqlParameter("@RState", PZT);
             para[4] = new SqlParameter("@EditionName", EditionName);
-            bool renBool = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
-            if (renBool == true)
+            bool isRun = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
+            if (isRun == true)
             {
                 return 1;
             }
@@ -1196,15 +1196,15 @@ namespace DBUtility.WEBEditionName
         /// <param name="UserId"></param>
         public override int UpdateRALMEVELBranchRights(string EditionName, string PCode, string PZT, string UserId, string DBName)
         {
-            string renNum = "S";
+            string rightMode = "S";
             IDataParameter[] para = new IDataParameter[5];
-            para[0] = new SqlParameter("@RightMode", renNum);
+            para[0] = new SqlParameter("@RightMode", rightMode);
             para[1] = new SqlParameter("@ETypeID", UserId);
             para[2] = new SqlParameter("@szTypeID", PCode);
             para[3] = new SqlParameter("@RState", PZT);
             para[4] = new SqlParameter("@EditionName", EditionName);
-            bool renBool = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
-            if (renBool == true)
+            bool isRun = SQLDBManger.getDbHelper(DBName).IsRunProcedure("PR_Belrator_SetBaseRight", para);
+            if (isRun == true)
             {
                 return 1;
             }
@@ -1539,17 +1539,17 @@ namespace DBUtility.WEBEditionName
         /// <param name="LoginID"></param>
         /// <param name="LoginName"></param>
         /// <param name="PassWord"></param>
-        /// <param name="empore"></param>
+        /// <param name="employee"></param>
         /// <param name="loginset"></param>
         /// <param name="Comment"></param>
         /// <param name="DBName"></param>
         /// <returns></returns>
-        public override int NewOrUpdateUser(string OperationType, string LoginCode, string LoginID, string LoginName, string PassWord, string empore, string loginset, string Comment, string DBName,
+        public override int NewOrUpdateUser(string OperationType, string LoginCode, string LoginID, string LoginName, string PassWord, string employee, string loginset, string Comment, string DBName,
                           string loginBetweenTime, string retailEffaceDigit, string retailEffaceType)
         {
             string sql = string.Empty;
 
-            string[] ls = empore.Split(',');
+            string[] ls = employee.Split(',');
 
             if (!string.IsNullOrEmpty(OperationType) && OperationType == "new")
             {
@@ -2079,7 +2079,7 @@ namespace DBUtility.WEBEditionName
 
         }
 
-        public override DataTable GetPhotoQueryUrl(string bdate, string edate, string etypeid, string btypeid, string imagetype, string chk1, string DBName)
+        public override DataTable GetPhotoQueryUrl(string bdate, string edate, string etypeid, string btypeid, string imagetype, string deletedFlag, string DBName)
         {
             string strsql = "";
             if (!string.IsNullOrEmpty(bdate))
@@ -2103,7 +2103,7 @@ namespace DBUtility.WEBEditionName
                 strsql = strsql + string.Format(" and l.ImageTypeID='{0}' ", imagetype);
             }
             string deleted = string.Empty;
-            if (chk1 == "a")
+            if (deletedFlag == "a")
             {
                 deleted = " and  l.deleted='1' ";
             }
@@ -2120,7 +2120,7 @@ namespace DBUtility.WEBEditionName
             return dt;
         }
         /// 照片查询
-        public override DataTable GetPhotoQueryList(string bdate, string edate, string etypeid, string btypeid, string imagetype, string chk1, int pagesize, int page, ref int count, string DBName)
+        public override DataTable GetPhotoQueryList(string bdate, string edate, string etypeid, string btypeid, string imagetype, string deletedFlag, int pagesize, int page, ref int count, string DBName)
         {
             string strsql = "";
             if (!string.IsNullOrEmpty(bdate))
@@ -2144,7 +2144,7 @@ namespace DBUtility.WEBEditionName
                 strsql = strsql + string.Format(" and l.ImageTypeID='{0}' ", imagetype);
             }
             string deleted = string.Empty;
-            if (chk1 == "a")
+            if (deletedFlag == "a")
             {
                 deleted = " and l.deleted='1' ";
             }
@@ -2206,7 +2206,7 @@ namespace DBUtility.WEBEditionName
                                     " not in(  select top " + page + " id from " + tempTable + "  );";
 
 
-            DataTable data = SQLDBManger.getDbHelper(DBName).Query(strwheresql.ToString()).Tables[0];
+            DataTable data = SQLDBManger.getDbHelper(DBName).Query(strwheresql).Tables[0];
 
             SQLDBManger.getDbHelper(DBName).ExecuteSql(" drop table " + tempTable + ";");
 

@@ -11,7 +11,7 @@ namespace DBUtility.WEBEditionName
 {
     public class WEBEditionNameManger
     {
-        private static object objs = new object();
+        private static object lockObject = new object();
 
 
         public static Dictionary<string, object> operClassesDict = new Dictionary<string, object>();
@@ -23,17 +23,17 @@ namespace DBUtility.WEBEditionName
 
             if (!operClassesDict.Keys.Contains(Version))
             {
-                BaseWEBEditionName Reference = Assembly.GetExecutingAssembly().CreateInstance("DBUtility.WEBEditionName." + (Version)) as BaseWEBEditionName;
+                BaseWEBEditionName edition = Assembly.GetExecutingAssembly().CreateInstance("DBUtility.WEBEditionName." + Version) as BaseWEBEditionName;
 
-                lock (objs)
+                lock (lockObject)
                 {
                     if (!operClassesDict.Keys.Contains(Version))
                     {
-                        operClassesDict.Add(Version, Reference);
+                        operClassesDict.Add(Version, edition);
                     }
                 }
 
-                return Reference;
+                return edition;
             }
 
             object outObj = null;
@@ -108,10 +108,10 @@ namespace DBUtility.WEBEditionName
         #endregion
 
         #region 添加修改用户基本信息
-        public override int NewOrUpdateUser(string OperationType, string LoginCode, string LoginID, string LoginName, string PassWord, string empore, string loginset, string Comment, string DBName, string loginBetweenTime, string retailEffaceDigit, string retailEffaceType)
+        public override int NewOrUpdateUser(string OperationType, string LoginCode, string LoginID, string LoginName, string PassWord, string employee, string loginset, string Comment, string DBName, string loginBetweenTime, string retailEffaceDigit, string retailEffaceType)
         {
             string sql = string.Empty;
-            string[] org = empore.Split(',');
+            string[] org = employee.Split(',');
             if (!string.IsNullOrEmpty(OperationType) && OperationType == "new")
             {
                 string id = System.Guid.NewGuid().ToString("N");
@@ -178,7 +178,7 @@ namespace DBUtility.WEBEditionName
         /// <summary>
         ///  获取用户银行账户权限
         /// </summary>
-        public override DataTable GetWLTBankRights(string typeId, string UserId, string aparidd, string type, string DBName)
+        public override DataTable GetWLTBankRights(string typeId, string UserId, string aparid, string type, string DBName)
         {
             string sql = "";
             string sqlWhere = "";

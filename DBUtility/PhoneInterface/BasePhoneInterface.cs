@@ -600,11 +600,11 @@ namespace DBUtility.PhoneInterface
     /// <param name="DbName"></param>
     /// <param name="VipCardCode"></param>
     /// <param name="LoginId"></param>
-    /// <param name="StratDate"></param>
+    /// <param name="StartDate"></param>
     /// <param name="EndDate"></param>
     /// <param name="CountNub"></param>
     /// <returns></returns>
-    public abstract DataTable GetVipCardRecharge(string DbName, string VipCardCode, string LoginId, string StratDate, string EndDate, string CountNub);
+    public abstract DataTable GetVipCardRecharge(string DbName, string VipCardCode, string LoginId, string StartDate, string EndDate, string CountNub);
 
     /// <summary>
     /// 储存卡消费记录
@@ -612,13 +612,13 @@ namespace DBUtility.PhoneInterface
     /// <param name="DbName"></param>
     /// <param name="VipCardCode"></param>
     /// <param name="LoginId"></param>
-    /// <param name="StratDate"></param>
+    /// <param name="StartDate"></param>
     /// <param name="EndDate"></param>
     /// <param name="CardType"></param>
     /// <param name="VipCardName"></param>
     /// <param name="VipCardPhone"></param>
     /// <returns></returns>
-    public abstract DataTable GetVipCardConsumption(string DbName, string VipCardCode, string LoginId, string StratDate, string EndDate, string CardType, string VipCardName, string VipCardPhone);
+    public abstract DataTable GetVipCardConsumption(string DbName, string VipCardCode, string LoginId, string StartDate, string EndDate, string CardType, string VipCardName, string VipCardPhone);
 
     /// <summary>
     /// 会员生日提醒
@@ -1390,8 +1390,8 @@ namespace DBUtility.PhoneInterface
         DataTable dt = SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
         if (dt.Rows.Count > 0 && !string.IsNullOrEmpty(dt.Rows[0]["endtime"].ToString()))
         {
-            TimeSpan dtDirrerence = Convert.ToDateTime(model.Time).Subtract(Convert.ToDateTime(dt.Rows[0]["endtime"]));
-            Time = dtDirrerence.TotalMinutes.ToString();
+            TimeSpan timeDifference = Convert.ToDateTime(model.Time).Subtract(Convert.ToDateTime(dt.Rows[0]["endtime"]));
+            Time = timeDifference.TotalMinutes.ToString();
         }
         return Time;
     }
@@ -1408,8 +1408,8 @@ namespace DBUtility.PhoneInterface
         DataTable dt = SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
         if (dt.Rows.Count > 0 && !string.IsNullOrEmpty(dt.Rows[0]["time"].ToString()))
         {
-            TimeSpan dtDirrerence = Convert.ToDateTime(model.Time).Subtract(Convert.ToDateTime(dt.Rows[0]["time"]));
-            Time = dtDirrerence.TotalMinutes.ToString();
+            TimeSpan timeDifference = Convert.ToDateTime(model.Time).Subtract(Convert.ToDateTime(dt.Rows[0]["time"]));
+            Time = timeDifference.TotalMinutes.ToString();
         }
         return Time;
     }
@@ -2007,7 +2007,7 @@ namespace DBUtility.PhoneInterface
     public string ZtUnique(string DbName)
     {
         string sql = "select typevalues from Belrator_Sysdata where TypeName ='ZtUnique'";
-        return SQLDBManger.getDbHelper(DbName).sqltoname(sql.ToString(), 0);
+        return SQLDBManger.getDbHelper(DbName).sqltoname(sql, 0);
     }
 
     /// <summary>
@@ -2427,13 +2427,13 @@ namespace DBUtility.PhoneInterface
             strWhere += @" and typename='"+SqlText(typename)+"'";
         }
         string sql = @"select * from belrator_billname where "+strWhere+ @" and deleted='0'";
-        return SQLDBManger.getDbHelper(DBName).Query(sql.ToString()).Tables[0];
+        return SQLDBManger.getDbHelper(DBName).Query(sql).Tables[0];
     }
 
     public DataTable GetUserList(string DBName ,string weichatid)
     {
         string sql = @"select * from Belrator_UserWeChat where wechatid='" + SqlText(weichatid) + "'";
-        return SQLDBManger.getDbHelper(DBName).Query(sql.ToString()).Tables[0];
+        return SQLDBManger.getDbHelper(DBName).Query(sql).Tables[0];
     
     }
 
@@ -2442,7 +2442,7 @@ namespace DBUtility.PhoneInterface
     /// </summary>
     /// <param name="DBName"></param>
     /// <returns></returns>
-    public DataTable GetToDayReport(string DBName, string stradate,string enddate)
+    public DataTable GetToDayReport(string DBName, string startdate,string enddate)
     {
         string sql = "select a.billtype,sum(a.qty) as qty ,sum(a.total) as total,b.loginid,b.loginname from " +
                 "  ( select a.loginid,a.loginname, 'saleorsaleorder' as billtype, CEILING(count(a.billnumberid))as qty,CEILING(sum(b.total))as total" +
@@ -2453,7 +2453,7 @@ namespace DBUtility.PhoneInterface
                 "  a.billnumberid=b.billnumberid group by a.billnumberid " +
                 " ) b on a.billnumberid=b.billnumberid " +
                 " join belrator_user c on a.loginid=c.loginid " +
-                " where (a.billtype='sale' or a.billtype='SaleOrder') and  CONVERT(varchar(10), a.billdate, 20) between '" + SqlText(stradate) + "' and '" + SqlText(enddate) + "' " +
+                " where (a.billtype='sale' or a.billtype='SaleOrder') and  CONVERT(varchar(10), a.billdate, 20) between '" + SqlText(startdate) + "' and '" + SqlText(enddate) + "' " +
                 " group by a.loginid,a.loginname " +
                 " union " +
                 " select a.loginid,a.loginname,a.billtype, CEILING(count(a.billnumberid))as qty,CEILING(sum(b.total))as total" +
@@ -2463,7 +2463,7 @@ namespace DBUtility.PhoneInterface
                 " from belrator_billindex_List a join belrator_billindex b on " +
                 "  a.billnumberid=b.billnumberid group by a.billnumberid " +
                 " ) b on a.billnumberid=b.billnumberid " +
-                " where a.billtype='SaleBack' and  CONVERT(varchar(10), a.billdate, 20) between  '" + SqlText(stradate) + "' and '" + SqlText(enddate) + "' " +
+                " where a.billtype='SaleBack' and  CONVERT(varchar(10), a.billdate, 20) between  '" + SqlText(startdate) + "' and '" + SqlText(enddate) + "' " +
                 " group by a.billtype,a.loginid,a.loginname " +
                 " union " +
                 " select loginid,loginname,billtype,sum(qty),sum(total)" +
@@ -2477,13 +2477,13 @@ namespace DBUtility.PhoneInterface
                 " a.billnumberid=b.billnumberid group by a.billnumberid " +
                 " ) b on a.billnumberid=b.billnumberid " +
                 " where a.billtype='CollectionBill' " +
-                " and  CONVERT(varchar(10), a.billdate, 20) between '" + SqlText(stradate) + "' and '" + SqlText(enddate) + "' " +
+                " and  CONVERT(varchar(10), a.billdate, 20) between '" + SqlText(startdate) + "' and '" + SqlText(enddate) + "' " +
                 " group by a.billtype,a.loginid,a.loginname" +
                 " union " +
                 " select a.loginid,a.loginname,'CollectionBill' as billtype, 0 as qty,CEILING(sum(a.paymoney))as total" +
                 " from belrator_billindex a " +
                 " where a.billtype='sale' " +
-                " and  CONVERT(varchar(10), a.billdate, 20) between  '" + SqlText(stradate) + "' and '" + SqlText(enddate) + "' " +
+                " and  CONVERT(varchar(10), a.billdate, 20) between  '" + SqlText(startdate) + "' and '" + SqlText(enddate) + "' " +
                 " group by a.billtype,a.loginid,a.loginname " +
                 " ) a" +
                 " group by billtype,a.loginid,a.loginname " +
@@ -2491,7 +2491,7 @@ namespace DBUtility.PhoneInterface
                 " join belrator_user b on a.loginid=b.loginid " +
                 " group by a.billtype,b.loginid,b.loginname" +
                 " order by b.loginid;";
-        return SQLDBManger.getDbHelper(DBName).Query(sql.ToString()).Tables[0];
+        return SQLDBManger.getDbHelper(DBName).Query(sql).Tables[0];
     }
 
     /// <summary>
@@ -2504,7 +2504,7 @@ namespace DBUtility.PhoneInterface
     {
         DataTable dt = new DataTable();
         string sql = @" Select a.*,b.loginid as signloginid From belrator_user a left join belrator_autosignset b on a.loginid=b.loginid where a.deleted=0 and " + where + @"";
-        return SQLDBManger.getDbHelper(DBName).Query(sql.ToString()).Tables[0];
+        return SQLDBManger.getDbHelper(DBName).Query(sql).Tables[0];
     }
     public class GetReportPower
     {
@@ -2515,11 +2515,11 @@ namespace DBUtility.PhoneInterface
     /// </summary>
     /// <param name="DBName"></param>
     /// <returns></returns>
-    public GetReportPower GetListWeChat(string DBName, string UserLimitType, string YZM)
+    public GetReportPower GetListWeChat(string DBName, string UserLimitType, string weChatID)
     {
-        GetReportPower modle = new GetReportPower();
-        string sql = @"SELECT * FROM Belrator_UserWeChat WHERE WeChatID='" + SqlText(YZM) + @"';";
-        DataTable dt = SQLDBManger.getDbHelper(DBName).Query(sql.ToString()).Tables[0];
+        GetReportPower model = new GetReportPower();
+        string sql = @"SELECT * FROM Belrator_UserWeChat WHERE WeChatID='" + SqlText(weChatID) + @"';";
+        DataTable dt = SQLDBManger.getDbHelper(DBName).Query(sql).Tables[0];
         if (dt != null && dt.Rows.Count > 0)
         {
             string typeid_ = dt.Rows[0]["LoginID"].ToString();
@@ -2529,35 +2529,35 @@ namespace DBUtility.PhoneInterface
             {
                 if (userlist.Rows[0]["LimitValue"].ToString() == "1")
                 {
-                    modle.returnvalue = "true";
+                    model.returnvalue = "true";
                 }
                 else
                 {
-                    modle.returnvalue = "false";
+                    model.returnvalue = "false";
                 }
             }
             else
             {
-                modle.returnvalue = "false";
+                model.returnvalue = "false";
             }
         }
         else
         {
-            modle.returnvalue = "false";
+            model.returnvalue = "false";
         }
-        return modle;
+        return model;
     }
 
     /// <summary>
     /// 用户首页列表 
     /// </summary>
     /// <returns></returns>
-    public System.Data.DataTable GetALLListWeChat(string DBName, string YZM)
+    public System.Data.DataTable GetALLListWeChat(string DBName, string weChatID)
     {
         #region 查询
         List<Belrator_UserLimit> Belrator_UserLimitModel = new List<Belrator_UserLimit>();
-        string sql = @"select * from Belrator_UserWeChat where WeChatID='" + SqlText(YZM) + @"';";
-        DataTable dt = SQLDBManger.getDbHelper(DBName).Query(sql.ToString()).Tables[0];
+        string sql = @"select * from Belrator_UserWeChat where WeChatID='" + SqlText(weChatID) + @"';";
+        DataTable dt = SQLDBManger.getDbHelper(DBName).Query(sql).Tables[0];
         if (dt != null && dt.Rows.Count > 0)
         {
             string typeid_ = dt.Rows[0]["LoginID"].ToString();

@@ -9,7 +9,7 @@ using Model.JsonClass;
 namespace DBUtility.PhoneInterface
 {
     /// <summary>
-    /// 手机接口的版本类，与网页后台的版本类同名（见 BaseWebEditionName.cs）
+    /// 手机接口的版本类，与网页后台的版本类同名（见 WEBEditionNameManger.cs）
     /// </summary>
     public class FZNetII64 : BasePhoneInterface
     {
@@ -980,12 +980,12 @@ namespace DBUtility.PhoneInterface
             throw new NotImplementedException();
         }
 
-        public override DataTable GetVipCardRecharge(string DbName, string VipCardCode, string LoginId, string StratDate, string EndDate, string CountNub)
+        public override DataTable GetVipCardRecharge(string DbName, string VipCardCode, string LoginId, string StartDate, string EndDate, string CountNub)
         {
             throw new NotImplementedException();
         }
 
-        public override DataTable GetVipCardConsumption(string DbName, string VipCardCode, string LoginId, string StratDate, string EndDate, string CardType, string VipCardName, string VipCardPhone)
+        public override DataTable GetVipCardConsumption(string DbName, string VipCardCode, string LoginId, string StartDate, string EndDate, string CardType, string VipCardName, string VipCardPhone)
         {
             throw new NotImplementedException();
         }

@@ -26,9 +26,9 @@ namespace DBUtility.PhoneInterface
         public bool FzGetDaata(string DbName,string stockid)
         {
             string sql = " select PdDate from StockPdState where KtypeId='" + EscapeSql(stockid) + "';";
-            DataTable da = DBManager.SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
+            DataTable dt = DBManager.SQLDBManger.getDbHelper(DbName).Query(sql).Tables[0];
             bool IsPd = false;
-            if (da.Rows.Count>0&&da.Rows[0][0].ToString()!="")
+            if (dt.Rows.Count>0&&dt.Rows[0][0].ToString()!="")
             {
                 IsPd = true;
             }
@@ -193,10 +193,10 @@ namespace DBUtility.PhoneInterface
             // Only rows with state 3 match. The first matching row's vchcode is returned, or an
             // empty string when there is none.
             string sql = "select vchcode from Belrator_BillIndex where billnumberid='" + EscapeSql(billnumberid) + "' and (state=3  )";
-            DataTable da = DBManager.SQLDBManger.getDbHelper(DbName).Query(sql, 0).Tables[0];
-            if (da.Rows.Count > 0)
+            DataTable dt = DBManager.SQLDBManger.getDbHelper(DbName).Query(sql, 0).Tables[0];
+            if (dt.Rows.Count > 0)
             {
-                vchcode = da.Rows[0]["vchcode"].ToString();
+                vchcode = dt.Rows[0]["vchcode"].ToString();
             }
             return vchcode;
         }

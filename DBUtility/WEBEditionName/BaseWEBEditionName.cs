@@ -32,9 +32,9 @@ namespace DBUtility.WEBEditionName
             return DeleteRALMEVELRights(loginID, fromID, DBName);
         }
         /// <summary>同 GetRALMEVELBankRights</summary>
-        public virtual DataTable GetWLTBankRights(string typeId, string UserId, string aparidd, string type, string DBName)
+        public virtual DataTable GetWLTBankRights(string typeId, string UserId, string aparid, string type, string DBName)
         {
-            return GetRALMEVELBankRights(typeId, UserId, aparidd, type, DBName);
+            return GetRALMEVELBankRights(typeId, UserId, aparid, type, DBName);
         }
 
         public abstract DataSet GetGrapPriceTypes(string dBName);
@@ -81,7 +81,7 @@ namespace DBUtility.WEBEditionName
         public abstract int UpdateRALMEVELCompaniesRights(string EditionName, string BCode, string BZT, string UserId, string DBName);
         public abstract DataTable GetRALMEVELWarehousesRights(string sqlWhere, string order, string ParId, string UserId, string DBName);
         public abstract int UpdateRALMEVELWarehousesRights(string EditionName, string SCode, string SZT, string UserId, string DBName);
-        public abstract DataTable GetRALMEVELBankRights(string typeId, string UserId, string aparidd, string type, string DBName);
+        public abstract DataTable GetRALMEVELBankRights(string typeId, string UserId, string aparid, string type, string DBName);
         public abstract int UpdateRALMEVELBankRights(string EditionName, string AtypeId, string PZT, string UserId, string DBName);
         public abstract DataTable GetRALMEVELStaffMemberRights(string ParId, string UserId, string DBName);
         public abstract int UpdateRALMEVELStaffMemberRights(string EditionName, string AtypeId, string PZT, string UserId, string DBName);
@@ -107,7 +107,7 @@ namespace DBUtility.WEBEditionName
         public abstract int DeleteUserRights(string LoginID, int Num, string DBName);
         public abstract int RepeatLoginID(string loginCode, string DBName);
         public abstract int OnlineVerificationAndRevOrStop(string loginsetOrIsStop, string LoginID, string OperationType, string DBName);
-        public abstract int NewOrUpdateUser(string OperationType, string LoginCode, string LoginID, string LoginName, string PassWord, string empore, string loginset, string Comment, string DBName, string loginBetweenTime, string retailEffaceDigit, string retailEffaceType);
+        public abstract int NewOrUpdateUser(string OperationType, string LoginCode, string LoginID, string LoginName, string PassWord, string employee, string loginset, string Comment, string DBName, string loginBetweenTime, string retailEffaceDigit, string retailEffaceType);
         public abstract DataTable GetUserList(string DBName);
         public abstract DataTable GetLoginUserList(string DbName);
         public abstract DataTable GetcustomerSelect(string selType, string nameORcode, int pagesize, int page, string parid, string DBName);
@@ -129,8 +129,8 @@ namespace DBUtility.WEBEditionName
         public abstract DataTable GetUserListMore(string aSel, string aCondition, string strWhere, string DBName);
         public abstract DataTable GetUserDataTable(string DBName);
         public abstract DataTable GetAttendanceStatLat(string employeeid, string starttime, string DBName);
-        public abstract DataTable GetPhotoQueryUrl(string bdate, string edate, string etypeid, string btypeid, string imagetype, string chk1, string DBName);
-        public abstract DataTable GetPhotoQueryList(string bdate, string edate, string etypeid, string btypeid, string imagetype, string chk1, int pagesize, int page, ref int count, string DBName);
+        public abstract DataTable GetPhotoQueryUrl(string bdate, string edate, string etypeid, string btypeid, string imagetype, string deletedFlag, string DBName);
+        public abstract DataTable GetPhotoQueryList(string bdate, string edate, string etypeid, string btypeid, string imagetype, string deletedFlag, int pagesize, int page, ref int count, string DBName);
         public abstract DataTable ImageType(string DBName);
         public abstract bool UpdateImgType(string isstop, string typeusercode, string DBName);
         public abstract bool AddImgType(string typename, string DBName);
