@@ -138,9 +138,9 @@ namespace DBUtility.WEBEditionName
                 {
                     if (indexnum == "1")
                     {
-                        StringBuilder strSqle = new StringBuilder();
-                        strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        StringBuilder strSqlUpdate = new StringBuilder();
+                        strSqlUpdate.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqlUpdate.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
@@ -162,9 +162,9 @@ namespace DBUtility.WEBEditionName
                 {
                     if (indexnum == "1")
                     {
-                        StringBuilder strSqle = new StringBuilder();
-                        strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        StringBuilder strSqlUpdate = new StringBuilder();
+                        strSqlUpdate.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqlUpdate.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
@@ -175,9 +175,9 @@ namespace DBUtility.WEBEditionName
                 {
                     if (indexnum == "1")
                     {
-                        StringBuilder strSqle = new StringBuilder();
-                        strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        StringBuilder strSqlUpdate = new StringBuilder();
+                        strSqlUpdate.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqlUpdate.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
@@ -193,17 +193,17 @@ namespace DBUtility.WEBEditionName
             {
                 if (imagenum == 1)
                 {
-                    StringBuilder strSqle = new StringBuilder();
-                    strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                    result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                    StringBuilder strSqlUpdate = new StringBuilder();
+                    strSqlUpdate.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
+                    result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqlUpdate.ToString(), imageBytes);
                 }
                 else if (imagenum == 2)
                 {
                     if (indexnum == "1")
                     {
-                        StringBuilder strSqle = new StringBuilder();
-                        strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        StringBuilder strSqlUpdate = new StringBuilder();
+                        strSqlUpdate.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqlUpdate.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
@@ -214,9 +214,9 @@ namespace DBUtility.WEBEditionName
                 {
                     if (indexnum == "1")
                     {
-                        StringBuilder strSqle = new StringBuilder();
-                        strSqle.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
-                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqle.ToString(), imageBytes);
+                        StringBuilder strSqlUpdate = new StringBuilder();
+                        strSqlUpdate.Append(string.Format(@"  update  Belrator_DealersSysdata set TypeImage=@TypeImage  where TypeName='UploadMainImage'"));
+                        result = SQLDBManger.getDbHelper(DBName).WriteImage(strSqlUpdate.ToString(), imageBytes);
                     }
                     else if (indexnum == "2")
                     {
@@ -653,10 +653,10 @@ namespace DBUtility.WEBEditionName
         public override DataTable GetRALMEVELUserRightsList(int page, int pagesize, ref int count, string DBName)
         {
 
-            string strSqle = @"SELECT COUNT(*) FROM BELRATOR_USER A  LEFT JOIN LOGINUSER B ON A.TYPEID_=B.ETYPEID LEFT JOIN EMPLOYEE C 
+            string strSqlCount = @"SELECT COUNT(*) FROM BELRATOR_USER A  LEFT JOIN LOGINUSER B ON A.TYPEID_=B.ETYPEID LEFT JOIN EMPLOYEE C 
                                 ON C.TYPEID=B.ETYPEID WHERE SYSTYPE<>'8' AND A.DELETED='0'";
             //记录总数
-            count = (int)(SQLDBManger.getDbHelper(DBName).GetFirstCell(strSqle));
+            count = (int)(SQLDBManger.getDbHelper(DBName).GetFirstCell(strSqlCount));
 
             string strSql = string.Format(@" SELECT TOP {0} a.LoginCode,SYSTYPE,A.LoginTimeControl,A.NUM,CASE WHEN A.BINDINGPNONEMODE ='' OR A.BINDINGPNONEMODE IS NULL THEN '无' ELSE '有' END BINDINGPNONEMODE
                                         ,STYPEID_,A.ETYPEID_,A.EFULLNAME,C.FULLNAME AS FULLNAME,A.LOGINID AS LID,A.LOGINNAME,B.ETYPEID TYPEID_,A.ISSTOP,A.LOGINSET
